@@ -1,0 +1,6 @@
+namespace 랫
+{
+  internal class IServicoExportacao
+  {
+  }
+}

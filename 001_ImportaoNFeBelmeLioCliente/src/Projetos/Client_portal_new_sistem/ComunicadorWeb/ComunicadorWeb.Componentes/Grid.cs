@@ -1,0 +1,14 @@
+using ComunicadorWeb.ComunicadorWeb.Classes;
+using ComunicadorWeb.ComunicadorWeb.Formularios;
+using System.Windows.Forms;
+
+namespace ComunicadorWeb.ComunicadorWeb.Componentes
+{
+    public class Grid : System.Windows.Forms.DataGridView
+    {
+        public Grid()
+            : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ComunicadorWeb
+{
+    internal class Programa
+    {
+        private static void Executar(string[] argumentos)
+        {
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using System.Windows.Forms;
+
+
+using System.Security.Authentication;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+
+using Uteis.Comum;
+using Uteis;
+using Uteis.Banco;
+
+using ConexoesDBODBC;
+using Criptografia;
+
+using ServicoComunicadorWeb;
+using ServicoComunicadorWeb.ComunicadorWeb;
+using ServicoComunicadorWeb.LibraryXML;
+using ServicoComunicadorWeb.BancoComunicadorWeb;
+using ServicoComunicadorWeb.BancoComunicadorWeb.XML;
+
+namespace ServicoComunicadorWeb.ComunicadorWeb
+{
+    public class ConsumoWebServices
+    {
+        public NFeDistribuicaoDFe nfeDistribuicaoDFe;
+        public CTeDistribuicaoDFe cteDistribuicaoDFe;
+        public RecepcaoEvento recepcaoEvento;
+
+        public ConsumoWebServices()
+        {
+            this.nfeDistribuicaoDFe = new NFeDistribuicaoDFe();
+            this.cteDistribuicaoDFe = new CTeDistribuicaoDFe();
+            this.recepcaoEvento = new RecepcaoEvento();
+        }
+
+    }
+}
