@@ -179,7 +179,7 @@ namespace ServicoComunicadorWeb
 		
 		private static string getNomeLogCompleto()
 		{
-			string lsLogCompleto = DadosAplicacao.isCaminhoLogAplicacao + "\\" + isNomeArquivoLog + "_" + DateTime.Today.ToString("yyyyMMdd");
+			string lsLogCompleto = DadosAplicacao.isCaminhoLogAplicacao + Path.DirectorySeparatorChar + isNomeArquivoLog + "_" + DateTime.Today.ToString("yyyyMMdd");
 			if (DadosAplicacao.ibIxteBex)
 			{
 				lsLogCompleto = lsLogCompleto + "_" + DadosAplicacao.isConexao;
@@ -190,7 +190,7 @@ namespace ServicoComunicadorWeb
 		
 		private static string getNomeLogServidorCompleto()
 		{
-			string lsLogCompleto = DadosAplicacao.isCaminhoLogAplicacao + "\\" + isNomeArquivoLogServidor + "_" + DateTime.Today.ToString("yyyyMMdd");
+			string lsLogCompleto = DadosAplicacao.isCaminhoLogAplicacao + Path.DirectorySeparatorChar + isNomeArquivoLogServidor + "_" + DateTime.Today.ToString("yyyyMMdd");
 			if (DadosAplicacao.ibIxteBex)
 			{
 				lsLogCompleto = lsLogCompleto + "_" + DadosAplicacao.isConexao;
@@ -201,7 +201,7 @@ namespace ServicoComunicadorWeb
 		
 		private static string getNomeLogExceptionCompleto()
 		{
-			string lsLogCompleto = DadosAplicacao.isCaminhoLogAplicacao + "\\" + isNomeArquivoLogException + "_" + DateTime.Today.ToString("yyyyMMdd");
+			string lsLogCompleto = DadosAplicacao.isCaminhoLogAplicacao + Path.DirectorySeparatorChar + isNomeArquivoLogException + "_" + DateTime.Today.ToString("yyyyMMdd");
 			if (DadosAplicacao.ibIxteBex)
 			{
 				lsLogCompleto = lsLogCompleto + "_" + DadosAplicacao.isConexao;
