@@ -17,6 +17,8 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Dados
         public const int RETORNO_CONFIGURACAO_NAO_ENCONTRADA = -6;
         public const int RETORNO_SERVIDOR_INDISPONIVEL = -5;
         public const int RETORNO_ERRO_REQUISICAO = -3;
+        public const int RETORNO_ERRO_COMUNICAO = -2;
+        public const int RETORNO_ERRO_NAO_RECUPERAVEL = -4;
         public const int RETORNO_ERRO = -1;
         public const int RETORNO_SUCESSO = 1;
         public const int RETORNO_AGUARDAR = 2;
@@ -24,6 +26,9 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Dados
         public const int RETORNO_SEM_NOTAS = 4;
         public const int RETORNO_ENVIAR_NOTA = 5;
         public const int RETORNO_NOVA_VERSAO_DISPONIVEL = 6;
+        public const int RETORNO_DUPLICIDADE = 7;
+        public const int RETORNO_DUPLICIDADE_PENDENTE = 8;
+        public const int RETORNO_STATUS_INVALIDO = 9;
 
         #endregion Constantes
 

@@ -2,7 +2,6 @@ using ServicoComunicadorWeb.ComunicacaoServidor.Cliente;
 using ServicoComunicadorWeb.ComunicacaoServidor.Dados;
 using ServicoComunicadorWeb.ComunicacaoServidorBuscaNFE;
 using ServicoComunicadorWeb.ComunicadorWeb;
-using ServicoComunicadorWeb.ComunicadorWeb.DadosXML;
 using System;
 using Servico;
 

@@ -4,7 +4,6 @@ using ServicoComunicadorWeb.ComunicacaoServidor.Cliente;
 using ServicoComunicadorWeb.ComunicacaoServidor.Dados;
 using ServicoComunicadorWeb.ComunicacaoServidorBuscaNFE.Escritorio;
 using ServicoComunicadorWeb.ComunicadorWeb;
-using ServicoComunicadorWeb.ComunicadorWeb.DadosXML;
 using System;
 using System.Text;
 using System.Threading;
@@ -70,7 +69,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
 					
 					if (lDadosRetornoConsulta.codigo == DadosRetorno.RETORNO_SUCESSO && lDadosEmpresa.permiteBaixarNotas)
 					{
-						icErros.removeErrosComunicacao((Int32)TipoErrosCW.vrEmpresaNaoPermiteBaixarNotas, getCNPJEmpresa());
+						icErros.removeErrosComunicacao(ErrosCW.ERRO_PERMITE_CONSULTA_ESCRITORIO, getCNPJEmpresa());
 						
 						foreach (DadosGEConsultaWebServiceBelmeLioCatalogo lDadosNota in ilListaNotas)
 						{
@@ -150,14 +149,14 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
 						
 						if (!lDadosEmpresa.permiteBaixarNotas)
 						{
-							icErros.insereErrosComunicacao(getCNPJEmpresa(), (Int32)TipoErrosCW.vrEmpresaNaoPermiteBaixarNotas, "Empresa não está configurada para usar o Busca NF-e, entre em contato com o escritório contábil.");
+							icErros.insereErrosComunicacao(getCNPJEmpresa(), ErrosCW.ERRO_PERMITE_CONSULTA_ESCRITORIO, "Empresa não está configurada para usar o Busca NF-e, entre em contato com o escritório contábil.");
 							
 							log("Não permite enviar as notas porque a empresa foi desmarcada na configuração do Contábil");
 							continue;
 						}
 						else
 						{
-							icErros.removeErrosComunicacao((Int32)TipoErrosCW.vrEmpresaNaoPermiteBaixarNotas, getCNPJEmpresa());
+							icErros.removeErrosComunicacao(ErrosCW.ERRO_PERMITE_CONSULTA_ESCRITORIO, getCNPJEmpresa());
 						}
 					}
 				}
@@ -233,22 +232,22 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
 			
 			switch (iiRetornoProcesso)
 			{
-				case ServicoCW.ErroNenhumServidorDisponivel:
+				case DadosRetorno.RETORNO_SERVIDOR_INDISPONIVEL:
 					DadosGEConsultaWebServiceMensagem lDadosMensagemNenhumServidor = new DadosGEConsultaWebServiceMensagem();
 					lDadosMensagemNenhumServidor.mensagem = "Nenhum servidor de transferência de notas disponível. Tente novamente mais tarde ou entre em contato com o seu contador.TIMER";
 					icControleBanco.salvarDadosGEConsultaWebServiceMensagem(lDadosMensagemNenhumServidor);
 					break;
-				case ServicoCW.ErroInternet:
+				case DadosRetorno.RETORNO_ERRO_REQUISICAO:
 					DadosGEConsultaWebServiceMensagem lDadosMensagemErroInternet = new DadosGEConsultaWebServiceMensagem();
 					lDadosMensagemErroInternet.mensagem = "Não foi possível estabelecer uma comunicação com os servidores. Verifique sua conexão de internet e configuração de Proxy.TIMER";
 					icControleBanco.salvarDadosGEConsultaWebServiceMensagem(lDadosMensagemErroInternet);
 					break;
 
-				case ServicoCW.Cancelamento:
+				case DadosRetorno.RETORNO_CLIENTE_RESTRITO:
 					ControleThreadsCW.interromperProcesso();
 					break;
 
-				case ServicoCW.RegistroBancoNaoEncontradoGerenciador:
+				case DadosRetorno.RETORNO_ESCRITORIO_INEXISTENTE:
 					DadosGEConsultaWebServiceMensagem ldtMensagemRegistroBancoNaoEncontradoGerenciador = new DadosGEConsultaWebServiceMensagem();
 					ldtMensagemRegistroBancoNaoEncontradoGerenciador.mensagem =
 						"Não foi encontrado nenhum escritório com o Busca NF-e iniciado para o código de identificação " +
@@ -257,7 +256,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
 					icControleBanco.salvarDadosGEConsultaWebServiceMensagem(ldtMensagemRegistroBancoNaoEncontradoGerenciador);
 					break;
 
-				case ServicoCW.VersaoNaoSuportada:
+				case DadosRetorno.RETORNO_VERSAO_NAO_SUPORTADA:
 					DadosGEConsultaWebServiceMensagem lDadosMensagemVersaoInvalida = new DadosGEConsultaWebServiceMensagem();
 					lDadosMensagemVersaoInvalida.mensagem = "Para utilizar este módulo é necessário atualizar para a versão " + Convert.ToString(isMensagemRetornoProcesso) + " ou superior.TIMER";
 					break;
@@ -283,7 +282,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
 			TimeSpan ldtHorarioInicioUtilizar;
 			TimeSpan ldtHorarioFimUtilizar;
 			Boolean lbRetorno = false;
-			if (ControleThreadsCW.iDadosConfiguracaoCliente.envioBoxe == Constantes.HORARIO_DIARIO)
+			if (ControleThreadsCW.iDadosConfiguracaoCliente.envioBoxe == "D")
 			{
 				ldtHorarioInicioUtilizar = ControleThreadsCW.iDadosConfiguracaoCliente.horarioEnvioBoxeInicioUtilizar.TimeOfDay;
 				ldtHorarioFimUtilizar = ControleThreadsCW.iDadosConfiguracaoCliente.horarioEnvioBoxeFimUtilizar.TimeOfDay;
@@ -292,7 +291,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
 			}
 			else
 			{
-				lbRetorno = (ControleThreadsCW.iDadosConfiguracaoCliente.envioBoxe == Constantes.HORARIO_FIXO);
+				lbRetorno = (ControleThreadsCW.iDadosConfiguracaoCliente.envioBoxe == "F");
 			}
 			
 			return lbRetorno;
@@ -315,14 +314,14 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
 			Boolean lbRetorno = false;
 			switch (aNota.modeloNota)
 			{
-				case ConstantesModelosNotas.MODELO_NFE:
-					if (aNota.tipoNota == ConstantesTiposNotas.TIPO_NOTA_ENTRADA)
+				case ConstantesBelmeLio.MODELO_NFE:
+					if (aNota.tipoNota == ConstantesBelmeLio.TIPO_NOTA_ENTRADA)
 						lbRetorno = ilListaEmpresasCliente[iiIndexEmpresa].envioNotasBaixadas == ENVIO_NOTAS_DIRETO_PARA_O_ESCRITORIO;
 					else
 						lbRetorno = ilListaEmpresasCliente[iiIndexEmpresa].envioNotasBaixadasSaida == ENVIO_NOTAS_DIRETO_PARA_O_ESCRITORIO;
 					break;
-				case ConstantesModelosNotas.MODELO_CTE:
-					if (aNota.tipoNota == ConstantesTiposNotas.TIPO_NOTA_ENTRADA)
+				case ConstantesBelmeLio.MODELO_CTE:
+					if (aNota.tipoNota == ConstantesBelmeLio.TIPO_NOTA_ENTRADA)
 						lbRetorno = ilListaEmpresasCliente[iiIndexEmpresa].envioCTeBaixadasEntrada == ENVIO_NOTAS_DIRETO_PARA_O_ESCRITORIO;
 					else
 						lbRetorno = ilListaEmpresasCliente[iiIndexEmpresa].envioCTeBaixadasSaida == ENVIO_NOTAS_DIRETO_PARA_O_ESCRITORIO;

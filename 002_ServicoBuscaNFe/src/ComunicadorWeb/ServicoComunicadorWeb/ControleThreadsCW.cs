@@ -8,7 +8,6 @@ using ServicoComunicadorWeb.ComunicacaoServidor.Cliente;
 using ServicoComunicadorWeb.ComunicacaoServidor.Dados;
 using ServicoComunicadorWeb.ComunicacaoServidor.Escritorio;
 using ServicoComunicadorWeb.ComunicacaoServidorBuscaNFE.Escritorio;
-using ServicoComunicadorWeb.Java;
 using ServicoComunicadorWeb.Threads;
 using ServicoComunicadorWeb.WebServiceFederal;
 using System;
@@ -18,7 +17,6 @@ using System.ServiceProcess;
 using System.Threading;
 using System.Threading.Tasks;
 using Uteis.Comum;
-using Uteis.DataBase;
 using Uteis.ORM;
 
 namespace ServicoComunicadorWeb
@@ -465,6 +463,7 @@ namespace ServicoComunicadorWeb
                         }
                 }
                 insereOuRemoveErrosLiberacao(ldDadosRetorno.codigo);
+                Aplicacao.ibLicencaConcedida = ldDadosRetorno.codigo == DadosRetorno.RETORNO_SUCESSO;
             }
             return lrRetorno;
         }
@@ -579,7 +578,7 @@ namespace ServicoComunicadorWeb
                     }
                     else
                     {
-                        iConexao = new global::ServicoComunicadorWeb.BancoCW.ServicoComunicadorWeb.BancoCW.ConexaoSQLite(DadosAplicacao.isConexao);
+                        iConexao = new global::ServicoComunicadorWeb.BancoCW.ConexaoSQLite(DadosAplicacao.isConexao);
                     }
 
                     iConexao.conectar();

@@ -7,16 +7,13 @@ using System.Security.Cryptography.X509Certificates;
 
 using Uteis.Comum;
 using Uteis;
-using Uteis.Banco;
 
 using ConexoesDBODBC;
 using Criptografia;
 
 using ServicoComunicadorWeb;
 using ServicoComunicadorWeb.ComunicadorWeb;
-using ServicoComunicadorWeb.LibraryXML;
 using ServicoComunicadorWeb.BancoComunicadorWeb;
-using ServicoComunicadorWeb.BancoComunicadorWeb.XML;
 
 namespace ServicoComunicadorWeb.ComunicadorWeb
 {

@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using ConexoesDBODBC;
 using ServicoComunicadorWeb.BancoComunicadorWeb;
-using ServicoComunicadorWeb.XSD;
 
 namespace ServicoComunicadorWeb.ComunicadorWeb
 {
     public class ErrosCW
     {
+        // Erros de comunicacao gravados quando a empresa nao pode consultar: sem acesso ao servidor / nao liberada pelo escritorio
+        public const int ERRO_PERMITE_CONSULTA = -1;
+        public const int ERRO_PERMITE_CONSULTA_ESCRITORIO = -2;
         private ControleBancoCW icControleBanco;
         private UtilsThreadCW icUtils;
 

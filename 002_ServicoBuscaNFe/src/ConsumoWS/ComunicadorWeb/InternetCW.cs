@@ -126,7 +126,7 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
 
         public void setDadosProxy(bool abUtilizaProxy, string asProxy, int aiPorta, string asUsuario, string asSenha, string asEmailRetorno)
         {
-            if (abUtilizaProxy && !Servico.DadosAplicacao.ibIxteBex)
+            if (abUtilizaProxy && !global::Servico.DadosAplicacao.ibIxteBex)
             {
                 this.ibUtilizaProxy = abUtilizaProxy;
                 this.isProxy = asProxy;
@@ -141,11 +141,11 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
         {
             if (this.ibUtilizaProxy)
             {
-                DadosProxy.ibUtilizaProxy = this.ibUtilizaProxy;
-                DadosProxy.iiPorta = this.iiPorta;
-                DadosProxy.isEndereco = this.isProxy;
-                DadosProxy.isSenha = this.isSenha;
-                DadosProxy.isUsuario =  this.isUsuario;
+                Internet.DadosProxy.ibUtilizaProxy = this.ibUtilizaProxy;
+                Internet.DadosProxy.iiPorta = this.iiPorta;
+                Internet.DadosProxy.isEndereco = this.isProxy;
+                Internet.DadosProxy.isSenha = this.isSenha;
+                Internet.DadosProxy.isUsuario =  this.isUsuario;
             }
         }
     }

@@ -41,7 +41,7 @@ namespace ServicoComunicadorWeb.Threads
         protected override void processoThread()
         {
             base.iiSegundosAguardar = 30;
-            base.isConexao = Servico.DadosAplicacao.isConexao;
+            base.isConexao = global::Servico.DadosAplicacao.isConexao;
             base.isUsuario = "USUARIO_BELMELIO";
             base.isSenha = "";
             base.ibConectaNoCiclo = false;
@@ -64,7 +64,7 @@ namespace ServicoComunicadorWeb.Threads
                 switch (loDadosParadaProcesso.acaoProcesso)
                 {
                     case 1:
-                        Servico.DadosAplicacao.ibAtualizandoDB = true;
+                        global::Servico.DadosAplicacao.ibAtualizandoDB = true;
                         this.log("Contábil solicitou pausa do processo para atualização do banco..", 1);
                         ControleThreadsCW.interromperProcesso();
                         loDadosParadaProcesso.acaoProcesso = 0;
@@ -72,12 +72,12 @@ namespace ServicoComunicadorWeb.Threads
                         break;
 
                     case 2:
-                        Servico.DadosAplicacao.ibAtualizandoDB = true;
+                        global::Servico.DadosAplicacao.ibAtualizandoDB = true;
                         this.log("O processo está pausado por solicitação do Contábil...", 1);
                         break;
 
                     case 3:
-                        Servico.DadosAplicacao.ibAtualizandoDB = false;
+                        global::Servico.DadosAplicacao.ibAtualizandoDB = false;
                         this.log("Contábil solicitou a retomada do processo...", 1);
                         loControleVersao = new ControleVersao(this.icControleBanco);
 
@@ -91,7 +91,7 @@ namespace ServicoComunicadorWeb.Threads
                         }
                         else
                         {
-                            if (!Servico.DadosAplicacao.ibIxteBex)
+                            if (!global::Servico.DadosAplicacao.ibIxteBex)
                             {
                                 this.log("Versão incompatível, iniciando thread de autoupdate...", 1);
                                 this.iniciarThreadAutoUpdate();
@@ -103,7 +103,7 @@ namespace ServicoComunicadorWeb.Threads
                         break;
 
                     case 5:
-                        Servico.DadosAplicacao.ibMigrandoDB = true;
+                        global::Servico.DadosAplicacao.ibMigrandoDB = true;
                         this.log("Contábil pediu para aguardar reconexão com o banco de dados para realizar a migração do Sybase 17...", 1);
                         ControleThreadsCW.interromperProcessoParaMigracao();
                         this.log("Busca NF-e finalizou threads para realizar a migração do Sybase 17...", 1);
@@ -135,7 +135,7 @@ namespace ServicoComunicadorWeb.Threads
 
         private void iniciarThreadAutoUpdate()
         {
-            if (Servico.DadosAplicacao.ibEscritorio)
+            if (global::Servico.DadosAplicacao.ibEscritorio)
             {
                 AutoUpdate.ThreadAUEscritorio loThreadAUEscritorio = new AutoUpdate.ThreadAUEscritorio();
                 loThreadAUEscritorio.ibExecucaoUnica = true;
@@ -181,7 +181,7 @@ namespace ServicoComunicadorWeb.Threads
             Exception ex = null;
             try
             {
-                Servico.DadosAplicacao.ibMigrandoDB = false;
+                global::Servico.DadosAplicacao.ibMigrandoDB = false;
                 ControleThreadsCW.iniciarProcesso(true);
                 if (ControleThreadsCW.ibProcessoIniciado)
                     lbReconectado = true;
@@ -207,7 +207,7 @@ namespace ServicoComunicadorWeb.Threads
                         lTentativas = 0;
                         try
                         {
-                            Servico.DadosAplicacao.ibMigrandoDB = false;
+                            global::Servico.DadosAplicacao.ibMigrandoDB = false;
                             ControleThreadsCW.iniciarProcesso(true);
                             if (ControleThreadsCW.ibProcessoIniciado)
                                 lbReconectado = true;

@@ -1,7 +1,7 @@
 using ConexoesDBODBC;
 using Servico;
 using ServicoComunicadorWeb.BancoComunicadorWeb;
-using ServicoComunicadorWeb.BancoCW.ServicoComunicadorWeb.BancoCW;
+using ServicoComunicadorWeb.BancoCW;
 using System;
 using System.IO;
 using System.Net;

@@ -1,10 +1,8 @@
 using System;
 using ConexoesDBODBC;
 using ServicoComunicadorWeb.BancoComunicadorWeb;
-using ServicoComunicadorWeb.ConversorXML;
 using ServicoComunicadorWeb.ComunicacaoServidor;
 using ServicoComunicadorWeb.ComunicacaoServidor.Dados;
-using SevicosWebDfeSoap;
 using ServicoComunicadorWeb.ComunicadorWeb;
 using Uteis;
 
@@ -16,7 +14,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
 
         protected override void defineCNPJ()
         {
-            if (Servico.DadosAplicacao.ibEscritorio)
+            if (global::Servico.DadosAplicacao.ibEscritorio)
             {
                 DadosGEEmpre llDados = icControleBanco.getDadosGEEmpre("WHERE CODI_EMP = " + getCodiEmp());
                 iiTipoInscricaoEmpresa = llDados.tinsEmp;
@@ -80,7 +78,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
 
         protected override void atualizaUltNSU(decimal adUltimoNSU)
         {
-            if (Servico.DadosAplicacao.ibEscritorio)
+            if (global::Servico.DadosAplicacao.ibEscritorio)
             {
                 ilListaEmpresas[iiIndexEmpresa].ultimoNSUEnviado = adUltimoNSU;
                 icControleBanco.iConexao.executaSQL("UPDATE BETHADBA.EFIMPORTADOR_XML_BELMELIO SET ULTIMO_NSU_ENVIADO = " + Convert.ToString(adUltimoNSU) + " WHERE CODI_EMP = " + Convert.ToString(ilListaEmpresas[iiIndexEmpresa].codiEmp));

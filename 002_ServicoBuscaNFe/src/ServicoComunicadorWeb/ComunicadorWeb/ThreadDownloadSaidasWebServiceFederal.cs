@@ -1,10 +1,8 @@
 using System;
 using ConexoesDBODBC;
 using ServicoComunicadorWeb.BancoComunicadorWeb;
-using ServicoComunicadorWeb.ConversorXML;
 using ServicoComunicadorWeb.ComunicacaoServidor;
 using ServicoComunicadorWeb.ComunicacaoServidor.Dados;
-using SevicosWebDfeSoap;
 using System.Data;
 using ServicoComunicadorWeb.ComunicadorWeb;
 using System.Xml.Serialization;
@@ -24,7 +22,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
 
             string lsCampoChave;
 
-            if (Servico.DadosAplicacao.ibEscritorio)
+            if (global::Servico.DadosAplicacao.ibEscritorio)
                 lsCampoChave = "CODI_EMP";
             else
                 lsCampoChave = "SEQUENCIAL";
@@ -49,7 +47,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
         {
             string lsCampoChave;
 
-            if (Servico.DadosAplicacao.ibEscritorio)
+            if (global::Servico.DadosAplicacao.ibEscritorio)
             {
                 lsCampoChave = "CODI_EMP";
             }
@@ -65,7 +63,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
         {
             bool lbRetorno;
 
-            if (Servico.DadosAplicacao.ibEscritorio)
+            if (global::Servico.DadosAplicacao.ibEscritorio)
             {
                 lbRetorno = ilListaEmpresas[aiIndex].importarNotasViaWebServiceSaida == "S";
             }

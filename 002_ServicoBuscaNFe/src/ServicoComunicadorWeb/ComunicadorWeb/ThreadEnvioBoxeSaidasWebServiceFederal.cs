@@ -1,5 +1,4 @@
 using System;
-using ServicoComunicadorWeb.Boxe;
 using ServicoComunicadorWeb.BancoComunicadorWeb;
 using ConexoesDBODBC;
 using ServicoComunicadorWeb.ComunicacaoServidor;
@@ -19,7 +18,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
         {
             bool lbRetorno = true;
 
-            if (Servico.DadosAplicacao.ibEscritorio)
+            if (global::Servico.DadosAplicacao.ibEscritorio)
             {
                 lbRetorno = getEnviarNotasSaidaBoxe() == "S" || getEnviarCTeSaidaBoxe() == "S";
             }
@@ -31,7 +30,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
         {
             bool lbRetorno = true;
 
-            if (Servico.DadosAplicacao.ibEscritorio)
+            if (global::Servico.DadosAplicacao.ibEscritorio)
             {
                 switch (aiModelo)
                 {
@@ -51,7 +50,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
         {
             bool lbRetorno = true;
 
-            if (!Servico.DadosAplicacao.ibEscritorio)
+            if (!global::Servico.DadosAplicacao.ibEscritorio)
             {
                 lbRetorno = ilListaEmpresasCliente[iiIndexEmpresa].envioNotasBaixadasSaida != "E" || ilListaEmpresasCliente[iiIndexEmpresa].envioCTeBaixadasSaida != "E" || ilListaEmpresasCliente[iiIndexEmpresa].envioNotasBaixadas != "E";
             }
@@ -63,7 +62,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
         {
             bool lbRetorno = true;
 
-            if (!Servico.DadosAplicacao.ibEscritorio)
+            if (!global::Servico.DadosAplicacao.ibEscritorio)
             {
                 switch (aiModelo)
                 {

@@ -1,5 +1,4 @@
 using System;
-using ServicoComunicadorWeb.Boxe;
 using ServicoComunicadorWeb.BancoComunicadorWeb;
 using ConexoesDBODBC;
 using ServicoComunicadorWeb.ComunicacaoServidor;
@@ -111,7 +110,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
             string lsWhere = "";
             string lsCNPJEmpresa = (getCNPJEmpresa() ?? "").Replace("'", "''");
 
-            if (Servico.DadosAplicacao.ibEscritorio) {
+            if (global::Servico.DadosAplicacao.ibEscritorio) {
                 lsWhere = "WHERE TIPO_NOTA = " + getTipoNota() + " AND CNPJ_DESTINATARIO = '" + lsCNPJEmpresa + "' AND CSTAT_DOWNLOAD IN(" + Convert.ToString(140) + ", " + Convert.ToString(139) + ")";
 
                 if (getTipoNota() == 2)
@@ -140,7 +139,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
             bool lbLiberaAcao = false, lbRetorno = false;
             DadosRetorno ldadosRetornoLogin;
 
-            if (Servico.DadosAplicacao.ibEscritorio)
+            if (global::Servico.DadosAplicacao.ibEscritorio)
             {
                 if (ControleThreadsCW.iDadosConfiguracao.envioBoxe == "D")
                 {
@@ -178,7 +177,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
 
                     ldadosRetornoLogin = new DadosRetorno();
 
-                    if (Servico.DadosAplicacao.ibEscritorio)
+                    if (global::Servico.DadosAplicacao.ibEscritorio)
                     {
                         ConsultasSybase ldmlConsultasSybase = new ConsultasSybase((MultiConexaoSybase)icControleBanco.iConexao);
 
@@ -264,7 +263,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
 
         protected void setEmailRetornoBoxe()
         {
-            if (!Servico.DadosAplicacao.ibEscritorio)
+            if (!global::Servico.DadosAplicacao.ibEscritorio)
                 icBoxe.setEmailRetorno(ilListaEmpresasCliente[iiIndexEmpresa].emailRetorno);
             else
                 icBoxe.setEmailRetorno(ControleThreadsCW.iDadosConfiguracao.emailRetorno);
@@ -274,7 +273,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
         {
             icBoxe.setDadosProxy(abUtilizaProxy, asProxy, aiPorta, asUsuario, asSenha, asEmailRetorno);
 
-            if (!Servico.DadosAplicacao.ibEscritorio & abUtilizaProxy)
+            if (!global::Servico.DadosAplicacao.ibEscritorio & abUtilizaProxy)
                 icControleComunicacaoCliente.setDadosProxy(asProxy, aiPorta, asUsuario, asSenha);
         }
 
@@ -282,7 +281,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
         {
             bool lbRetorno;
 
-            if (Servico.DadosAplicacao.ibEscritorio)
+            if (global::Servico.DadosAplicacao.ibEscritorio)
             {
                 DadosGEEmpre lDados = icControleBanco.getDadosGEEmpre("WHERE CODI_EMP = " + Convert.ToString(getCodiEmp()));
     

@@ -130,9 +130,9 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
         /// </summary>
         /// <param name="as_texto">xml em formato string</param>
         /// <returns>XmlDocument</returns>
-        public XmlDocument ConvertStringToXMLDocument(string as_texto)
+        public XmlDocument ConvertStringToXMLDocument(string as_texto, bool ab_preservarEspacos = false)
         {
-            XmlDocument xDoc = new XmlDocument();
+            XmlDocument xDoc = new XmlDocument { PreserveWhitespace = ab_preservarEspacos };
             xDoc.LoadXml(as_texto);
             return xDoc;
         }
@@ -811,7 +811,7 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
                     ret = Convert.ToInt32(aXmlNota.GetElementsByTagName(ConstantesBelmeLio.TAG_RETORNO_CONSULTA_NFE_DEST_RESUMO_CNPJ_TPNF)[0].InnerText);
                     break;
                 case (int)ConstantesBelmeLio.MODELO_NOTA.Cte:
-                    ret = (int)GlobalVar.Global.eTipoNota.Saida;
+                    ret = ConstantesBelmeLio.TIPO_NOTA_SAIDA;
                     break;
             }
             return ret;
@@ -870,7 +870,7 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
         {
 
             string strCNPJemitente = "";
-            if (aiTipoNota == (int)GlobalVar.Global.eTipoNota.Cancelamento)
+            if (aiTipoNota == ConstantesBelmeLio.TIPO_NOTA_CANCELADA)
             {
                 if (aXMLNota.GetElementsByTagName(ConstantesBelmeLio.TAG_RETORNO_CANCELAMENTO_CNPJ_EMITENTE)[0] != null)
                 {

@@ -12,6 +12,15 @@ namespace Uteis.Comum
     /// </summary>
     public abstract class ThreadBaseConexao : ThreadBase
     {
+        /// <summary>
+        /// Situacoes da manifestacao do destinatario que nao sao enviadas (SITUACAO_MANIFESTACAO do catalogo)
+        /// </summary>
+        protected enum isncManifestacaoDestinatario
+        {
+            SEMMANIFESTARDESCONHECIMENTO = 2,
+            SEMMANIFESTAROPERACAONAOREALIZADA = 3
+        }
+
         #region Atributos
 
         protected ConexaoBanco iConexao;

@@ -194,11 +194,11 @@ namespace ServicoComunicadorWeb.ComunicacaoServidorBuscaNFE
 		{
 			if (!DadosAplicacao.ibIxteBex)
 			{
-				DadosProxy.ibUtilizaProxy = true;
-				DadosProxy.iiPorta = aiPorta;
-				DadosProxy.isEndereco = asProxy;
-				DadosProxy.isUsuario = asUsuario;
-				DadosProxy.isSenha = asSenha;
+				Internet.DadosProxy.ibUtilizaProxy = true;
+				Internet.DadosProxy.iiPorta = aiPorta;
+				Internet.DadosProxy.isEndereco = asProxy;
+				Internet.DadosProxy.isUsuario = asUsuario;
+				Internet.DadosProxy.isSenha = asSenha;
 			}
 		}
 	}

@@ -21,20 +21,20 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
         {
             DadosGEEmpre ldadosCompletosGEEmpre;
 
-            if (Globais.Sistema.ibModoServico)//serviço
+            if (global::Servico.DadosAplicacao.ibEscritorio)//serviço
             {
                 ldadosCompletosGEEmpre = this.icControleBanco.getDadosGEEmpre("WHERE CODI_EMP = " + this.getCodiEmp());
 
                 this.iiTipoInscricaoEmpresa = ldadosCompletosGEEmpre.tinsEmp;
                 switch (this.iiTipoInscricaoEmpresa)
                 {
-                    case (int)Globais.Sistema.EnumTipoInscricao.tinsCNPJ:
-                    case (int)Globais.Sistema.EnumTipoInscricao.tinsCEI:
+                    case WebServiceFederal.ConstantesBelmeLio.INSCRICAO_CNPJ:
+                    case WebServiceFederal.ConstantesBelmeLio.INSCRICAO_CEI:
                         this.isCNPJConsulta = ldadosCompletosGEEmpre.cgceEmp;
                         break;
 
-                    case (int)Globais.Sistema.EnumTipoInscricao.tinsCPF:
-                    case (int)Globais.Sistema.EnumTipoInscricao.tinsNumerico://CAEPF
+                    case WebServiceFederal.ConstantesBelmeLio.INSCRICAO_CPF:
+                    case WebServiceFederal.ConstantesBelmeLio.INSCRICAO_CAEPF://CAEPF
                         if (ldadosCompletosGEEmpre.njudEmp == 4120)//Produtor Rural
                         {
                             if (UtilsCW.gf_null(ldadosCompletosGEEmpre.cnpjProdutorRuralEmp) != "")
@@ -63,12 +63,12 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
                 this.iiTipoInscricaoEmpresa = ilListaEmpresasCliente[this.iiIndexEmpresa].tinsEmp;
                 switch (ilListaEmpresasCliente[this.iiIndexEmpresa].tinsEmp)
                 {
-                    case (int)Globais.Sistema.EnumTipoInscricao.tinsCNPJ:
-                    case (int)Globais.Sistema.EnumTipoInscricao.tinsCEI:
+                    case WebServiceFederal.ConstantesBelmeLio.INSCRICAO_CNPJ:
+                    case WebServiceFederal.ConstantesBelmeLio.INSCRICAO_CEI:
                         isCNPJConsulta = ilListaEmpresasCliente[this.iiIndexEmpresa].cnpj;
                         break;
-                    case (int)Globais.Sistema.EnumTipoInscricao.tinsCPF:
-                    case (int)Globais.Sistema.EnumTipoInscricao.tinsNumerico://CAEPF
+                    case WebServiceFederal.ConstantesBelmeLio.INSCRICAO_CPF:
+                    case WebServiceFederal.ConstantesBelmeLio.INSCRICAO_CAEPF://CAEPF
                         isCNPJConsulta = ilListaEmpresasCliente[this.iiIndexEmpresa].cnpjCertificado;
                         break;
                 }
@@ -94,7 +94,7 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
 
         protected virtual bool isManifestarNotas()
         {
-            if (Globais.Sistema.ibModoServico)
+            if (global::Servico.DadosAplicacao.ibEscritorio)
             {
                 if (ilListaEmpresas[this.iiIndexEmpresa].manifestarNotaEntrada.Equals("S"))
                 {
@@ -104,7 +104,7 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
             else
             {
                 DadosEmpresa ldDadosEmpresa = null;
-                icControleComunicacaoCliente.TryGetEmpresa(this.getCNPJEmpresa(), ref ldDadosEmpresa);
+                icControleComunicacaoCliente.consultarEmpresa(this.getCNPJEmpresa(), ref ldDadosEmpresa);
                 if (ldDadosEmpresa != null)
                 {
                     if (ldDadosEmpresa.permiteManifestarNotas)

@@ -7,6 +7,19 @@ namespace ServicoComunicadorWeb.WebServiceFederal
         public const int INSCRICAO_CAEPF = 6;
         public const int INSCRICAO_CEI = 3;
 
+        public const int TIPO_INSCRICAO_CPF = 2;
+        public const int TIPO_INSCRICAO_ORGAO_PUBLICO = 4;
+        public const int TAMANHO_CNPJ_CERTIFICADO = 14;
+        public const int TAMANHO_CPF_CERTIFICADO = 11;
+
+        public enum MODELO_NOTA { Nfe = MODELO_NFE, Cte = MODELO_CTE }
+
+        // Tomador do servico no CT-e (toma3/toma4: 0 remetente, 1 expedidor, 2 recebedor, 3 destinatario, 4 outro)
+        public enum TAG_TIPO_TOMADOR { Remetente = 0, Expedidor = 1, Recebedor = 2, Destinatario = 3, Outro = 4 }
+
+        // Consultas ao web service federal controladas por certificado
+        public const int CONSUMO_WEB_SERVICE_FEDERAL_CATALOGO_PROCRESNFE = 1;
+
         public const int SEM_MODELO = 0;
         public const int MODELO_NFE = 1;
         public const int MODELO_CTE = 2;

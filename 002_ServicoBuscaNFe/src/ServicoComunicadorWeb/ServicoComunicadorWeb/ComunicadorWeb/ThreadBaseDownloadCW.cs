@@ -1,12 +1,10 @@
 namespace ServicoComunicadorWeb.ComunicadorWeb {
     using System;
     using System.Xml;
-    using CefSharp.OffScreen;
     using System.Windows.Forms;
     using System.Data.Odbc;
     using System.Net;
     using Uteis.Comum;
-    using static ServicoComunicadorWeb.ControleBancoComunicadorWeb;
 
     public abstract class ThreadBaseDownloadCW : ThreadBaseConexaoCW
     {

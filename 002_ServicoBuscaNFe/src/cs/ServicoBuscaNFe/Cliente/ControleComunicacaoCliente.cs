@@ -19,7 +19,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Cliente
 		public DadosRetorno identificarServidor()
 		{
 			DadosRetorno lDadosRetorno;
-			DadosRequisicaoGerenciador lDadosRequisicaoGerenciador = getDadosRequisicaoGerenciadorPadrao(DadosRequisicaoGerenciador.TIPO_IDENTIFICAR_SERVIDOR);
+			DadosRequisicaoGerenciador lDadosRequisicaoGerenciador = getDadosRequisicaoGerenciadorPadrao(DadosRequisicaoGerenciador.CLIENTE_IDENTIFICAR_SERVIDOR);
 			
 			lDadosRetorno = identificarServidor(lDadosRequisicaoGerenciador);
 			lDadosRetorno = verificarRetornoVersaoNaoSuportado(lDadosRetorno);
@@ -30,7 +30,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Cliente
 		public DadosRetorno consultarEmpresa(String asCNPJ, ref DadosEmpresa aDadosEmpresa)
 		{
 			String ls_retorno_consulta_empresa;
-			DadosRequisicaoServidor lDadosRequisicaoServidor = getDadosRequisicaoServidorPadrao(DadosRequisicaoServidor.TIPO_CONSULTAR_EMPRESA);
+			DadosRequisicaoServidor lDadosRequisicaoServidor = getDadosRequisicaoServidorPadrao(DadosRequisicaoServidor.CONSULTAR_EMPRESA);
 			DadosRetorno lDadosRetorno;
 			lDadosRequisicaoServidor.cnpj = asCNPJ;
 			
@@ -52,7 +52,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Cliente
 		public DadosRetorno consultarNota(DadosRequisicaoServidor aDadosNota)
 		{
 			DadosRetorno lDadosRetorno;
-			DadosRequisicaoServidor lDadosRequisicaoServidor = getDadosRequisicaoServidorPadrao(DadosRequisicaoServidor.TIPO_CONSULTAR_NOTA);
+			DadosRequisicaoServidor lDadosRequisicaoServidor = getDadosRequisicaoServidorPadrao(DadosRequisicaoServidor.CONSULTAR_NOTA);
 			lDadosRequisicaoServidor.cnpj = aDadosNota.cnpj;
 			lDadosRequisicaoServidor.chaveNota = aDadosNota.chaveNota;
 			
@@ -68,7 +68,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Cliente
 		{
 			byte[] la_bytes;
 			DadosRetorno lDadosRetorno = null;
-			DadosRequisicaoServidor lDadosRequisicaoServidor = getDadosRequisicaoServidorPadrao(DadosRequisicaoServidor.TIPO_ENVIAR_NOTA);
+			DadosRequisicaoServidor lDadosRequisicaoServidor = getDadosRequisicaoServidorPadrao(DadosRequisicaoServidor.INSERIR_NOTA);
 			lDadosRequisicaoServidor.cnpj = aDadosNota.cnpj;
 			lDadosRequisicaoServidor.chaveNota = aDadosNota.chaveNota;
 			lDadosRequisicaoServidor.tipoNota = aDadosNota.tipoNota;
@@ -95,7 +95,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Cliente
 		
 		public DadosRetorno verificarSituacaoEscritorio()
 		{
-			DadosRetorno lDadosRetorno = enviarRequisicaoSimplesGerenciador(DadosRequisicaoGerenciador.TIPO_VERIFICAR_SITUACAO_ESCRITORIO);
+			DadosRetorno lDadosRetorno = enviarRequisicaoSimplesGerenciador(DadosRequisicaoGerenciador.VERIFICAR_LIBERACAO_CLIENTE);
 
 			lDadosRetorno = verificarRetornoVersaoNaoSuportado(lDadosRetorno);
 			
@@ -104,7 +104,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Cliente
 		
 		public DadosRetorno verificarSituacaoBoxE()
 		{
-			return enviarRequisicaoSimplesGerenciador(DadosRequisicaoGerenciador.TIPO_VERIFICAR_SITUACAO_BOXE);
+			return enviarRequisicaoSimplesGerenciador(DadosRequisicaoGerenciador.VERIFICAR_BOXE_CLIENTE);
 		}
 		
 		private DadosRetorno verificarRetornoVersaoNaoSuportado(DadosRetorno aDadosRetorno)

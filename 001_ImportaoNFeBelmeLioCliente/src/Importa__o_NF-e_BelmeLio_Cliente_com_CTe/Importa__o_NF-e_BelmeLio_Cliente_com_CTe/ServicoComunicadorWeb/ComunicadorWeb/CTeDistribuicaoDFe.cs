@@ -4,11 +4,8 @@ using System.Security.Cryptography.X509Certificates;
 using System.Xml;
 using System.ServiceModel;
 using ServicoComunicadorWeb.BancoComunicadorWeb;
-using Utils.Logs;
 using ServicoComunicadorWeb.WSCTeDistribuicaoDFe;
 using ServicoComunicadorWeb.WSCTeDistribuicaoDFeHom;
-using Utils.Arquivo;
-using Utils.Compartilhado;
 
 namespace ServicoComunicadorWeb.ComunicadorWeb
 {
@@ -31,7 +28,7 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
 
         private string defineDadosConsulta(int aiTipoNota, string asCNPJ, decimal adNSU)
         {
-            iiTipoAmbiente = Propriedades.tipoAmbiente();
+            iiTipoAmbiente = ControleINI.getTipoAmbiente();
             return montaXMLConsulta(asCNPJ, adNSU);
         }
 
@@ -57,11 +54,11 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
                 switch (iiTipoAmbiente)
                 {
                     case 1:
-                        LogMensagem.EscreveLogTrace(asTipoNota + " - PRODUÇÃO");
+                        ControleLog.inserirLogTXT(asTipoNota + " - PRODUÇÃO");
                         aXMLRetorno = consultaAmbienteProducao(lXMLConsultaLocal, aCertificado);
                         return true;
                     case 2:
-                        LogMensagem.EscreveLogTrace(asTipoNota + " - HOMOLOGAÇÃO");
+                        ControleLog.inserirLogTXT(asTipoNota + " - HOMOLOGAÇÃO");
                         aXMLRetorno = consultaAmbienteHomologacao(lXMLConsultaLocal, aCertificado);
                         return true;
                 }
@@ -69,13 +66,13 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
             }
             catch (WebException e)
             {
-                LogMensagem.EscreveLog("CTeDistribuicaoDFe.cs - Erro(1) durante execução do método consultarNotas(): " + e.Message);
+                ControleLog.inserirLogException("CTeDistribuicaoDFe.cs - Erro(1) durante execução do método consultarNotas(): " + e.Message);
                 aweErro = e;
                 return false;
             }
             catch (Exception e)
             {
-                LogMensagem.EscreveLog("CTeDistribuicaoDFe.cs - Erro(2) durante execução do método consultarNotas(): " + e.Message);
+                ControleLog.inserirLogException("CTeDistribuicaoDFe.cs - Erro(2) durante execução do método consultarNotas(): " + e.Message);
                 throw e;
             }
 
@@ -153,7 +150,7 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
                 lsTipo = "CPF";
             }
 
-            return "<distDFeInt versao=\"" + Constantes.VersaoLayout + "\" xmlns=\"http://www.portalfiscal.inf.br/cte\">\r\n" +
+            return "<distDFeInt versao=\"" + WebServiceFederal.ConstantesBelmeLio.VERSAO_100 + "\" xmlns=\"http://www.portalfiscal.inf.br/cte\">\r\n" +
                                         "	                                    <tpAmb>" + Convert.ToString(iiTipoAmbiente) + "</tpAmb>\r\n" +
                                         "	                                    <cUFAutor>52</cUFAutor>\r\n" +
                                         "	                                    <" + lsTipo + ">" + lsCNPJLocal + "</" + lsTipo + ">" +

@@ -4,11 +4,8 @@ using System.Security.Cryptography.X509Certificates;
 using System.Xml;
 using System.ServiceModel;
 using ServicoComunicadorWeb.BancoComunicadorWeb;
-using Utils.Logs;
 using ServicoComunicadorWeb.WSNFeDistribuicaoDFeHom;
 using ServicoComunicadorWeb.WSNFeDistribuicaoDFe;
-using Utils.Arquivo;
-using Utils.Compartilhado;
 
 namespace ServicoComunicadorWeb.ComunicadorWeb
 {
@@ -30,7 +27,7 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
 
         private string defineDadosConsulta(int aiTipoNota, string asCNPJ, decimal adNSU)
         {
-            iiTipoAmbiente = Propriedades.tipoAmbiente();
+            iiTipoAmbiente = ControleINI.getTipoAmbiente();
             return montaXMLConsulta(asCNPJ, adNSU);
         }
 
@@ -57,11 +54,11 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
                 switch (iiTipoAmbiente)
                 {
                     case 1:
-                        LogMensagem.EscreveLogTrace(asTipoNota + " - PRODUÇÃO");
+                        ControleLog.inserirLogTXT(asTipoNota + " - PRODUÇÃO");
                         aXMLRetorno = consultaAmbienteProducao(lXMLConsultaLocal, aCertificado);
                         return true;
                     case 2:
-                        LogMensagem.EscreveLogTrace(asTipoNota + " - HOMOLOGAÇÃO");
+                        ControleLog.inserirLogTXT(asTipoNota + " - HOMOLOGAÇÃO");
                         aXMLRetorno = consultaAmbienteHomologacao(lXMLConsultaLocal, aCertificado);
                         return true;
                 }
@@ -69,13 +66,13 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
             }
             catch (WebException e)
             {
-                LogMensagem.EscreveLog("NFeDistribuicaoDFe.cs - Erro(1) durante execução do método consultarNotas(): " + e.Message);
+                ControleLog.inserirLogException("NFeDistribuicaoDFe.cs - Erro(1) durante execução do método consultarNotas(): " + e.Message);
                 aweErro = e;
                 return false;
             }
             catch (Exception e)
             {
-                LogMensagem.EscreveLog("NFeDistribuicaoDFe.cs - Erro(2) durante execução do método consultarNotas(): " + e.Message);
+                ControleLog.inserirLogException("NFeDistribuicaoDFe.cs - Erro(2) durante execução do método consultarNotas(): " + e.Message);
                 throw e;
             }
 
@@ -153,7 +150,7 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
                 lsTipo = "CPF";
             }
 
-            return "<distDFeInt versao=\"" + Constantes.VersaoDistribuicaoNFe + "\" xmlns=\"http://www.portalfiscal.inf.br/nfe\">\r\n" +
+            return "<distDFeInt versao=\"" + WebServiceFederal.ConstantesBelmeLio.VERSAO_101 + "\" xmlns=\"http://www.portalfiscal.inf.br/nfe\">\r\n" +
                                         "	                                    <tpAmb>" + Convert.ToString(iiTipoAmbiente) + "</tpAmb>\r\n" +
                                         "	                                    <cUFAutor>29</cUFAutor>\r\n" +
                                         "	                                    <" + lsTipo + ">" + lsCNPJLocal + "</" + lsTipo + ">" +

@@ -5,10 +5,8 @@ using s = System.Security.Cryptography.Xml;
 using System.Xml;
 using System.ServiceModel;
 using ServicoComunicadorWeb.BancoComunicadorWeb;
-using Utils.Logs;
 using ServicoComunicadorWeb.WSRecepcaoEvento;
 using ServicoComunicadorWeb.WSRecepcaoEventoHom;
-using Utils.Compartilhado;
 
 namespace ServicoComunicadorWeb.ComunicadorWeb
 {
@@ -34,7 +32,7 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
             try
             {
 
-                iiTipoAmbiente = Propriedades.tipoAmbiente();
+                iiTipoAmbiente = ControleINI.getTipoAmbiente();
 
                 XmlDocument lXMLdoc = icUtils.ConvertStringToXMLDocument(montaEventoConsulta(alNotaCatalogo, asInscricaoConsulta), false);
 
@@ -63,7 +61,7 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
             }
             catch (WebException e)
             {
-                LogMensagem.EscreveLog("Erro durante execução do método manifestarNotas(): " + e.Message);
+                ControleLog.inserirLogException("Erro durante execução do método manifestarNotas(): " + e.Message);
                 aweErro = e;
                 return false;
             }
@@ -101,17 +99,17 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
             if ((alNotaCatalogo.cstatManifesto == 596 && alNotaCatalogo.situacaoManifestacao == -2) || (alNotaCatalogo.situacaoManifestacao == -9))//Manifestação
             {
                 liCodigoEvento = 210200;
-                lsDescEvento = Constantes.DescricaoEventoConfirmacao;
+                lsDescEvento = WebServiceFederal.ConstantesBelmeLio.EVENTO_DESC_CONFIRMACAO_DA_OPERACAO;
             }
             else
             {
                 liCodigoEvento = 210210; //Ciência da operação
-                lsDescEvento = Constantes.DescricaoEventoCiencia;
+                lsDescEvento = WebServiceFederal.ConstantesBelmeLio.EVENTO_DESC_CIENCIA_DA_EMISSAO;
             }
 
-            return "<envEvento versao= \"" + Constantes.VersaoLayout + "\" xmlns=\"http://www.portalfiscal.inf.br/nfe\">\r\n" +
+            return "<envEvento versao= \"" + WebServiceFederal.ConstantesBelmeLio.VERSAO_100 + "\" xmlns=\"http://www.portalfiscal.inf.br/nfe\">\r\n" +
                         " 		                            <idLote>1</idLote>\r\n" +
-                                        "                                    <evento versao= \"" + Constantes.VersaoLayout + "\">\r\n" +
+                                        "                                    <evento versao= \"" + WebServiceFederal.ConstantesBelmeLio.VERSAO_100 + "\">\r\n" +
                                         "                                        <infEvento Id= \"ID" + Convert.ToString(liCodigoEvento) + alNotaCatalogo.chaveNota + "01\">\r\n" +
                                         "                                            <cOrgao>91</cOrgao>\r\n" +
                                         "                                            <tpAmb>" + Convert.ToString(iiTipoAmbiente) + "</tpAmb>\r\n" +
@@ -120,8 +118,8 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
                                         "                                            <dhEvento>" + System.DateTime.Now.ToString("yyyy-MM-dd") + "T" + System.DateTime.Now.ToString("HH:mm:ss") + "-0" + Convert.ToString(liUF) + ":00</dhEvento>\r\n" +
                                         "                                            <tpEvento>" + Convert.ToString(liCodigoEvento) + "</tpEvento>\r\n" +
                                         "                                            <nSeqEvento>1</nSeqEvento>\r\n" +
-                                        "                                            <verEvento>" + Constantes.VersaoLayout + "</verEvento>\r\n" +
-                                        "                                            <detEvento versao=\"" + Constantes.VersaoLayout + "\">\r\n" +
+                                        "                                            <verEvento>" + WebServiceFederal.ConstantesBelmeLio.VERSAO_100 + "</verEvento>\r\n" +
+                                        "                                            <detEvento versao=\"" + WebServiceFederal.ConstantesBelmeLio.VERSAO_100 + "\">\r\n" +
                                         "                                               <descEvento>" + lsDescEvento + "</descEvento> \r\n" +
                                         "                                            </detEvento>\r\n" +
                                         "                                        </infEvento>\r\n" +
@@ -134,7 +132,7 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
         {
             XmlElement el = asXML.DocumentElement;
 
-            String URI = el.GetElementsByTagName(Constantes.TagInfEvento)[0].Attributes.GetNamedItem("Id").InnerText;
+            String URI = el.GetElementsByTagName(WebServiceFederal.ConstantesBelmeLio.TAG_RETORNO_ENVIO_EVENTO_INFORMACOES)[0].Attributes.GetNamedItem("Id").InnerText;
 
             s.SignedXml signedXml = new s.SignedXml(el) { SigningKey = aCertificado.PrivateKey };
 

@@ -1,5 +1,4 @@
 using ConexoesDBODBC;
-using InterfaceAtualizacaoAutomatica;
 using Servico;
 using ServicoComunicadorWeb;
 using ServicoComunicadorWeb.AutoUpdate;
@@ -90,7 +89,7 @@ namespace Uteis.Comum
             }
             else
             {
-                lcbDBConexao = new global::ServicoComunicadorWeb.BancoCW.ServicoComunicadorWeb.BancoCW.ConexaoSQLite(DadosAplicacao.isConexao);
+                lcbDBConexao = new global::ServicoComunicadorWeb.BancoCW.ConexaoSQLite(DadosAplicacao.isConexao);
                 lcbDBConexao.ibReconexaoAutomatica = true;
                 lcbDBConexao.iiModoReconexaoAutomatica = 1;
                 lcbDBConexao.iiQuantidadeMaximaTentativasReconexao = 1;
@@ -196,10 +195,10 @@ namespace Uteis.Comum
             }
             switch (this.getTipoNota())
             {
-                case ControleBancoNFe.NFE_ENTRADA:
+                case ConstantesBelmeLio.TIPO_NOTA_ENTRADA:
                     lsTipoNota = lsTipoNota + "ENTRADA - ";
                     break;
-                case ControleBancoNFe.NFE_SAIDA:
+                case ConstantesBelmeLio.TIPO_NOTA_SAIDA:
                     lsTipoNota = lsTipoNota + "SAÍDA - ";
                     break;
             }
@@ -562,7 +561,7 @@ namespace Uteis.Comum
             String lsRepositorioCertificado = "";
             switch (this.getTipoNota())
             {
-                case ControleBancoNFe.NFE_ENTRADA:
+                case ConstantesBelmeLio.TIPO_NOTA_ENTRADA:
                     if (DadosAplicacao.ibEscritorio)
                     {
                         lsRepositorioCertificado = this.ilListaEmpresas[this.iiIndexEmpresa].certificadoDigital;
@@ -572,7 +571,7 @@ namespace Uteis.Comum
                         lsRepositorioCertificado = this.ilListaEmpresasCliente[this.iiIndexEmpresa].certificadoDigital;
                     }
                     break;
-                case ControleBancoNFe.NFE_SAIDA:
+                case ConstantesBelmeLio.TIPO_NOTA_SAIDA:
                     if (DadosAplicacao.ibEscritorio)
                     {
                         lsRepositorioCertificado = this.ilListaEmpresas[this.iiIndexEmpresa].certificadoDigitalSaida;
@@ -701,7 +700,7 @@ namespace Uteis.Comum
                 Boolean lbIsPermitido;
                 if (this.ibCertificadoA3)
                 {
-                    if (this.getTipoNota() == ControleBancoNFe.NFE_ENTRADA)
+                    if (this.getTipoNota() == ConstantesBelmeLio.TIPO_NOTA_ENTRADA)
                     {
                         lbIsPermitido = this.ilListaEmpresasCliente[this.iiIndexEmpresa].certificadoDigitalA3 == "S" && this.getCNPJEmpresa() == this.isCNPJA3;
                     }
@@ -712,7 +711,7 @@ namespace Uteis.Comum
                 }
                 else
                 {
-                    if (this.getTipoNota() == ControleBancoNFe.NFE_ENTRADA)
+                    if (this.getTipoNota() == ConstantesBelmeLio.TIPO_NOTA_ENTRADA)
                     {
                         lbIsPermitido = this.ilListaEmpresasCliente[this.iiIndexEmpresa].certificadoDigitalA3 == "N";
                     }
@@ -742,7 +741,7 @@ namespace Uteis.Comum
                     {
                         ldr = new DadosRetorno(1);
                     }
-                    if (ldr.codigo == (int)UtilitarioComunicador.ERRO_GERAL.SUCESSO)
+                    if (ldr.codigo == DadosRetorno.RETORNO_SUCESSO)
                     {
                         ldr = this.icControleComunicacaoCliente.consultarEmpresa(this.getCNPJEmpresa(), ref lde);
 
@@ -750,11 +749,11 @@ namespace Uteis.Comum
 
                         switch (ldr.codigo)
                         {
-                            case (int)UtilitarioComunicador.ERRO_GERAL.SEM_COMUNICACAO_W_S:
+                            case DadosRetorno.RETORNO_ERRO_COMUNICAO:
                                 this.icErros.insereErrosComunicacao(this.getCNPJEmpresa(), ErrosCW.ERRO_PERMITE_CONSULTA, "Não foi possível acessar o BelmeLio para efetuar o download de NF-e. Verifique sua conexão com a internet.");
                                 lbPermitido = false;
                                 break;
-                            case (int)UtilitarioComunicador.ERRO_GERAL.SUCESSO:
+                            case DadosRetorno.RETORNO_SUCESSO:
                                 this.icErros.removeErrosComunicacao(ErrosCW.ERRO_PERMITE_CONSULTA, this.getCNPJEmpresa());
                                 break;
                         }
@@ -771,7 +770,7 @@ namespace Uteis.Comum
 
                 if (!lbPermitido)
                 {
-                    this.log("Processo não permitido", ControleLog.DESTINO_LOG_ARQUIVO);
+                    this.log("Processo não permitido", SEM_EMPRESA);
                 }
 
                 return lbPermitido;
@@ -784,9 +783,9 @@ namespace Uteis.Comum
             return isProcessar;
         }
 
-        protected virtual void log(String asLog, int aiTipoLog = ControleLog.DESTINO_LOG_TXT)
+        protected virtual void log(String asLog, int aiTipoLog = COM_EMPRESA)
         {
-            if (aiTipoLog == ControleLog.DESTINO_LOG_TXT)
+            if (aiTipoLog == COM_EMPRESA)
             {
                 ControleLog.inserirLogTXT(this.getTipoNotaString() + asLog + ". Empresa: " + this.icUtils.getInscricaoComMascara(this.getCNPJEmpresa(), this.getTipoInscricaoEmpresa()));
             }
@@ -796,9 +795,9 @@ namespace Uteis.Comum
             }
         }
 
-        protected virtual void logException(String asLog, int aiTipoLog = ControleLog.DESTINO_LOG_TXT)
+        protected virtual void logException(String asLog, int aiTipoLog = COM_EMPRESA)
         {
-            if (aiTipoLog == ControleLog.DESTINO_LOG_TXT)
+            if (aiTipoLog == COM_EMPRESA)
             {
                 ControleLog.inserirLogException(this.getTipoNotaString() + asLog + ". Empresa:" + this.icUtils.getInscricaoComMascara(this.getCNPJEmpresa(), this.getTipoInscricaoEmpresa()));
             }
@@ -827,7 +826,7 @@ namespace Uteis.Comum
         {
             if (this.ibPararThread)
             {
-                this.log("Parada solicitada pelo usuário. Interrompendo Thread", ControleLog.DESTINO_LOG_ARQUIVO);
+                this.log("Parada solicitada pelo usuário. Interrompendo Thread", SEM_EMPRESA);
                 return true;
             }
             else
@@ -869,10 +868,10 @@ namespace Uteis.Comum
             String lsTipoNota = "";
             switch (this.getModeloNota())
             {
-                case ControleBancoNFe.MODELO_NFE:
+                case ConstantesBelmeLio.MODELO_NFE:
                     lsTipoNota = "NF-e: ";
                     break;
-                case ControleBancoNFe.MODELO_CTE:
+                case ConstantesBelmeLio.MODELO_CTE:
                     lsTipoNota = "CT-e: ";
                     break;
             }

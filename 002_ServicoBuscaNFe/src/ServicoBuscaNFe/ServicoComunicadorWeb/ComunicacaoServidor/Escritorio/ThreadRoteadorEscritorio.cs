@@ -6,8 +6,6 @@ using System.Data;
 using System.Windows.Forms;
 using Uteis;
 using Uteis.Comum;
-using Uteis.Arquivos;
-using ServicoComunicadorWeb.ComunicadorWeb.EFImportador;
 using ServicoComunicadorWeb.BancoComunicadorWeb;
 using ServicoComunicadorWeb.BancoCW;
 using ServicoComunicadorWeb.WebServiceFederal;
@@ -270,13 +268,13 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
             {
 
                 #region CASE PARA SUCESSO R1
-                case (int)ConstantesComunicadorWeb.CONSULTA_RESULTADO_COD.SUCESSO:
+                case DadosRetorno.RETORNO_SUCESSO:
                     iiSegundosAguardar = ControleINI.getTempoParaVerificacaoProximaNota();
                     break;
                 #endregion
 
                 #region CASE PARA EXCESSAO R3
-                case (int)ConstantesComunicadorWeb.CONSULTA_RESULTADO_COD.EXCESSAO:
+                case DadosRetorno.RETORNO_AGUARDAR_OUTRA_NOTA:
                     iiSegundosAguardar = 1;
                     break;
                 #endregion
@@ -288,7 +286,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
                 #endregion
 
                 #region CASE PARA ERRO SERVIDOR ESGOTADO -5
-                case (int)ConstantesComunicadorWeb.CONSULTA_RESULTADO_COD.ERRO_SERVIDOR_ESGOTADO:
+                case DadosRetorno.RETORNO_SERVIDOR_INDISPONIVEL:
                     DadosGEConsultaWebServiceMensagem ldgews = new DadosGEConsultaWebServiceMensagem();
                     ldgews.mensagem = "Nenhum servidor de transferência de notas disponível. Tente novamente mais tarde ou entre em contato com o departamento de suporte.TIMER";
                     icControleBanco.salvarDadosGEConsultaWebServiceMensagem(ldgews);
@@ -296,7 +294,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
                 #endregion
 
                 #region CASE PARA ERRO DE COMUNICACAO WEBSERVICE
-                case (int)ConstantesComunicadorWeb.CONSULTA_RESULTADO_COD.ERRO_CONECTAR_WEBSERVICE:
+                case DadosRetorno.RETORNO_ERRO_REQUISICAO:
                     ldgews = new DadosGEConsultaWebServiceMensagem();
                     ldgews.mensagem = "Não foi possível estabelecer uma comunicação com os servidores. Verifique sua conexão de internet e configuração de Proxy.TIMER";
                     icControleBanco.salvarDadosGEConsultaWebServiceMensagem(ldgews);
@@ -304,7 +302,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
                 #endregion
 
                 #region CASE PARA SOMENTE INTERROMPER O PROCESSO
-                case (int)ConstantesComunicadorWeb.CONSULTA_RESULTADO_COD.MENSAGEM_INTERROMPER_PROCESSO:
+                case DadosRetorno.RETORNO_CLIENTE_RESTRITO:
                     ldgews = new DadosGEConsultaWebServiceMensagem();
                     ldgews.mensagem = "APENAS_INTERROMPER_PROCESSO";
                     icControleBanco.salvarDadosGEConsultaWebServiceMensagem(ldgews);
@@ -312,7 +310,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
                 #endregion
 
                 #region CASE PARA NUMERO DE SERIE DINAMICO NAO ENCONTRAR ESCRITORIO
-                case (int)ConstantesComunicadorWeb.CONSULTA_RESULTADO_COD.ESCRITORIO_NAO_ENCONTRADO_NUMERO_SERIE_DINAMICO:
+                case DadosRetorno.RETORNO_ESCRITORIO_INEXISTENTE:
                     ldgews = new DadosGEConsultaWebServiceMensagem();
                     ldgews.mensagem = "Nenhum Escritório encontrado para o número de série. Favor entre em contato com o departamento de suporte.TIMER";
                     icControleBanco.salvarDadosGEConsultaWebServiceMensagem(ldgews);

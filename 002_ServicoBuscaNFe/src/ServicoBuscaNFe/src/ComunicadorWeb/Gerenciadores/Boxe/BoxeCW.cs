@@ -1,7 +1,7 @@
 namespace ServicoComunicadorWeb.ComunicadorWeb
 {
     using ConexoesDBODBC;
-    using Servico;
+    using global::Servico;
     using ServicoComunicadorWeb.BancoComunicadorWeb;
     using ServicoComunicadorWeb.WebServiceFederal;
     using System;

@@ -8,7 +8,6 @@ using Servico;
 using ServicoComunicadorWeb.BancoCW;
 using ServicoComunicadorWeb.BancoComunicadorWeb;
 using ServicoComunicadorWeb.ComunicacaoServidor.Dados;
-using ServicoComunicadorWeb.ComunicadorSoap;
 using ServicoComunicadorWeb.ComunicadorWeb;
 
 namespace ServicoComunicadorWeb.WebServiceFederal
