@@ -91,6 +91,7 @@ namespace SefazSimulado
             {
                 if (aoContexto.Request.HttpMethod != "POST")
                 {
+                    liStatus = 405;
                     throw new FalhaSoap("Use POST com um envelope SOAP 1.2");
                 }
 

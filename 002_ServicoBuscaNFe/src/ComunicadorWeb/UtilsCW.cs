@@ -34,7 +34,7 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
         /// <returns></returns>
         public static string getCaminhoExe()
         {
-            string lstrDirBase = Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.ToString());
+            string lstrDirBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
             return lstrDirBase;
         }
 
@@ -676,7 +676,7 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
 
         public static string getCaminhoINI()
         {
-            return UtilsCW.getCaminhoExe() + "\\BuscaNFe.ini";
+            return UtilsCW.getCaminhoExe() + Path.DirectorySeparatorChar + "BuscaNFe.ini";
         }
 
         public static void matarProcesso(string astrNomeProcesso)

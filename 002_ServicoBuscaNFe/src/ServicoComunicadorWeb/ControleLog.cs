@@ -21,6 +21,7 @@ namespace ServicoComunicadorWeb
 		public static string isNomeArquivoLogException = "log_erros_comunicador_web";
 		public static string isNomeArquivoLogServidor = "log_servidor_comunicador_web";
 		public static bool ibGerarLogTxt = true;
+		private static readonly object ioTravaArquivo = new object(); // as threads escrevem no mesmo arquivo
 		public static string isGeracaoLog;
 		public static string isGeracaoLogServidor;
 		
@@ -214,6 +215,7 @@ namespace ServicoComunicadorWeb
 		{
 			if (isGeracaoLog == GERAR_LOG_APLICACAO || isGeracaoLog == GERAR_LOG_APLICACAO_E_ERROS)
 			{
+				lock (ioTravaArquivo)
 				try
 				{
 					StreamWriter objArquivo = new StreamWriter((getNomeLogCompleto()), true);
@@ -237,6 +239,7 @@ namespace ServicoComunicadorWeb
 		{
 			if (isGeracaoLog == GERAR_LOG_ERROS || isGeracaoLog == GERAR_LOG_APLICACAO_E_ERROS)
 			{
+				lock (ioTravaArquivo)
 				try
 				{
 					StreamWriter objArquivo = new StreamWriter((getNomeLogExceptionCompleto()), true);
@@ -260,6 +263,7 @@ namespace ServicoComunicadorWeb
 		{
 			if (isGeracaoLogServidor == GERAR_LOG_SERVIDOR)
 			{
+				lock (ioTravaArquivo)
 				try
 				{
 					StreamWriter objArquivo = new StreamWriter((getNomeLogServidorCompleto()), true);

@@ -196,12 +196,14 @@ namespace Uteis.Comum
             {
                 try
                 {
+                    this.inserirLogThread("Thread iniciada");
                     this.antesExecutar();
 
                     while (!this.ibPararThread)
                     {
                         try
                         {
+                            this.inserirLogThread("Ciclo iniciado");
                             this.executarCiclo();
                         }
                         catch (Exception lEx)
@@ -226,6 +228,7 @@ namespace Uteis.Comum
                 finally
                 {
                     this.finalizarExecucao();
+                    this.inserirLogThread("Thread finalizada");
                 }
             }
             catch (Exception lEx)

@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using ServicoComunicadorWeb;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ServicoBuscaNFe.Testes
+{
+    /// <summary>
+    /// O motor como o servico o inicia: ControleThreadsCW cria as threads sobre um banco de cliente novo,
+    /// elas rodam seus ciclos e terminam quando o processo e interrompido
+    /// </summary>
+    public class MotorTestes : IDisposable
+    {
+        private readonly string isPasta = Path.Combine(Path.GetTempPath(), "busca_nfe_motor_" + Guid.NewGuid().ToString("N"));
+
+        public MotorTestes()
+        {
+            Directory.CreateDirectory(isPasta);
+            Servico.DadosAplicacao.isCaminhoLogAplicacao = isPasta;
+            Servico.DadosAplicacao.isConexao = Path.Combine(isPasta, "Contabil.db");
+            Servico.DadosAplicacao.ibEscritorio = false;
+            Servico.DadosAplicacao.ibModoServico = true;
+            ControleLog.isGeracaoLog = ControleLog.GERAR_LOG_APLICACAO_E_ERROS;
+        }
+
+        public void Dispose()
+        {
+            ControleLog.isGeracaoLog = "";
+            Directory.Delete(isPasta, true);
+        }
+
+        private int contarNoLog(string asTexto)
+        {
+            string lsArquivo = Directory.GetFiles(isPasta, ControleLog.isNomeArquivoLog + "_*.log").Single();
+            return Regex.Matches(File.ReadAllText(lsArquivo), Regex.Escape(asTexto)).Count;
+        }
+
+        [Fact]
+        public void processoIniciadoRodaOsCiclosDasThreadsEParaTodasAoInterromper()
+        {
+            Assert.True(ControleThreadsCW.iniciarProcesso().ibSucesso);
+
+            DateTime ldtLimite = DateTime.Now.AddSeconds(30);
+            while (contarNoLog("Ciclo iniciado") < 9 && DateTime.Now < ldtLimite)
+                Thread.Sleep(200);
+            Assert.Equal(9, contarNoLog("Thread iniciada"));
+            Assert.True(contarNoLog("Ciclo iniciado") >= 9);
+
+            Assert.True(ControleThreadsCW.interromperProcesso().ibSucesso);
+            Assert.Equal(9, contarNoLog("Thread finalizada"));
+            Assert.Equal(0, contarNoLog("Exceção na execução da thread"));
+        }
+    }
+}
