@@ -1,34 +1,10 @@
 namespace Internet
 {
     /// <summary>
-    /// Resposta de uma requisição HTTP: código de status e conteúdo retornado.
+    /// Resposta de uma requisição HTTP: código de status e conteúdo retornado
+    /// (a mesma resposta do navegador do Comunicador, ServicoComunicadorWeb.Browser.RequisicaoResposta).
     /// </summary>
-    public class RequisicaoResposta
+    public class RequisicaoResposta : ServicoComunicadorWeb.Browser.RequisicaoResposta
     {
-        #region Atributos
-
-        private int iiStatusCode;
-        public int StatusCode
-        {
-            get { return iiStatusCode; }
-            set { iiStatusCode = value; }
-        }
-
-        private string isConteudo;
-        public string Conteudo
-        {
-            get { return isConteudo; }
-            set { isConteudo = value; }
-        }
-
-        #endregion
-
-        #region Construtores
-
-        public RequisicaoResposta()
-        {
-        }
-
-        #endregion
     }
 }
