@@ -96,7 +96,12 @@ else
 fi
 
 openssl x509 -inform DER -in "$lsCertificado" -out "$lsTemporaria/confiar.pem"
-cert-sync --quiet --user "$lsTemporaria/confiar.pem" >/dev/null
+# cert-sync deixa os confiáveis do usuário iguais ao arquivo que recebe: vão junto os que já estão lá
+cp "$lsTemporaria/confiar.pem" "$lsTemporaria/confiaveis.pem"
+for lsArquivo in "$lsPastaMono"/new-certs/Trust/*; do
+    [ -f "$lsArquivo" ] && openssl x509 -in "$lsArquivo" >> "$lsTemporaria/confiaveis.pem" 2>/dev/null || true
+done
+cert-sync --quiet --user "$lsTemporaria/confiaveis.pem" >/dev/null
 lsHash="$(openssl x509 -in "$lsTemporaria/confiar.pem" -noout -subject_hash)"
 
 lsImpressao="$(impressaoDigital "$lsTemporaria/confiar.pem")"

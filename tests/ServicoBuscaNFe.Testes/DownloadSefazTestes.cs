@@ -79,7 +79,8 @@ namespace ServicoBuscaNFe.Testes
                 Assert.Contains(notas(AmbienteSefaz.chaveNFe(i, AmbienteSefaz.CNPJ_FORNECEDOR)), n => n.tipoNota == 1 && n.xmlNota != null && n.xmlNota.Length > 0);
             Assert.Contains(notas(AmbienteSefaz.chaveNFe(2, AmbienteSefaz.CNPJ_FORNECEDOR)), n => n.situacaoNota == 3);
             Assert.Contains(notas(AmbienteSefaz.chaveNFe(6, AmbienteSefaz.CNPJ)), n => n.tipoNota == 2);
-            Assert.Equal(2, notas(AmbienteSefaz.chaveCTe(7)).Count + notas(AmbienteSefaz.chaveCTe(8)).Count);
+            foreach (int liCTe in new[] { 7, 8 })
+                Assert.Contains(notas(AmbienteSefaz.chaveCTe(liCTe)), n => n.modeloNota == 2 && n.xmlNota != null && n.xmlNota.Length > 0);
             var loResumo = notas(AmbienteSefaz.chaveNFe(4, AmbienteSefaz.CNPJ_FORNECEDOR)).Single();
             Assert.Equal(0, loResumo.situacaoManifestacao);
             Assert.NotNull(icControleBanco.getDadosGEConsultaWebServiceBelmeLioErrosComunicacao("WHERE CNPJ_DESTINATARIO = '" + AmbienteSefaz.CNPJ_REJEITADO + "' AND CODIGO_SITUACAO = 593"));

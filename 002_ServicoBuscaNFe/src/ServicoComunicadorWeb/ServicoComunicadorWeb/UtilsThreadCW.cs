@@ -811,7 +811,7 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
                     ret = Convert.ToInt32(aXmlNota.GetElementsByTagName(ConstantesBelmeLio.TAG_RETORNO_CONSULTA_NFE_DEST_RESUMO_CNPJ_TPNF)[0].InnerText);
                     break;
                 case (int)ConstantesBelmeLio.MODELO_NOTA.Cte:
-                    ret = ConstantesBelmeLio.TIPO_NOTA_SAIDA;
+                    ret = 1; // como o tpNF da NF-e: 1 = saída (do emitente)
                     break;
             }
             return ret;
