@@ -39,6 +39,15 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
         }
 
         /// <summary>
+        /// Opções da linha de comando da aplicação visual: 0 conexão do escritório, 1 condição SQL,
+        /// 2 iniciar o processo ao abrir, 3 caminho do banco, 7 pasta dos XML, 8 situação do vínculo, 9 fim de opção
+        /// </summary>
+        public static string[] comandosLinhaExecucao()
+        {
+            return new string[] { "/conexao", "/sql=", "/iniciar", "/caminho=", "/usuario=", "/senha=", "/log", "/diretorio=", "/vincula=", " /" };
+        }
+
+        /// <summary>
         /// Função que converte caracteres especiais para o envio em XML
         /// </summary>
         /// <param name="texto"></param>

@@ -1,8 +1,9 @@
-using ComunicadorWeb.Controles.Busca.Cliente.Configuracao;
-using ComunicadorWeb.Controles.Busca.Escritorio.LergerErros;
-using ComunicadorWeb.Controles.Busca.Escritorio.Manifestacao;
+using ComunicadorWeb.UserControles.Busca.Modelos;
+using ComunicadorWeb.WebServiceFederal.Escritorio.UserControls;
+using ComunicadorWeb.WebServiceFederal.Escritorio;
 using ComunicadorWeb.WebServiceFederal.Cliente.Configuracao;
-using ComunicadorWeb.WebServiceFederal.Cliente.XML;
+using UCInicializacaoTipo = ComunicadorWeb.UserControles.Busca.QuadroInicializacaoTipo;
+using UCConexaoBanco = ComunicadorWeb.UserControles.Busca.QuadroConexaoBanco;
 using Microsoft.Win32;
 using ServicoComunicadorWeb.BancoComunicadorWeb;
 using ServicoComunicadorWeb.BancoCW;
@@ -91,7 +92,7 @@ namespace ComunicadorWeb.Controles.Busca.Cliente {
 
         protected override void carregarEventHandlers() {
             iFormPrincipal.KeyDown += new KeyEventHandler(onTeclouEscTela);
-            iFormPrincipal.KeyPress += new KeyEventHandler(onTeclouEnterTela);
+            iFormPrincipal.KeyUp += new KeyEventHandler(onTeclouEnterTela);
             iFormPrincipal.FormClosing += new FormClosingEventHandler(onClicouFechar);
 
             iucBotoesIncluirExcluirLinhaConfiguracao.BotaoClicouIncluir += new EventHandler(onConfiguracaoClicouBotaoIncluir);

@@ -16,7 +16,7 @@ namespace ComunicadorWeb.Controles.Busca
     public class ControleTelaBusca : ControleTelaComunicadorWeb
     {
         protected InternetCW icNet;
-        protected ControleComunicacao icControleComunicacao;
+        protected ServicoComunicadorWeb.ComunicacaoServidorBuscaNFE.ControleComunicacaoServidores icControleComunicacao;
         
         protected List<UserControles.UserControlBase> ilListaUserControls = new List<UserControles.UserControlBase>();
         protected List<TabPage> iListaTabPages = new List<TabPage>();
@@ -204,7 +204,7 @@ namespace ComunicadorWeb.Controles.Busca
             }
         }
 
-        public virtual void onCallMessageboxAsync(object sender, EventArgs<String> e)
+        public virtual void onCallMessageboxAsync(object sender, MessageboxAsyncEventArgs e)
         { }
 
         protected virtual void iniciarThreads()
@@ -215,7 +215,7 @@ namespace ComunicadorWeb.Controles.Busca
                 if (iThreadMensagem == null)
                 {
                     iThreadMensagem = new ControleThreadMensagem(false, "");
-                    iThreadMensagem.onCallMessageboxAsync += new EventHandler<EventArgs<String>>(onCallMessageboxAsync);
+                    iThreadMensagem.onCallMessageboxAsync += new EventHandler<MessageboxAsyncEventArgs>(onCallMessageboxAsync);
                     iThreadMensagem.iniciarThread();
                 }
 
@@ -584,7 +584,7 @@ namespace ComunicadorWeb.Controles.Busca
             setEnabledButtonCell(false);
             setColumnsSortMode(DataGridViewColumnSortMode.NotSortable);
             getControleAplicacao().toggleEstaProcessandoA3(true);
-            ControleThreadsCW.iniciarProcessoA3(Aplicacao.isServico());
+            ControleThreadsCW.iniciarProcessoA3(WebServiceFederal.Escritorio.UserControls.ClasseArgumentosTelas.lsCNPJEmpresaA3);
         }
 
         protected void iBackGroundA3_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

@@ -1,0 +1,116 @@
+namespace ComunicadorWeb.UserControles.Busca.Modelos
+{
+    using System;
+    using System.ComponentModel;
+    using System.Drawing;
+    using System.IO;
+    using System.Windows.Forms;
+    using global::ComunicadorWeb.Controles.Busca.Cliente;
+    using ServicoComunicadorWeb.BancoComunicadorWeb;
+
+    /// <summary>
+    /// Janela principal do Busca NF-e: as guias são criadas pelo controle da tela; à direita os botões
+    /// Gravar, Fechar e Encerrar. Fechada, a janela fica no ícone da bandeja (duplo clique a exibe de novo).
+    /// </summary>
+    public class FormPrincipal : Form
+    {
+        private IContainer components;
+        private NotifyIcon notifyIconSystemTray;
+        private UCBotoesGravarFecharEncerrar iucBotoes;
+        private ControleBancoCW iControleBancoCW;
+        private Icon iIconeVerde;
+        private Icon iIconeCinza;
+
+        public FormPrincipal()
+        {
+            InitializeComponent();
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new Container();
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(FormPrincipal));
+            this.iIconeVerde = getIcone(resources, "iconeBandejaVerde");
+            this.iIconeCinza = getIcone(resources, "iconeBandejaCinza");
+            this.notifyIconSystemTray = new NotifyIcon(this.components);
+            this.iucBotoes = new UCBotoesGravarFecharEncerrar();
+            this.SuspendLayout();
+            // 
+            // notifyIconSystemTray
+            // 
+            this.notifyIconSystemTray.BalloonTipText = "O Busca NF-e continua em execução. Para exibir a janela, dê um duplo clique neste ícone.";
+            this.notifyIconSystemTray.BalloonTipTitle = "Busca NF-e";
+            this.notifyIconSystemTray.Icon = this.iIconeCinza;
+            this.notifyIconSystemTray.Text = "Busca NF-e";
+            this.notifyIconSystemTray.Visible = true;
+            this.notifyIconSystemTray.MouseDoubleClick += new MouseEventHandler(this.onDuploCliqueBandeja);
+            // 
+            // iucBotoes
+            // 
+            this.iucBotoes.Location = new Point(700, 26);
+            this.iucBotoes.Name = "iucBotoes";
+            this.iucBotoes.TabIndex = 1;
+            // 
+            // FormPrincipal
+            // 
+            this.AutoScaleDimensions = new SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(781, 477);
+            this.Controls.Add(this.iucBotoes);
+            this.FormBorderStyle = FormBorderStyle.Fixed3D;
+            this.Icon = getIcone(resources, "$this.Icon");
+            this.KeyPreview = true;
+            this.MaximizeBox = false;
+            this.Name = "FormPrincipal";
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.Text = "Busca NF-e";
+            this.ResumeLayout(false);
+        }
+
+        private static Icon getIcone(ComponentResourceManager aRecursos, string asNome)
+        {
+            return new Icon(new MemoryStream(Convert.FromBase64String(aRecursos.GetString(asNome).Trim())));
+        }
+
+        private void onDuploCliqueBandeja(object sender, MouseEventArgs e)
+        {
+            this.Refresh();
+            this.Show();
+            this.Activate();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        public NotifyIcon getSystemTrayIcon()
+        {
+            return this.notifyIconSystemTray;
+        }
+
+        public UCBotoesGravarFecharEncerrar getBotoes()
+        {
+            return this.iucBotoes;
+        }
+
+        public void setControleBancoCW(ControleBancoCW aControleBancoCW)
+        {
+            this.iControleBancoCW = aControleBancoCW;
+        }
+
+        public void setGreenSystemTrayIcon()
+        {
+            this.notifyIconSystemTray.Icon = this.iIconeVerde;
+        }
+
+        public void setGraySystemTrayIcon()
+        {
+            this.notifyIconSystemTray.Icon = this.iIconeCinza;
+        }
+    }
+}
