@@ -33,6 +33,18 @@ namespace ConexoesDBODBC
         }
 
         /// <summary>
+        /// Verifica se ha uma conexao aberta no banco com o usuario informado (ex.: o usuario de atualizacao do escritorio)
+        /// </summary>
+        public bool verificaUsuarioConectado(string asUsuario)
+        {
+            string lsSQL = "SELECT COUNT(1) FROM sa_conn_info() WHERE UPPER(Userid) = UPPER('" + (asUsuario ?? "").Replace("'", "''") + "')";
+            using (System.Data.DataTable loTabela = getDadosSelect(lsSQL, "CONEXOES"))
+            {
+                return Convert.ToInt32(loTabela.Rows[0][0]) > 0;
+            }
+        }
+
+        /// <summary>
         /// Monta a mensagem de uma excecao ODBC com todos os seus erros
         /// </summary>
         public static string getMensagemODBCException(OdbcException aoExcecao)

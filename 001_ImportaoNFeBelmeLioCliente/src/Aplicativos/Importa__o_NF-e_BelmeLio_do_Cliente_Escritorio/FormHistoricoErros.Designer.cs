@@ -31,9 +31,9 @@ namespace ComunicadorWeb.WebServiceFederal.Escritorio
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormHistoricoErros));
             this.tabErros = new System.Windows.Forms.TabControl();
             this.tabPageErros_notas = new System.Windows.Forms.TabPage();
-            this.errosNotas = new ComunicadorWeb.WebServiceFederal.Escritorio.UserControls.ErrosNotas();
+            this.errosNotas = new global::ComunicadorWeb.WebServiceFederal.Escritorio.UserControls.ErrosNotas();
             this.tabPageErros_comunicacao = new System.Windows.Forms.TabPage();
-            this.errosComunicacao = new ComunicadorWeb.WebServiceFederal.Escritorio.UserControls.ErrosComunicacao();
+            this.errosComunicacao = new global::ComunicadorWeb.WebServiceFederal.Escritorio.UserControls.ErrosComunicacao();
             this.btnFechar = new System.Windows.Forms.Button();
             this.btn_excluirErros = new System.Windows.Forms.Button();
             this.tabErros.SuspendLayout();

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using ConexoesDBODBC;
 using ComunicadorWeb.Controles;
 using ServicoComunicadorWeb;
-using ServicoComunicadorWeb.BancoCW.ServicoComunicadorWeb.BancoCW;
+using ServicoComunicadorWeb.BancoCW;
 
 namespace ComunicadorWeb.WebServiceFederal
 {

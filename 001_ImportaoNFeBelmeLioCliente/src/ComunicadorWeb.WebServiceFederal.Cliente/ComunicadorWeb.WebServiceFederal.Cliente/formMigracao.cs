@@ -8,11 +8,11 @@ using System.Windows.Forms;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Security.Cryptography.X509Certificates;
-using ComunicadorWeb.ServicoComunicadorWeb;
-using ComunicadorWeb.ServicoComunicadorWeb.Certificados;
-using ComunicadorWeb.ServicoComunicadorWeb.ComunicadorWeb;
-using ComunicadorWeb.ServicoComunicadorWeb.BancoCW;
-using ComunicadorWeb.ServicoComunicadorWeb.BancoComunicadorWeb;
+using ServicoComunicadorWeb;
+using ServicoComunicadorWeb.Certificados;
+using ServicoComunicadorWeb.ComunicadorWeb;
+using ServicoComunicadorWeb.BancoCW;
+using ServicoComunicadorWeb.BancoComunicadorWeb;
 
 namespace ComunicadorWeb.WebServiceFederal.Cliente
 {

@@ -9,75 +9,44 @@ namespace ControlObjectsLibrary
     using Uteis.Comum;
 
     /// <summary>
-    /// BackgroundWorker da tela que se repete por um timer: a cada intervalo executa de novo o trabalho,
-    /// enquanto a aplicação não está sendo encerrada e o trabalho não foi cancelado.
+    /// BackgroundWorker das telas: o BackGroundWorkerCW, que repete o trabalho a cada intervalo enquanto não é cancelado,
+    /// com os nomes usados pelos controles das telas.
     /// </summary>
-    public class BackgroundWorker : System.ComponentModel.BackgroundWorker
+    public class BackgroundWorker : ComunicadorWeb.WebServiceFederal.BackGroundWorkerCW
     {
         public delegate void DoWorkHandler(object sender, DoWorkEventArgs e);
         public delegate void ProgressChangedHandler(object sender, ProgressChangedEventArgs e);
         public delegate void RunWorkerCompletedHandler(object sender, RunWorkerCompletedEventArgs e);
 
-        public DoWorkHandler onDoWork;
-        public ProgressChangedHandler onProgressChanged;
-        public RunWorkerCompletedHandler onRunWorkerCompleted;
-
-        private ControleAplicacao iControleAplicacao;
-        private System.Windows.Forms.Timer iTimer;
-
-        public BackgroundWorker(ControleAplicacao aControleAplicacao)
+        public BackgroundWorker(ControleAplicacao aControleAplicacao) : base(aControleAplicacao)
         {
-            iControleAplicacao = aControleAplicacao;
-            DoWork += executarTrabalho;
-            ProgressChanged += informarProgresso;
-            RunWorkerCompleted += concluirTrabalho;
         }
 
-        /// <summary> cria o timer que repete o trabalho (parado até definirSegundos) </summary>
+        public DoWorkHandler onDoWork
+        {
+            set { iDoWork = value == null ? null : new CallBackDoWork(value); }
+        }
+
+        public ProgressChangedHandler onProgressChanged
+        {
+            set { iProgressChanged = value == null ? null : new CallBackProgressChanged(value); }
+        }
+
+        public RunWorkerCompletedHandler onRunWorkerCompleted
+        {
+            set { iRunWorkerCompleted = value == null ? null : new CallBackRunWorkerCompleted(value); }
+        }
+
+        /// <summary> liga o trabalho, o progresso e a conclusão definidos </summary>
         public void inicializarTimer()
         {
-            iTimer = new System.Windows.Forms.Timer();
-            iTimer.Tick += onTimer;
+            InicializaEventos();
         }
 
-        /// <summary> define o intervalo da repetição e liga o timer </summary>
+        /// <summary> intervalo entre as repetições do trabalho </summary>
         public void definirSegundos(int aiSegundos)
         {
-            iTimer.Interval = aiSegundos * 1000;
-            iTimer.Start();
-        }
-
-        public new void CancelAsync()
-        {
-            if (iTimer != null)
-                iTimer.Stop();
-            base.CancelAsync();
-        }
-
-        private void onTimer(object sender, EventArgs e)
-        {
-            if (iControleAplicacao.ibEncerrandoAplicacao)
-                iTimer.Stop();
-            else if (!IsBusy)
-                RunWorkerAsync();
-        }
-
-        private void executarTrabalho(object sender, DoWorkEventArgs e)
-        {
-            if (onDoWork != null && !iControleAplicacao.ibEncerrandoAplicacao)
-                onDoWork(sender, e);
-        }
-
-        private void informarProgresso(object sender, ProgressChangedEventArgs e)
-        {
-            if (onProgressChanged != null && !iControleAplicacao.ibEncerrandoAplicacao)
-                onProgressChanged(sender, e);
-        }
-
-        private void concluirTrabalho(object sender, RunWorkerCompletedEventArgs e)
-        {
-            if (onRunWorkerCompleted != null)
-                onRunWorkerCompleted(sender, e);
+            SegundosAguardar = aiSegundos;
         }
     }
 

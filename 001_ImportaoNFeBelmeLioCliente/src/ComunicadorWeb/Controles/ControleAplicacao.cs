@@ -28,6 +28,12 @@ namespace ComunicadorWeb.Controles
 
         public int iiNovaVersaoBaixada { get; set; }
 
+        /// <summary> o processo de busca de NF-e foi iniciado pela tela </summary>
+        public bool ibAplicacaoIniciada { get; set; }
+
+        /// <summary> a tela pode gravar alterações (os dados já foram carregados) </summary>
+        public bool ibAlteracaoAutorizada { get; set; }
+
         public ControleAplicacao(string[] asArgumentos)
         {
             this.isArgumentos = asArgumentos;
@@ -107,7 +113,7 @@ namespace ComunicadorWeb.Controles
         {
             if (!ControleSessao.ibUsarBancoProprioComunicador())
             {
-                if (Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName).Length > 1)
+                if (Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName).Length > 1 || ControleInstancia.existeOutraInstancia())
                 {
                     ControleMensagens.mtdExibirMensagemAviso("Busca NF-e já está em execução nesta estação.");
                     return true;
@@ -158,6 +164,36 @@ namespace ComunicadorWeb.Controles
             finalizarAplicacao();
 
             System.Environment.Exit(0);
+        }
+
+        /// <summary> marca o processo de busca como iniciado ou parado, também no INI (o serviço o retoma na próxima partida) </summary>
+        public void toggleVerificacaoPendente(bool abIniciada)
+        {
+            ibAplicacaoIniciada = abIniciada;
+            global::Servico.DadosAplicacao.ibIniciado = abIniciada;
+            ControleINI.defineIniciarProcesso();
+        }
+
+        /// <summary> marca o download com o certificado A3 em andamento </summary>
+        public void toggleEstaProcessandoA3(bool abProcessando)
+        {
+            global::Servico.DadosAplicacao.ibIniciadoA3 = abProcessando;
+        }
+
+        /// <summary> ao encerrar: o processo não deve ser retomado na próxima partida </summary>
+        public void desativarServico()
+        {
+            new IniFile(UtilsCW.getCaminhoINI()).Write("IniciaProcesso", "0", ControleINI.INIFILE_WEBSERVICEBELMELIO);
+        }
+
+        public bool isAlteracaoAutorizada()
+        {
+            return ibAlteracaoAutorizada;
+        }
+
+        public void defineAlteracaoAutorizada(bool abAutorizada)
+        {
+            ibAlteracaoAutorizada = abAutorizada;
         }
 
         public void defineNomeConexaoAtual(string asNomeConexao)
@@ -317,14 +353,14 @@ namespace ComunicadorWeb.Controles
         {
             bool lbRetorno = false;
 
-            if (File.Exists(UtilsCW.getCaminhoExe() + "\\Contabil.db"))
+            if (File.Exists(UtilsCW.getCaminhoExe() + Path.DirectorySeparatorChar + "Contabil.db"))
             {
-                lbRetorno = File.Exists(UtilsCW.getCaminhoExe() + "\\banco_comunicacao.DB") ||
-                            File.Exists(UtilsCW.getCaminhoExe() + "\\banco_geral.DB") ||
-                            File.Exists(UtilsCW.getCaminhoExe() + "\\banco_catalogo.DB") ||
-                            File.Exists(UtilsCW.getCaminhoExe() + "\\banco_certificados.DB") ||
-                            File.Exists(UtilsCW.getCaminhoExe() + "\\banco_erros_comunicacao.DB") ||
-                            File.Exists(UtilsCW.getCaminhoExe() + "\\banco_erros_notas.DB");
+                lbRetorno = File.Exists(UtilsCW.getCaminhoExe() + Path.DirectorySeparatorChar + "banco_comunicacao.DB") ||
+                            File.Exists(UtilsCW.getCaminhoExe() + Path.DirectorySeparatorChar + "banco_geral.DB") ||
+                            File.Exists(UtilsCW.getCaminhoExe() + Path.DirectorySeparatorChar + "banco_catalogo.DB") ||
+                            File.Exists(UtilsCW.getCaminhoExe() + Path.DirectorySeparatorChar + "banco_certificados.DB") ||
+                            File.Exists(UtilsCW.getCaminhoExe() + Path.DirectorySeparatorChar + "banco_erros_comunicacao.DB") ||
+                            File.Exists(UtilsCW.getCaminhoExe() + Path.DirectorySeparatorChar + "banco_erros_notas.DB");
 
                 if (lbRetorno)
                 {

@@ -3,7 +3,6 @@ namespace ComunicadorWeb.UserControles.Busca.Modelos
     using System;
     using System.ComponentModel;
     using System.Drawing;
-    using System.IO;
     using System.Windows.Forms;
     using global::ComunicadorWeb.Controles.Busca.Cliente;
     using ServicoComunicadorWeb.BancoComunicadorWeb;
@@ -18,8 +17,6 @@ namespace ComunicadorWeb.UserControles.Busca.Modelos
         private NotifyIcon notifyIconSystemTray;
         private UCBotoesGravarFecharEncerrar iucBotoes;
         private ControleBancoCW iControleBancoCW;
-        private Icon iIconeVerde;
-        private Icon iIconeCinza;
 
         public FormPrincipal()
         {
@@ -30,8 +27,6 @@ namespace ComunicadorWeb.UserControles.Busca.Modelos
         {
             this.components = new Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(FormPrincipal));
-            this.iIconeVerde = getIcone(resources, "iconeBandejaVerde");
-            this.iIconeCinza = getIcone(resources, "iconeBandejaCinza");
             this.notifyIconSystemTray = new NotifyIcon(this.components);
             this.iucBotoes = new UCBotoesGravarFecharEncerrar();
             this.SuspendLayout();
@@ -40,7 +35,7 @@ namespace ComunicadorWeb.UserControles.Busca.Modelos
             // 
             this.notifyIconSystemTray.BalloonTipText = "O Busca NF-e continua em execução. Para exibir a janela, dê um duplo clique neste ícone.";
             this.notifyIconSystemTray.BalloonTipTitle = "Busca NF-e";
-            this.notifyIconSystemTray.Icon = this.iIconeCinza;
+            this.notifyIconSystemTray.Icon = global::ComunicadorWeb.Properties.Resources.gray;
             this.notifyIconSystemTray.Text = "Busca NF-e";
             this.notifyIconSystemTray.Visible = true;
             this.notifyIconSystemTray.MouseDoubleClick += new MouseEventHandler(this.onDuploCliqueBandeja);
@@ -58,18 +53,13 @@ namespace ComunicadorWeb.UserControles.Busca.Modelos
             this.ClientSize = new Size(781, 477);
             this.Controls.Add(this.iucBotoes);
             this.FormBorderStyle = FormBorderStyle.Fixed3D;
-            this.Icon = getIcone(resources, "$this.Icon");
+            this.Icon = ((Icon)(resources.GetObject("$this.Icon")));
             this.KeyPreview = true;
             this.MaximizeBox = false;
             this.Name = "FormPrincipal";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Busca NF-e";
             this.ResumeLayout(false);
-        }
-
-        private static Icon getIcone(ComponentResourceManager aRecursos, string asNome)
-        {
-            return new Icon(new MemoryStream(Convert.FromBase64String(aRecursos.GetString(asNome).Trim())));
         }
 
         private void onDuploCliqueBandeja(object sender, MouseEventArgs e)
@@ -105,12 +95,12 @@ namespace ComunicadorWeb.UserControles.Busca.Modelos
 
         public void setGreenSystemTrayIcon()
         {
-            this.notifyIconSystemTray.Icon = this.iIconeVerde;
+            this.notifyIconSystemTray.Icon = global::ComunicadorWeb.Properties.Resources.green;
         }
 
         public void setGraySystemTrayIcon()
         {
-            this.notifyIconSystemTray.Icon = this.iIconeCinza;
+            this.notifyIconSystemTray.Icon = global::ComunicadorWeb.Properties.Resources.gray;
         }
     }
 }

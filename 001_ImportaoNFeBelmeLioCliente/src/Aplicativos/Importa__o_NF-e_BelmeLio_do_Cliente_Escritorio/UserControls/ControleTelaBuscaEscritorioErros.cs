@@ -2,7 +2,6 @@ using System.Data;
 using System.Windows.Forms;
 using ComunicadorWeb.Controles;
 using ComunicadorWeb.Controles.Busca;
-using ComunicadorWeb.WebServiceFederal.Escritorio.BancoDados;
 using Servico;
 using ServicoComunicadorWeb;
 using ServicoComunicadorWeb.BancoComunicadorWeb;
@@ -11,13 +10,13 @@ namespace ComunicadorWeb.WebServiceFederal.Escritorio.UserControls
 {
     public class ControleTelaBuscaEscritorioErros : ControleTelaBusca
     {
-        private ControleAplicacaoBuscaEscritorio iControleAplicacao;
+        private ControleAplicacao iControleAplicacao;
         private FormHistoricoErros iFormHistoricoErros;
         private DadosGEEmpre iDadosEmpresaCorrente;
         private ServicoComunicadorWeb.BancoCW.DadosEFImportadorXMLBelmeLioCliente ioDadosEmpresaCorrenteCliente;
         private string isCNPJEmpresa;
 
-        public ControleTelaBuscaEscritorioErros(ControleAplicacaoBuscaEscritorio aControleAplicacao, int aiEmpresaConsultar)
+        public ControleTelaBuscaEscritorioErros(ControleAplicacao aControleAplicacao, int aiEmpresaConsultar)
         {
             this.definirControleAplicacao(aControleAplicacao);
             this.inicializarFormControlado();
@@ -39,7 +38,7 @@ namespace ComunicadorWeb.WebServiceFederal.Escritorio.UserControls
             this.carregarClasseEmpresaCorrente(aiEmpresaConsultar);
         }
 
-        private void definirControleAplicacao(ControleAplicacaoBuscaEscritorio aControleAplicacao)
+        private void definirControleAplicacao(ControleAplicacao aControleAplicacao)
         {
             this.iControleAplicacao = aControleAplicacao;
         }

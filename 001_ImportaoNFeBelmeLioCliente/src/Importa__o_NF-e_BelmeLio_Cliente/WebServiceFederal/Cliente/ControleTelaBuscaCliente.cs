@@ -266,7 +266,7 @@ namespace ComunicadorWeb.Controles.Busca.Cliente {
 
             if (lbConfigurarProxy) {
                 int liPorta;
-                liPorta = UtilsCW.ParseToInt(iucConfiguracaoProxy.getTextBoxPorta().Text);
+                liPorta = ServicoComunicadorWeb.CustomExtensions.ParseToInt(iucConfiguracaoProxy.getTextBoxPorta().Text);
 
                 string lsUsuarioProxy = iucConfiguracaoProxy.getTextBoxUsuario().Text;
                 string lsSenhaProxy = iucConfiguracaoProxy.getTextBoxSenha().Text;
@@ -433,7 +433,7 @@ namespace ComunicadorWeb.Controles.Busca.Cliente {
         private void criarGuiaGeral() {
             itbGuiaGeral = new TabPage();
             adicionarComponenteTabPage(itbGuiaGeral, "Geral", itcTabControlPrincipal);
-            itcTabControlPrincipal.SelectedIndex = itcTabControlPrincipal.Controls.IndexOf(itbGuiaInicializacao);
+            itcTabControlPrincipal.SelectedIndex = itcTabControlPrincipal.Controls.IndexOf(itbGuiaGeral);
 
             iucHorarioDownloadNotasUserControl = new UCHorarioDownloadNotasCliente();
             adicionarComponenteUserControl(iucHorarioDownloadNotasUserControl, itbGuiaGeral);

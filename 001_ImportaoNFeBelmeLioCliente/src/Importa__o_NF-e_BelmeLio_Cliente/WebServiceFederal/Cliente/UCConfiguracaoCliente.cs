@@ -27,7 +27,7 @@ namespace ComunicadorWeb.Controles.Busca.Cliente {
             ilblCodigo.Location = new Point(24, 24);
             imtxtCodigoIdentificacaoEscritorio.Mask = "000.0000.00000-0";
             imtxtCodigoIdentificacaoEscritorio.TextMaskFormat = MaskFormat.ExcludePromptAndLiterals;
-            imtxtCodigoIdentificacaoEscritorio.SetBounds(220, 20, 130, 20);
+            imtxtCodigoIdentificacaoEscritorio.SetBounds(240, 20, 130, 20);
             igpbEscritorio.Text = "Escritório contábil";
             igpbEscritorio.SetBounds(0, 0, 666, 54);
             igpbEscritorio.Controls.Add(ilblCodigo);

@@ -25,7 +25,7 @@ namespace ComunicadorWeb.Controles.Busca.Cliente {
             irdbQualquerHorario = new RadioButton();
             irdbIntervalo = new RadioButton();
             idtpHoraInicial = criarHora(153);
-            idtpHoraFinal = criarHora(238);
+            idtpHoraFinal = criarHora(248);
             ilblAte = new Label();
 
             irdbQualquerHorario.Text = asQualquerHorario;
@@ -38,7 +38,7 @@ namespace ComunicadorWeb.Controles.Busca.Cliente {
             irdbIntervalo.CheckedChanged += new EventHandler(onTrocouIntervalo);
             ilblAte.Text = "até";
             ilblAte.AutoSize = true;
-            ilblAte.Location = new Point(210, 49);
+            ilblAte.Location = new Point(220, 49);
 
             igpbHorario.Text = asTitulo;
             igpbHorario.SetBounds(0, 0, 666, 78);
@@ -59,7 +59,7 @@ namespace ComunicadorWeb.Controles.Busca.Cliente {
             ldtpHora.CustomFormat = "HH:mm";
             ldtpHora.ShowUpDown = true;
             ldtpHora.Enabled = false;
-            ldtpHora.SetBounds(aiPosicaoX, 45, 51, 20);
+            ldtpHora.SetBounds(aiPosicaoX, 45, 60, 20);
             ldtpHora.Value = DateTime.Today;
             return ldtpHora;
         }
