@@ -47,7 +47,7 @@ namespace ComunicadorWeb.Controles
         /// <summary> processo para ser usado ao inicializar a aplicação geral ao executar o comunicador web do windows</summary>
         public bool inicializarAplicacaoGeral()
         {
-            ControleSessao.setDiretorioCertificados(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location));
+            ControleSessao.setDiretorioCertificados(Path.GetDirectoryName((Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).Location));
 
             return inicializarAplicacaoNormal();
         }
