@@ -1,22 +1,16 @@
 using ComunicadorWeb.ComunicadorWeb;
 using ComunicadorWeb.Controles;
 using ComunicadorWeb.Controles.Busca;
-using ComunicadorWeb.Controles.Interfaces;
-using ComunicadorWeb.WebServiceFazenda.Escritorio;
-using Servicos.Dados;
 using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using Servicos.Controles.Configuracoes;
-using ComunicadorWeb.WebServiceFederal.ControlesClientesAcoes;
-using ComunicadorWeb.WebServiceFederal.ControlesGeraisAcoes;
 
 namespace ComunicadorWeb.WebServiceFederal.Escritorio
 {
     public class ControleTelaBuscaEscritorioHistorico : ControleTelaBusca
     {
-        private ControleAplicacaoBuscaEscritorio iControleAplicacao;
+        private ControleAplicacao iControleAplicacao;
         private string isCNPJEmpresa;
         private DateTime idtPeriodoInicial;
         private DateTime idtPeriodoFinal;
@@ -29,7 +23,7 @@ namespace ComunicadorWeb.WebServiceFederal.Escritorio
 
         #region Construtores
 
-        public ControleTelaBuscaEscritorioHistorico(ControleAplicacaoBuscaEscritorio aControleAplicacao, int aiEmpresaConsultar)
+        public ControleTelaBuscaEscritorioHistorico(ControleAplicacao aControleAplicacao, int aiEmpresaConsultar)
         {            
             definirControleAplicacao(aControleAplicacao);
             inicializarFormControlado();
@@ -43,7 +37,7 @@ namespace ComunicadorWeb.WebServiceFederal.Escritorio
             iFormHistorico = new FormHistorico();
         }
 
-        private void definirControleAplicacao(ControleAplicacaoBuscaEscritorio aControleAplicacao)
+        private void definirControleAplicacao(ControleAplicacao aControleAplicacao)
         {
             iControleAplicacao = aControleAplicacao;
         }
