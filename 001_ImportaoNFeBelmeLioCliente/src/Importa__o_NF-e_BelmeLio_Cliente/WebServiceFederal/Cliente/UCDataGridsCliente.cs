@@ -47,7 +47,9 @@ namespace ComunicadorWeb.Controles.Busca.Cliente {
     /// Grid das empresas da guia Histórico, com os botões Histórico e Erros.
     /// </summary>
     public class UCDataGridHistorico : DataGridHistorico {
-        private const int COLUNA_CNPJ = 3;
+        // a coluna da chave da empresa (CODI_EMP, no cliente o SEQUENCIAL): o controle da tela a esconde e lê dela,
+        // como número, a empresa do histórico e dos erros
+        private const int COLUNA_CNPJ = 1;
         private const int COLUNA_ESTADO = 0;
 
         public UCDataGridHistorico() {
