@@ -6,8 +6,8 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente.Configuracao
     using System.Security.Cryptography.X509Certificates;
     using ServicoComunicadorWeb.BancoCW;
     using ServicoComunicadorWeb.ComunicadorWeb;
-    using ComunicadorWeb.Controles;
-    using ComunicadorWeb.Controles.Busca;
+    using global::ComunicadorWeb.Controles;
+    using global::ComunicadorWeb.Controles.Busca;
 
     using Criptografia;
     using Uteis;
@@ -15,7 +15,7 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente.Configuracao
 
     public class ControleTelaBuscaConfiguracao : ControleTelaBusca
     {
-        private ControleAplicacaoImportadorWebServiceFederal iControleAplicacao;
+        private ControleAplicacao iControleAplicacao;
         private FormConfiguracao iFormControlado;
 
         private DadosEFImportadorXMLBelmeLioCliente iDados;
@@ -27,7 +27,7 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente.Configuracao
 
         public event EventHandler GravouDadosBanco;
 
-        public ControleTelaBuscaConfiguracao(ControleAplicacaoImportadorWebServiceFederal aControleAplicacao, List<DadosEFImportadorXMLBelmeLioCliente> aoListaEmpresas, string asCNPJEmpresaSelecionada = "")
+        public ControleTelaBuscaConfiguracao(ControleAplicacao aControleAplicacao, List<DadosEFImportadorXMLBelmeLioCliente> aoListaEmpresas, string asCNPJEmpresaSelecionada = "")
             : base()
         {
             this.iControleAplicacao = aControleAplicacao;

@@ -613,6 +613,26 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
             return asVar;
         }
 
+        public static string gf_null(string asVar, string asPadrao)
+        {
+            if (asVar == null) asVar = asPadrao;
+
+            return asVar;
+        }
+
+        /// <summary>
+        /// Data como texto; sem data, a data de hoje
+        /// </summary>
+        public static string gf_null_date(DateTime? adtVar)
+        {
+            return (adtVar ?? DateTime.Today).ToString();
+        }
+
+        /// <summary>
+        /// Tipos de inscrição das empresas (TINS_EMP)
+        /// </summary>
+        public enum eTipoInscricao { CNPJ = 1, CPF = 2, CEI = 3, CAEPF = 6 }
+
         public static int gf_null_int(string asVar)
         {
             int resultado = 0;
