@@ -39,6 +39,15 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
         }
 
         /// <summary>
+        /// Opções da linha de comando da aplicação visual: 0 conexão do escritório, 1 condição SQL,
+        /// 2 iniciar o processo ao abrir, 3 caminho do banco, 7 pasta dos XML, 8 situação do vínculo, 9 fim de opção
+        /// </summary>
+        public static string[] comandosLinhaExecucao()
+        {
+            return new string[] { "/conexao", "/sql=", "/iniciar", "/caminho=", "/usuario=", "/senha=", "/log", "/diretorio=", "/vincula=", " /" };
+        }
+
+        /// <summary>
         /// Função que converte caracteres especiais para o envio em XML
         /// </summary>
         /// <param name="texto"></param>
@@ -603,6 +612,26 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
 
             return asVar;
         }
+
+        public static string gf_null(string asVar, string asPadrao)
+        {
+            if (asVar == null) asVar = asPadrao;
+
+            return asVar;
+        }
+
+        /// <summary>
+        /// Data como texto; sem data, a data de hoje
+        /// </summary>
+        public static string gf_null_date(DateTime? adtVar)
+        {
+            return (adtVar ?? DateTime.Today).ToString();
+        }
+
+        /// <summary>
+        /// Tipos de inscrição das empresas (TINS_EMP)
+        /// </summary>
+        public enum eTipoInscricao { CNPJ = 1, CPF = 2, CEI = 3, CAEPF = 6 }
 
         public static int gf_null_int(string asVar)
         {
