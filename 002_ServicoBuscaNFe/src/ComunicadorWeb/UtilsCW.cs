@@ -108,6 +108,50 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
             return rgx.Replace(str, "");
         }
 
+        public static string removeLetras(string str)
+        {
+            return Regex.Replace(str, "[A-Za-z]", "");
+        }
+
+        public static int ParseToInt(string asValor)
+        {
+            return CustomExtensions.ParseToInt(asValor);
+        }
+
+        /// <summary> registra o erro no log de erros </summary>
+        public static void EscreveErro(string asMensagem)
+        {
+            ControleLog.inserirLogException(asMensagem);
+        }
+
+        public static Uteis.Comum.Retorno montaRetornoFalha(string asMensagem)
+        {
+            return new Uteis.Comum.Retorno(false, asMensagem);
+        }
+
+        public static Uteis.Comum.Retorno montaRetornoFalha(Exception aErro)
+        {
+            return new Uteis.Comum.Retorno(false, aErro.Message);
+        }
+
+        /// <summary> a aplicação roda com o banco local do cliente (SQLite), sem o banco do escritório </summary>
+        public static bool isRegimeExecutaLocal()
+        {
+            return !global::Servico.DadosAplicacao.ibEscritorio;
+        }
+
+        /// <summary> escritório chamado pelo sistema contábil (linha de comando da conexão) </summary>
+        public static bool isRegimeEscritorioContabil()
+        {
+            return global::Servico.DadosAplicacao.ibEscritorio && !global::Servico.DadosAplicacao.ibIxteBex;
+        }
+
+        /// <summary> escritório chamado pelo painel web </summary>
+        public static bool isRegimeEscritorioInternet()
+        {
+            return global::Servico.DadosAplicacao.ibEscritorio && global::Servico.DadosAplicacao.ibIxteBex;
+        }
+
         public static XmlNode ConvertStringToXMLNode(string as_texto)
         {
             XmlDocument myxml = new XmlDocument();

@@ -64,6 +64,16 @@ namespace ComunicadorWeb.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
+        public static System.Drawing.Icon blue {
+            get {
+                object obj = ResourceManager.GetObject("blue", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
         public static System.Drawing.Icon green {
             get {
                 object obj = ResourceManager.GetObject("green", resourceCulture);

@@ -34,6 +34,67 @@ namespace ComunicadorWeb.Controles
         /// <summary> a tela pode gravar alterações (os dados já foram carregados) </summary>
         public bool ibAlteracaoAutorizada { get; set; }
 
+        /// <summary> a tela do escritório foi alterada (recarregada ou com dados a gravar) </summary>
+        public bool ibBuscaEscritorioTelaAlterada { get; set; }
+
+        private static bool ibIniciarPararDownload;
+
+        /// <summary> o processo de busca está em execução </summary>
+        public static bool isCorrendoEscritorio()
+        {
+            return FuncoesBuscaNFe.getServicoEstaParado();
+        }
+
+        public static bool isConectadoBancoDados()
+        {
+            return global::Servico.DadosAplicacao.ibConectado;
+        }
+
+        public static void setConectadoBancoDados(bool abConectado)
+        {
+            global::Servico.DadosAplicacao.ibConectado = abConectado;
+        }
+
+        /// <summary> a aplicação foi chamada para iniciar o processo sozinha (linha de comando de inicialização) </summary>
+        public static bool isexecutarFechar()
+        {
+            return ImportacaoNFeBelmeLio.FuncoesBasicas.isExecutarInicializacao();
+        }
+
+        /// <summary> inicialização automática configurada (INI) </summary>
+        public static bool isInicializarAutomaticamente()
+        {
+            return ControleINI.getIniciaAutomaticamente() == 1;
+        }
+
+        /// <summary> a última comunicação com o servidor do Busca NF-e foi pelo servidor principal </summary>
+        public static bool isConectouServidorPrincipal()
+        {
+            return global::Servico.DadosAplicacao.ibIdentificarServidorNotas;
+        }
+
+        /// <summary> a aplicação está sendo encerrada a pedido do painel web </summary>
+        public static bool isFechandoSistemaPainel()
+        {
+            return global::Servico.DadosAplicacao.ibIxteBex;
+        }
+
+        /// <summary> o download foi iniciado a partir da gravação dos dados da janela </summary>
+        public static void setIniciarPararDownload(bool abIniciarParar)
+        {
+            ibIniciarPararDownload = abIniciarParar;
+        }
+
+        public void defineBuscaEscritorioTelaAlterada(bool abAlterada)
+        {
+            ibBuscaEscritorioTelaAlterada = abAlterada;
+        }
+
+        public bool isAlterouCampoTela()
+        {
+            return ibBuscaEscritorioTelaAlterada;
+        }
+
         public ControleAplicacao(string[] asArgumentos)
         {
             this.isArgumentos = asArgumentos;

@@ -173,5 +173,10 @@ namespace ComunicadorWeb.Controles
         {
             return isMensagem;
         }
+
+        public string getMensagemErro()
+        {
+            return isMensagem;
+        }
     }
 }

@@ -28,7 +28,7 @@ namespace ComunicadorWeb.UserControles.Busca.Modelos
             this.components = new Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(FormPrincipal));
             this.notifyIconSystemTray = new NotifyIcon(this.components);
-            this.iucBotoes = new UCBotoesGravarFecharEncerrar();
+            this.iucBotoes = new ConexoesDBODBC.UserControlOpcoesRadioButtons();
             this.SuspendLayout();
             // 
             // notifyIconSystemTray
@@ -86,6 +86,29 @@ namespace ComunicadorWeb.UserControles.Busca.Modelos
         public UCBotoesGravarFecharEncerrar getBotoes()
         {
             return this.iucBotoes;
+        }
+
+        /// <summary> ícone da bandeja do escritório (azul com o processo iniciado) </summary>
+        public NotifyIcon notifyIconBlueSystemTray
+        {
+            get { return this.notifyIconSystemTray; }
+        }
+
+        /// <summary> botões Gravar, Fechar e Encerrar da janela do escritório </summary>
+        public ConexoesDBODBC.UserControlOpcoesRadioButtons getBotoesGravarFecharEncerrar()
+        {
+            return (ConexoesDBODBC.UserControlOpcoesRadioButtons)this.iucBotoes;
+        }
+
+        /// <summary> a janela do escritório abre maximizada </summary>
+        public void maximizarTela()
+        {
+            this.WindowState = FormWindowState.Maximized;
+        }
+
+        public void setBlueSystemTrayIcon()
+        {
+            this.notifyIconSystemTray.Icon = global::ComunicadorWeb.Properties.Resources.blue;
         }
 
         public void setControleBancoCW(ControleBancoCW aControleBancoCW)

@@ -12,6 +12,14 @@ namespace ComunicadorWeb.Controles.Busca.Cliente {
             get { return Enabled; }
             set { Enabled = value; }
         }
+
+        public void habilitarBotao() {
+            EnabledCW = true;
+        }
+
+        public void desabilitarBotao() {
+            EnabledCW = false;
+        }
     }
 
     /// <summary>

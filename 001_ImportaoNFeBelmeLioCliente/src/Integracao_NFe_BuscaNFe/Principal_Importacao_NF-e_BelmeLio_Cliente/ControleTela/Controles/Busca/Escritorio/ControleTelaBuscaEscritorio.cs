@@ -18,6 +18,12 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
     using ConexoesDBODBC;
     using Uteis.ORM;
     using System.Linq;
+    using ComunicadorWeb.Uteis;
+    using UserControles.Busca;
+    using UserControles.Busca.Modelos;
+    using global::ComunicadorWeb.WebServiceFederal.Escritorio;
+    using global::ComunicadorWeb.WebServiceFederal.Escritorio.UserControls;
+    using OnCallMessageboxArgs = global::ComunicadorWeb.Controles.MessageboxAsyncEventArgs;
 
     public class ControleTelaBuscaEscritorio : ControleTelaBusca
     {
@@ -250,12 +256,12 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
             return this.iControleAplicacao;
         }
 
-        public override UserControlEscritorioInicializacaoTipo getQuadroInicializacaoTipo()
+        public override QuadroInicializacaoTipo getQuadroInicializacaoTipo()
         {
             return this.iucInicializacaoTipo;
         }
 
-        public override UserControlConexaoBanco getQuadroConexaoBanco()
+        public override QuadroConexaoBanco getQuadroConexaoBanco()
         {
             return this.iucConexaoBanco;
         }
@@ -1149,7 +1155,7 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
             this.iDadosGEConsultaWebServiceFederal = new DadosGEConsultaWebServiceBelmeLio();
 
             this.iDadosGEConsultaWebServiceFederal.nomeConexao = this.iucConexaoBanco.getDropDownList().Text;
-            this.iDadosGEConsultaWebServiceFederal.horarioDownloadXML = this.iucHorarioDownloadNotasUserControl.getCheckBoxHorarioDownloadXML().Checked;
+            this.iDadosGEConsultaWebServiceFederal.horarioDownloadXML = this.iucHorarioDownloadNotasUserControl.getCheckBoxHorarioDownloadXML().Checked ? "S" : "N";
 
             if (this.iucHorarioDownloadNotasUserControl.getCheckBoxHorarioDownloadXML().Checked)
             {
