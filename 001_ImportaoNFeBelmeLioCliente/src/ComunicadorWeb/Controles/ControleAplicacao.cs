@@ -38,6 +38,7 @@ namespace ComunicadorWeb.Controles
         public bool ibBuscaEscritorioTelaAlterada { get; set; }
 
         private static bool ibIniciarPararDownload;
+        private static ControleAplicacao iControleAplicacaoAtual;
 
         /// <summary> o processo de busca está em execução </summary>
         public static bool isCorrendoEscritorio()
@@ -67,10 +68,17 @@ namespace ComunicadorWeb.Controles
             return ControleINI.getIniciaAutomaticamente() == 1;
         }
 
-        /// <summary> a última comunicação com o servidor do Busca NF-e foi pelo servidor principal </summary>
+        /// <summary> a última comunicação com o servidor do Busca NF-e foi pelo servidor principal (tabela da versão) </summary>
         public static bool isConectouServidorPrincipal()
         {
-            return global::Servico.DadosAplicacao.ibIdentificarServidorNotas;
+            try
+            {
+                return iControleAplicacaoAtual.iControleBancoCW.getDadosVersao().conectouServidorPrincipal > 0;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         /// <summary> a aplicação está sendo encerrada a pedido do painel web </summary>
@@ -98,6 +106,7 @@ namespace ComunicadorWeb.Controles
         public ControleAplicacao(string[] asArgumentos)
         {
             this.isArgumentos = asArgumentos;
+            iControleAplicacaoAtual = this;
         }
 
         protected virtual ControleTelaComunicadorWeb getControleTelaPrincipal()
