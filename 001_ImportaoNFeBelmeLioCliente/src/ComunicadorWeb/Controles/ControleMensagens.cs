@@ -53,15 +53,6 @@ namespace ComunicadorWeb.Controles
         }
     }
 
-    /// <summary> mensagens das janelas do histórico </summary>
-    public static class MensagensUtils
-    {
-        public static void exibeMensagemErro(string asMensagem)
-        {
-            ControleMensagens.mtdExibirMensagemErro(asMensagem);
-        }
-    }
-
     /// <summary> mensagens e log da tela do cliente </summary>
     public static class UtilsUI
     {

@@ -15,7 +15,7 @@ namespace ComunicadorWeb.ComunicadorWeb
 
         public static void exibeMensagemPeriodica(String asMensagem)
         {
-            ControleLog.inserirLogTXTIxteBex(ControleLog.SITUACAO_INFO, asMensagem);
+            ControleLog.inserirLogTXTIxteBex(ControleLog.CATEGORIA_INFORMACAO, asMensagem);
         }
 
         public static void exibeMensagemErro(String asMensagem)
@@ -26,7 +26,7 @@ namespace ComunicadorWeb.ComunicadorWeb
             }
             else
             {
-                ControleLog.inserirLogTXTIxteBex(ControleLog.SITUACAO_ERRO, asMensagem);
+                ControleLog.inserirLogTXTIxteBex(ControleLog.CATEGORIA_ERRO, asMensagem);
             }
         }
 
@@ -38,7 +38,7 @@ namespace ComunicadorWeb.ComunicadorWeb
             }
             else
             {
-                ControleLog.inserirLogTXTIxteBex(ControleLog.SITUACAO_ALERTA, asMensagem);
+                ControleLog.inserirLogTXTIxteBex(ControleLog.CATEGORIA_INFORMACAO, asMensagem);
             }
         }
 
@@ -50,7 +50,7 @@ namespace ComunicadorWeb.ComunicadorWeb
             }
             else
             {
-                ControleLog.inserirLogTXTIxteBex(ControleLog.SITUACAO_ALERTA, asMensagem);
+                ControleLog.inserirLogTXTIxteBex(ControleLog.CATEGORIA_INFORMACAO, asMensagem);
             }
         }
 
@@ -62,7 +62,7 @@ namespace ComunicadorWeb.ComunicadorWeb
             }
             else
             {
-                ControleLog.inserirLogTXTIxteBex(ControleLog.SITUACAO_ALERTA, "Dados gravados com sucesso!");
+                ControleLog.inserirLogTXTIxteBex(ControleLog.CATEGORIA_INFORMACAO, "Dados gravados com sucesso!");
             }
         }
 
@@ -78,7 +78,7 @@ namespace ComunicadorWeb.ComunicadorWeb
             }
             else
             {
-                ControleLog.inserirLogTXTIxteBex(ControleLog.SITUACAO_ERRO, asMensagem);
+                ControleLog.inserirLogTXTIxteBex(ControleLog.CATEGORIA_ERRO, asMensagem);
             }
 
             return lbRetorno;
