@@ -439,6 +439,7 @@ namespace ServicoComunicadorWeb
                     ldDadosRetorno = lControle.verificarSituacaoEscritorio();
                 }
 
+                lrRetorno.ibSucesso = false;
                 switch (ldDadosRetorno.codigo)
                 {
                     case -8:
