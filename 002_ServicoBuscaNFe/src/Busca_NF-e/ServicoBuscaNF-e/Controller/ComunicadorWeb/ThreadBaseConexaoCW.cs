@@ -584,7 +584,7 @@ namespace Uteis.Comum
             }
             try
             {
-                this.ix509CertificadoConsulta = this.icControleCertificados.getCertificadoLista(REP_MAQUINA_I, lsRepositorioCertificado).getX509Certificado();
+                this.ix509CertificadoConsulta = this.icControleCertificados.getCertificadoLista(REP_MAQUINA_I, lsRepositorioCertificado)?.getX509Certificado();
                 if (this.ix509CertificadoConsulta == null)
                 {
                     this.ix509CertificadoConsulta = this.icControleCertificados.getCertificadoLista(REP_USUARIO_I, lsRepositorioCertificado).getX509Certificado();
