@@ -73,7 +73,8 @@ namespace ServicoBuscaNFe.Testes
         [Fact]
         public void cicloBaixaOsDocumentosGuardaONSUContinuaDeleEManifestaOResumo()
         {
-            rodarMotorAte(() => empresa().ultimoNSUEnviado == 6 && empresa().ultimoNSUEnviadoSaida == 6 && empresa().ultimoNSUEnviadoCTeEntrada == 8);
+            rodarMotorAte(() => empresa().ultimoNSUEnviado == 6 && empresa().ultimoNSUEnviadoSaida == 6 && empresa().ultimoNSUEnviadoCTeEntrada == 8
+                               && icControleBanco.getCount(DadosGEConsultaWebServiceBelmeLioCatalogo.isTabela) >= 9);
 
             for (int i = 1; i <= 3; i++)
                 Assert.Contains(notas(AmbienteSefaz.chaveNFe(i, AmbienteSefaz.CNPJ_FORNECEDOR)), n => n.tipoNota == 1 && n.xmlNota != null && n.xmlNota.Length > 0);
