@@ -13,6 +13,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
     {
         protected ServicoComunicadorWeb.ComunicadorWeb.BoxeCW icBoxe;
         protected DateTime idtVerificacaoSituacaoBoxe = DateTime.Now.AddHours(-2);
+        protected bool ibBoxeLiberado;
 
         public ThreadEnvioBoxeWebServiceFederal(string asNomeThread, int aiOrigemLog, bool abCertificadoA3, string asCNPJ) : base(asNomeThread, aiOrigemLog, abCertificadoA3, asCNPJ) { }
 
@@ -205,13 +206,14 @@ namespace ServicoComunicadorWeb.WebServiceFederal
                     idtVerificacaoSituacaoBoxe = DateTime.Now;
 
                     lbRetorno = ldadosRetornoLogin.codigo == 1;
+                    ibBoxeLiberado = lbRetorno;
 
                     if(lbRetorno)
                         icBoxe.setEmailEnvio(ldadosRetornoLogin.mensagem.Replace("@caixaentrada.example", ""));
                 }
                 else
                 {
-                    lbRetorno = true;
+                    lbRetorno = ibBoxeLiberado;
                 }
             }
 
