@@ -143,6 +143,7 @@ namespace ServicoComunicadorWeb
             {
                 lThread.iniciarThread();
             }
+            iThreadAutoUpdate.iniciarThread();
         }
         public static async Task aguardaIntervalo(Int32 alIntervalo)
         {
@@ -301,12 +302,14 @@ namespace ServicoComunicadorWeb
             {
                 iListaThreads.Add(new ThreadAliveEscritorio("Thread de Alive do Escritório", 7));
                 iListaThreads.Add(new ThreadRoteadorEscritorio("Thread Roteador do Escritório", 6));
+                iThreadAutoUpdate = new ThreadAUEscritorio();
             }
             else
             {
                 iListaThreads.Add(new ThreadRoteadorCliente("Thread Roteador do Cliente", 9));
                 // Serviço de exclusão de XML.
                 iListaThreads.Add(new ThreadExclusaoXMLWebServiceFederal(false, ""));
+                iThreadAutoUpdate = new ThreadAUCliente();
             }
         }
 

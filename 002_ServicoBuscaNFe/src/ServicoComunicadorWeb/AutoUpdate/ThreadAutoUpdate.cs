@@ -146,7 +146,7 @@ namespace ServicoComunicadorWeb.AutoUpdate
         {
             string url;
             Retorno lRetorno = new Retorno();
-            url = DadosAplicacao.isDiretorioAplicacao + "\\" + aDadosArquivoDownload.NomeArquivo;
+            url = Path.Combine(DadosAplicacao.isDiretorioAplicacao, aDadosArquivoDownload.NomeArquivo);
 
             if (DadosProxy.ibUtilizaProxy)
             {
@@ -258,9 +258,9 @@ namespace ServicoComunicadorWeb.AutoUpdate
             Retorno retorno;
             try
             {
-                if (File.Exists(DadosAplicacao.isDiretorioAplicacao + "\\" + NomeArquivoInstalacao))
+                if (File.Exists(Path.Combine(DadosAplicacao.isDiretorioAplicacao, NomeArquivoInstalacao)))
                 {
-                    File.Delete(DadosAplicacao.isDiretorioAplicacao + "\\" + NomeArquivoInstalacao);
+                    File.Delete(Path.Combine(DadosAplicacao.isDiretorioAplicacao, NomeArquivoInstalacao));
                 }
                 retorno = new Retorno(true);
             }

@@ -112,6 +112,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Cliente
 			DadosRetorno lDadosRetorno = null;
 			if (aDadosRetorno.codigo == DadosRetorno.RETORNO_VERSAO_NAO_SUPORTADA && !DadosAplicacao.ibBaixandoNovaVersao)
 			{
+				DadosAplicacao.ibBaixandoNovaVersao = true;
 				lDadosRetorno = baixarNovaVersao(aDadosRetorno.mensagem);
 			}
 			
