@@ -1,8 +1,9 @@
 // Stand-in para os servidores do fabricante do Busca NF-e (gerenciador de conexões e servidor de
 // notas), para execuções locais e testes. Não é código do fabricante.
-// Um só processo HTTPS em https://127.0.0.1:<porta>/ atende os dois papéis pelo fim do caminho:
+// Um só processo HTTPS em https://127.0.0.1:<porta>/ atende os papéis pelo fim do caminho:
 //   .../buscanfe-manager/request  -> gerenciador (url_gerenciador_busca_nfe do INI do programa)
 //   .../buscanfe-server/request   -> servidor de notas (o gerenciador o indica como 127.0.0.1:<porta>)
+//   GET .../linkAtualizacao.jsp e .../atualizacao/<arquivo> -> servidor de atualização (Atualizacao.cs)
 // O programa sempre usa https://: o certificado do HttpListener do Mono para a porta é feito por
 // preparar-certificado.sh, que também o põe entre os confiáveis do Mono.
 // Uso: mono ServidorBuscaNFe.exe --dados PASTA [--porta 8481]
@@ -63,6 +64,7 @@ namespace ServidorBuscaNFe
             EstadoServidor loEstado = EstadoServidor.carregar(lsPastaDados);
             Gerenciador loGerenciador = new Gerenciador(loEstado, "127.0.0.1:" + liPorta, liPorta);
             ServidorNotas loServidorNotas = new ServidorNotas(loEstado);
+            Atualizacao loAtualizacao = new Atualizacao(lsPastaDados);
 
             HttpListener loOuvinte = new HttpListener();
             loOuvinte.Prefixes.Add("https://127.0.0.1:" + liPorta + "/");
@@ -84,7 +86,7 @@ namespace ServidorBuscaNFe
                     break;
                 }
 
-                atenderRequisicao(loContexto, loGerenciador, loServidorNotas);
+                atenderRequisicao(loContexto, loGerenciador, loServidorNotas, loAtualizacao);
             }
 
             return 0;
@@ -95,7 +97,7 @@ namespace ServidorBuscaNFe
         /// Toda resposta tratada vai com HTTP 200 e um dadosRetorno (o programa trata qualquer outro
         /// status como erro de comunicação); só o que não é requisição do programa recebe 4xx.
         /// </summary>
-        private static void atenderRequisicao(HttpListenerContext aoContexto, Gerenciador aoGerenciador, ServidorNotas aoServidorNotas)
+        private static void atenderRequisicao(HttpListenerContext aoContexto, Gerenciador aoGerenciador, ServidorNotas aoServidorNotas, Atualizacao aoAtualizacao)
         {
             string lsCaminho = aoContexto.Request.Url.AbsolutePath.TrimEnd('/');
             int liStatus = 200;
@@ -104,6 +106,11 @@ namespace ServidorBuscaNFe
 
             try
             {
+                if (aoContexto.Request.HttpMethod == "GET" && aoAtualizacao.atender(aoContexto, lsCaminho))
+                {
+                    return;
+                }
+
                 string lsCorpo;
                 using (StreamReader loLeitor = new StreamReader(aoContexto.Request.InputStream, new UTF8Encoding(false)))
                 {
@@ -119,7 +126,7 @@ namespace ServidorBuscaNFe
                 else if (lsCaminho.EndsWith(CAMINHO_GERENCIADOR, StringComparison.OrdinalIgnoreCase))
                 {
                     DadosRequisicaoGerenciador loRequisicao = DadosXML.fromXML<DadosRequisicaoGerenciador>(lsCorpo);
-                    loRetorno = aoGerenciador.processar(loRequisicao);
+                    loRetorno = aoAtualizacao.verificarVersao(loRequisicao) ?? aoGerenciador.processar(loRequisicao);
                     lsResumo = "gerenciador tipo " + loRequisicao.tipo + " código " + loRequisicao.codigoIdentificador;
                 }
                 else if (lsCaminho.EndsWith(CAMINHO_SERVIDOR_NOTAS, StringComparison.OrdinalIgnoreCase))

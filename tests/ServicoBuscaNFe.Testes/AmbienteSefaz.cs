@@ -4,15 +4,21 @@ using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Security.Cryptography.X509Certificates;
+using System.Text.RegularExpressions;
 using System.Threading;
+using Microsoft.Win32;
+using ServicoComunicadorWeb;
+using ServicoComunicadorWeb.BancoComunicadorWeb;
+using ServicoComunicadorWeb.BancoCW;
 using ServicoComunicadorWeb.ComunicadorWeb;
+using Xunit;
 
 namespace ServicoBuscaNFe.Testes
 {
     /// <summary>
     /// Ambiente dos testes de download: o SefazSimulado com os documentos de uma empresa, o ServidorBuscaNFe
-    /// (gerenciador e servidor de notas, em HTTPS) com a empresa liberada pelo escritorio 123, o certificado A1
-    /// da empresa no repositorio do Mono e o BuscaNFe.ini que aponta o programa para eles
+    /// (gerenciador, servidor de notas e de atualizacao, em HTTPS) com a empresa liberada pelo escritorio 123, o
+    /// certificado A1 da empresa no repositorio do Mono e o BuscaNFe.ini e o registro que apontam o programa para eles
     /// </summary>
     public class AmbienteSefaz : IDisposable
     {
@@ -22,6 +28,8 @@ namespace ServicoBuscaNFe.Testes
         public const string CNPJ_REJEITADO = "99888777000166";
         public const string CNPJ_FORNECEDOR = "33000167000101";
         public const string NOME_CERTIFICADO = "EMPRESA TESTE LTDA:" + CNPJ;
+        public const string CHAVE_AMBIENTE = @"SOFTWARE\Domínio Sistemas Ltda.\configurar_ambiente";
+        public const string URL_ATUALIZACAO = "url_auto_atualizacao_busca_nfe";
 
         public readonly string isPasta = Path.Combine(Path.GetTempPath(), "busca_nfe_sefaz_" + Guid.NewGuid().ToString("N"));
         public readonly string isRaiz;
@@ -60,6 +68,7 @@ namespace ServicoBuscaNFe.Testes
                 loConfiguracoes["ServicoBuscaNFe_WS" + lsServico] = "http://127.0.0.1:" + PORTA_SEFAZ + "/" + lsServico.Split('_')[1] + "/" + lsServico.Split('_')[1] + ".asmx";
 
             File.WriteAllText(UtilsCW.getCaminhoINI(), "[Desenvolvimento]\nurl_gerenciador_busca_nfe=https://127.0.0.1:" + PORTA_SERVIDOR + "/buscanfe-manager/request\nQuantidade_segundos_manifestar=60\n");
+            Registry.CurrentUser.CreateSubKey(CHAVE_AMBIENTE).SetValue(URL_ATUALIZACAO, "https://127.0.0.1:" + PORTA_SERVIDOR);
         }
 
         public void Dispose()
@@ -70,7 +79,57 @@ namespace ServicoBuscaNFe.Testes
                 loProcesso.WaitForExit();
             }
             File.Delete(UtilsCW.getCaminhoINI());
+            Registry.CurrentUser.CreateSubKey(CHAVE_AMBIENTE).DeleteValue(URL_ATUALIZACAO, false);
             Directory.Delete(isPasta, true);
+        }
+
+        /// <summary>
+        /// Banco de cliente novo numa pasta propria (a do programa e dos logs): o escritorio 123, Box-e sempre,
+        /// e as duas empresas com o certificado A1
+        /// </summary>
+        public ControleBancoCW prepararCliente()
+        {
+            string lsPasta = Path.Combine(isPasta, "cliente_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(lsPasta);
+            Servico.DadosAplicacao.isDiretorioAplicacao = lsPasta;
+            Servico.DadosAplicacao.isCaminhoLogAplicacao = lsPasta;
+            Servico.DadosAplicacao.isConexao = Path.Combine(lsPasta, "Contabil.db");
+            Servico.DadosAplicacao.ibEscritorio = false;
+            ControleLog.isGeracaoLog = ControleLog.GERAR_LOG_APLICACAO_E_ERROS;
+
+            var loConexao = new ConexaoSQLite(Servico.DadosAplicacao.isConexao);
+            loConexao.conectar();
+            ControleBancoCW lcControleBanco = new ControleBancoCW(loConexao);
+            lcControleBanco.salvarDadosGEConsultaWebServiceBelmeLioCliente(new DadosGEConsultaWebServiceBelmeLioCliente { codigo = 1, codigoIdentificador = "123", horarioDownloadXML = "I", envioBoxe = "F" });
+            foreach (string lsCNPJ in new[] { CNPJ, CNPJ_REJEITADO })
+            {
+                lcControleBanco.salvarDadosEFImportadorXMLBelmeLioClienteCNPJ(new DadosEFImportadorXMLBelmeLioCliente
+                {
+                    cnpj = lsCNPJ, nomeEmpresa = "EMPRESA " + lsCNPJ, tinsEmp = 1,
+                    certificadoDigital = NOME_CERTIFICADO, certificadoDigitalSaida = NOME_CERTIFICADO,
+                    certificadoDigitalA3 = "N", certificadoDigitalA3Saida = "N",
+                    importarNotasViaWebServiceEntrada = "S", importarNotasViaWebServiceSaida = "S",
+                    importarCTeViaWebServiceEntrada = "S", importarCTeViaWebServiceSaida = "S"
+                });
+            }
+            return lcControleBanco;
+        }
+
+        /// <summary>Inicia o processo como o servico, espera a condicao e interrompe</summary>
+        public static void rodarMotorAte(Func<bool> aCondicao)
+        {
+            Assert.True(ControleThreadsCW.iniciarProcesso().ibSucesso);
+            DateTime ldtLimite = DateTime.Now.AddSeconds(60);
+            while (!aCondicao() && DateTime.Now < ldtLimite)
+                Thread.Sleep(250);
+            ControleThreadsCW.interromperProcesso();
+        }
+
+        /// <summary>Quantas vezes o texto aparece no log da aplicacao da pasta</summary>
+        public static int contarNoLog(string asPasta, string asTexto)
+        {
+            string lsArquivo = Directory.GetFiles(asPasta, ControleLog.isNomeArquivoLog + "_*.log").Single();
+            return Regex.Matches(File.ReadAllText(lsArquivo), Regex.Escape(asTexto)).Count;
         }
 
         private static string empresa(string asCNPJ)

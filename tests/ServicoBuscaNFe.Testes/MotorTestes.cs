@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading;
 using ServicoComunicadorWeb;
 using Xunit;
@@ -36,8 +34,7 @@ namespace ServicoBuscaNFe.Testes
 
         private int contarNoLog(string asTexto)
         {
-            string lsArquivo = Directory.GetFiles(isPasta, ControleLog.isNomeArquivoLog + "_*.log").Single();
-            return Regex.Matches(File.ReadAllText(lsArquivo), Regex.Escape(asTexto)).Count;
+            return AmbienteSefaz.contarNoLog(isPasta, asTexto);
         }
 
         [Fact]
@@ -46,13 +43,15 @@ namespace ServicoBuscaNFe.Testes
             Assert.True(ControleThreadsCW.iniciarProcesso().ibSucesso);
 
             DateTime ldtLimite = DateTime.Now.AddSeconds(30);
-            while (contarNoLog("Ciclo iniciado") < 9 && DateTime.Now < ldtLimite)
+            while (contarNoLog("Ciclo iniciado") < 10 && DateTime.Now < ldtLimite)
                 Thread.Sleep(200);
-            Assert.Equal(9, contarNoLog("Thread iniciada"));
-            Assert.True(contarNoLog("Ciclo iniciado") >= 9);
+            // as 9 threads da lista e a de auto-update
+            Assert.Equal(10, contarNoLog("Thread iniciada"));
+            Assert.True(contarNoLog("Ciclo iniciado") >= 10);
+            Assert.Equal(1, contarNoLog("Thread auto-update  (origem 5): Thread iniciada"));
 
             Assert.True(ControleThreadsCW.interromperProcesso().ibSucesso);
-            Assert.Equal(9, contarNoLog("Thread finalizada"));
+            Assert.Equal(10, contarNoLog("Thread finalizada"));
             Assert.Equal(0, contarNoLog("Exceção na execução da thread"));
         }
     }
