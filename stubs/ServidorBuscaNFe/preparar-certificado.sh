@@ -6,7 +6,7 @@
 #   e o grava onde o HttpListener do Mono o procura para a porta:
 #   ${XDG_CONFIG_HOME:-~/.config}/.mono/httplistener/PORTA.cer (DER) e PORTA.pvk (chave RSA, PVK sem senha).
 #   Nas vezes seguintes reaproveita o que já existe enquanto for válido (a chave privada nunca sai da máquina
-#   nem entra no repositório: é feita aqui, na execução).
+#   nem entra no repositório: é feita aqui, na execução). A chave é refeita até o Mono conseguir carregá-la.
 # - Põe o certificado entre os confiáveis do usuário no Mono (cert-sync --user: o repositório do BTLS,
 #   new-certs/Trust, e o antigo, certs/Trust), para que um HttpWebRequest comum a https://127.0.0.1:PORTA/
 #   seja aceito sem ServerCertificateValidationCallback. cert-sync só acrescenta; um certificado desta
@@ -61,13 +61,30 @@ removerConfianca()
     done
 }
 
+# O Mono passa a chave ao BTLS em DER completando d até o tamanho do módulo e p, q, dp, dq e qinv até a metade;
+# um valor mais curto vira um INTEGER com zero à esquerda que o BTLS recusa ("Assigning private key failed").
+# A chave serve quando todos os valores já têm esses tamanhos.
+chaveCarregavel()
+{
+    openssl rsa "$@" -noout -text 2>/dev/null | awk '
+        /^[a-zA-Z]/ { lsCampo = $1; next }
+        { gsub(/[ :]/, ""); laHex[lsCampo] = laHex[lsCampo] $0 }
+        function bytes(lsHex) { sub(/^00/, "", lsHex); return length(lsHex) / 2 }
+        END {
+            liModulo = bytes(laHex["modulus:"])
+            if (liModulo == 0 || bytes(laHex["privateExponent:"]) != liModulo) exit 1
+            split("prime1: prime2: exponent1: exponent2: coefficient:", laCampos, " ")
+            for (i in laCampos) if (bytes(laHex[laCampos[i]]) != liModulo / 2) exit 1
+        }'
+}
+
 lbReaproveitar=0
 if [ -f "$lsCertificado" ] && [ -f "$lsChave" ] &&
    openssl x509 -inform DER -in "$lsCertificado" -noout -checkend 2592000 >/dev/null 2>&1; then
     # o par ainda serve se a chave é a do certificado
     lsModuloCertificado="$(openssl x509 -inform DER -in "$lsCertificado" -noout -modulus 2>/dev/null || true)"
     lsModuloChave="$(openssl rsa -inform PVK -in "$lsChave" -noout -modulus 2>/dev/null || true)"
-    if [ -n "$lsModuloCertificado" ] && [ "$lsModuloCertificado" = "$lsModuloChave" ]; then
+    if [ -n "$lsModuloCertificado" ] && [ "$lsModuloCertificado" = "$lsModuloChave" ] && chaveCarregavel -inform PVK -in "$lsChave"; then
         lbReaproveitar=1
     fi
 fi
@@ -79,9 +96,9 @@ else
         removerConfianca "$lsCertificado"
     fi
 
+    while openssl genrsa -out "$lsTemporaria/chave.pem" 2048 2>/dev/null && ! chaveCarregavel -in "$lsTemporaria/chave.pem"; do :; done
     # O OU com a porta dá a cada porta um sujeito (e um arquivo nos confiáveis) próprio.
-    openssl req -x509 -newkey rsa:2048 -nodes -sha256 -days 825 \
-        -keyout "$lsTemporaria/chave.pem" -out "$lsTemporaria/certificado.pem" \
+    openssl req -x509 -new -key "$lsTemporaria/chave.pem" -sha256 -days 825 -out "$lsTemporaria/certificado.pem" \
         -subj "/CN=127.0.0.1/O=ServidorBuscaNFe stand-in local/OU=porta $PORTA" \
         -addext "subjectAltName=IP:127.0.0.1" \
         -addext "keyUsage=critical,digitalSignature,keyEncipherment,keyCertSign" \
