@@ -23,6 +23,7 @@ namespace ServicoComunicadorWeb.AutoUpdate
         private string isNomeArquivoInstalacao;
         private string isVersaoDownload;
         private static RemoteCertificateValidationCallback sslCertificateValidation;
+        private static readonly object iTravaVersao = new object();
 
         protected string NomeArquivoInstalacao { get => isNomeArquivoInstalacao; set => isNomeArquivoInstalacao = value; }
         public string VersaoDownload { get => isVersaoDownload; set => isVersaoDownload = value; }
@@ -250,7 +251,11 @@ namespace ServicoComunicadorWeb.AutoUpdate
 
         protected override void processoThread()
         {
-            verificacaoAutoUpdate();
+            // A thread periódica e a da versão não suportada (-9) leem e gravam a mesma linha das versões: uma de cada vez.
+            lock (iTravaVersao)
+            {
+                verificacaoAutoUpdate();
+            }
         }
 
         protected Retorno deletarArquivoInstalacao()
