@@ -85,7 +85,8 @@ namespace ServicoBuscaNFe.Testes
 
         /// <summary>
         /// Banco de cliente novo numa pasta propria (a do programa e dos logs): o escritorio 123, Box-e sempre,
-        /// e as duas empresas com o certificado A1
+        /// e as duas empresas com o certificado A1. A recusada pela SEFAZ so baixa entradas: a resposta das saidas
+        /// do certificado apaga os erros de todas as empresas dele (removeTodosErrosComunicacaoEmp)
         /// </summary>
         public ControleBancoCW prepararCliente()
         {
@@ -108,8 +109,8 @@ namespace ServicoBuscaNFe.Testes
                     cnpj = lsCNPJ, nomeEmpresa = "EMPRESA " + lsCNPJ, tinsEmp = 1,
                     certificadoDigital = NOME_CERTIFICADO, certificadoDigitalSaida = NOME_CERTIFICADO,
                     certificadoDigitalA3 = "N", certificadoDigitalA3Saida = "N",
-                    importarNotasViaWebServiceEntrada = "S", importarNotasViaWebServiceSaida = "S",
-                    importarCTeViaWebServiceEntrada = "S", importarCTeViaWebServiceSaida = "S"
+                    importarNotasViaWebServiceEntrada = "S", importarNotasViaWebServiceSaida = lsCNPJ == CNPJ ? "S" : "N",
+                    importarCTeViaWebServiceEntrada = "S", importarCTeViaWebServiceSaida = lsCNPJ == CNPJ ? "S" : "N"
                 });
             }
             return lcControleBanco;
