@@ -43,7 +43,7 @@ namespace ComunicadorWeb
                 llstFiltrados = this.ilstContadoresClientes.Where(lContador => lContador.codigo.ToString().Contains(lsFiltro) || lContador.nome.IndexOf(lsFiltro, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
 
             this.ibsContadoresClientes.DataSource = llstFiltrados;
-            this.lblQuantidade.Text = "" + llstFiltrados.Count.ToString();
+            this.lblQuantidade.Text = "Quantidade: " + llstFiltrados.Count.ToString();
         }
 
         private void selecionar()
@@ -114,7 +114,7 @@ namespace ComunicadorWeb
             this.lblPesquisa.Name = "";
             this.lblPesquisa.Size = new Size(43, 13);
             this.lblPesquisa.TabIndex = 0;
-            this.lblPesquisa.Text = "";
+            this.lblPesquisa.Text = "Pesquisa:";
             this.txtPesquisa.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.txtPesquisa.Location = new Point(70, 12);
             this.txtPesquisa.Name = "";
@@ -138,14 +138,14 @@ namespace ComunicadorWeb
             this.dgvContadoresClientes.TabIndex = 2;
             this.dgvContadoresClientes.CellDoubleClick += new DataGridViewCellEventHandler(this.dgvContadoresClientes_CellDoubleClick);
             this.dgvContadoresClientes.KeyDown += new KeyEventHandler(this.dgvContadoresClientes_KeyDown);
-            this.colCodigo.DataPropertyName = "";
-            this.colCodigo.HeaderText = "";
+            this.colCodigo.DataPropertyName = "codigo";
+            this.colCodigo.HeaderText = "Código";
             this.colCodigo.Name = "";
             this.colCodigo.ReadOnly = true;
             this.colCodigo.Width = 70;
             this.colNome.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-            this.colNome.DataPropertyName = "";
-            this.colNome.HeaderText = "";
+            this.colNome.DataPropertyName = "nome";
+            this.colNome.HeaderText = "Nome";
             this.colNome.Name = "";
             this.colNome.ReadOnly = true;
             this.lblQuantidade.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
@@ -163,13 +163,13 @@ namespace ComunicadorWeb
             this.Controls.Add(this.dgvContadoresClientes);
             this.Controls.Add(this.lblQuantidade);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.Icon = (Icon)resources.GetObject("");
+            this.Icon = (Icon)resources.GetObject("$this.Icon");
             this.KeyPreview = true;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "";
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "";
+            this.Text = "Seleção de contador";
             this.KeyDown += new KeyEventHandler(this.frm_selecaoContadorCliente_KeyDown);
             ((ISupportInitialize)this.dgvContadoresClientes).EndInit();
             this.ResumeLayout(false);

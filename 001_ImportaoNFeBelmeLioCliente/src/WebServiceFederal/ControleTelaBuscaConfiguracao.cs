@@ -702,11 +702,11 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente.Configuracao
                 return;
             }
 
-            FormConsultaContadorCliente consulta = new FormConsultaContadorCliente(contadoresBase);
+            frm_selecaoContadorCliente consulta = new frm_selecaoContadorCliente(contadoresBase);
             if (consulta.ShowDialog(this.iFormControlado) == System.Windows.Forms.DialogResult.OK)
             {
-                this.iFormControlado.aprPreencherCodigoContador(consulta.aprObterCodigoSelecionado().ToString());
-                this.iFormControlado.aprPreencherNomeContador(consulta.aprObterNomeSelecionado());
+                this.iFormControlado.aprPreencherCodigoContador(consulta.iiCodigoSelecionado.ToString());
+                this.iFormControlado.aprPreencherNomeContador(consulta.isNomeSelecionado);
                 this.iFormControlado.aprDefinirFocoBotaoCertificado(true);
             }
         }

@@ -1,7 +1,6 @@
 namespace ComunicadorWeb.WebServiceFederal.Cliente.Configuracao
 {
     using System;
-    using System.Collections.Generic;
     using System.Drawing;
     using System.IO;
     using System.Security.Cryptography.X509Certificates;
@@ -137,60 +136,5 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente.Configuracao
         public long aprObterCodigoSelecionado() { return this.iDados.codigo; }
 
         public string aprObterNomeSelecionado() { return this.iDados.nome; }
-    }
-
-    /// <summary>
-    /// Consulta dos contadores cadastrados (F2 no código do contador)
-    /// </summary>
-    public class FormConsultaContadorCliente : Form
-    {
-        private DataGridView idgvContadores;
-        private List<DadosGEContadorCliente> ioContadores;
-
-        public FormConsultaContadorCliente(List<DadosGEContadorCliente> aoContadores)
-        {
-            this.ioContadores = aoContadores;
-            this.idgvContadores = new DataGridView();
-            this.idgvContadores.SetBounds(12, 12, 460, 220);
-            this.idgvContadores.AllowUserToAddRows = false;
-            this.idgvContadores.ReadOnly = true;
-            this.idgvContadores.RowHeadersVisible = false;
-            this.idgvContadores.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            this.idgvContadores.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-            this.idgvContadores.Columns.Add("colunaCodigo", "Código");
-            this.idgvContadores.Columns.Add("colunaNome", "Nome");
-            this.idgvContadores.Columns.Add("colunaCPF", "CPF");
-            foreach (DadosGEContadorCliente loContador in aoContadores)
-                this.idgvContadores.Rows.Add(loContador.codigo, loContador.nome, loContador.cpf);
-            this.idgvContadores.CellDoubleClick += delegate(object sender, DataGridViewCellEventArgs e) { this.DialogResult = DialogResult.OK; };
-
-            Button lbtnSelecionar = new Button();
-            lbtnSelecionar.Text = "Selecionar";
-            lbtnSelecionar.DialogResult = DialogResult.OK;
-            lbtnSelecionar.SetBounds(316, 240, 75, 25);
-            Button lbtnFechar = new Button();
-            lbtnFechar.Text = "Fechar";
-            lbtnFechar.DialogResult = DialogResult.Cancel;
-            lbtnFechar.SetBounds(397, 240, 75, 25);
-            this.Controls.Add(this.idgvContadores);
-            this.Controls.Add(lbtnSelecionar);
-            this.Controls.Add(lbtnFechar);
-            this.AcceptButton = lbtnSelecionar;
-            this.CancelButton = lbtnFechar;
-            this.Text = "Contadores";
-            this.ClientSize = new Size(484, 277);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.StartPosition = FormStartPosition.CenterParent;
-        }
-
-        private DadosGEContadorCliente getSelecionado()
-        {
-            int liLinha = this.idgvContadores.CurrentRow != null ? this.idgvContadores.CurrentRow.Index : 0;
-            return this.ioContadores[liLinha];
-        }
-
-        public long aprObterCodigoSelecionado() { return getSelecionado().codigo; }
-
-        public string aprObterNomeSelecionado() { return getSelecionado().nome; }
     }
 }

@@ -57,6 +57,7 @@ namespace Servico
 
 			  //Flags
 			  public static bool ibEscritorio = false; //Este aplicativo está sendo executado no escritório?
+			  public static bool UsaCadastroEmpresa { get => ibEscritorio; } //As empresas vêm do cadastro do sistema contábil (GEEMPRE): só no escritório
 			  public static bool ibIxteBex { get => ixteBex; set => ixteBex = value; } //Entrada via linha de comando: painel web
 			  public static bool ibModoServico { get => modoServico; set => modoServico = value; }
 

@@ -81,6 +81,11 @@ namespace ComunicadorWeb.Properties {
             }
         }
         
+        /// <summary> ícones da bandeja com os nomes da janela de outra versão (FormularioAplicacaoPrincipal): processo ativo e parado </summary>
+        public static System.Drawing.Icon getIconeSendImportAtivo() { return green; }
+        
+        public static System.Drawing.Icon getIconeSendImportInativo() { return gray; }
+        
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>

@@ -4,6 +4,7 @@ using ComunicadorWeb.Visual.UserControls;
 using System.Windows.Forms;
 using System.Data;
 using ServicoComunicadorWeb.ComunicadorWeb;
+using ComunicadorWeb.UserControles;
 
 namespace ComunicadorWeb.ComunicadorWeb.UserControls
 {

@@ -3,10 +3,6 @@ namespace ControlObjectsLibrary
     using System;
     using System.ComponentModel;
     using ComunicadorWeb.Controles;
-    using ConexoesDBODBC;
-    using ServicoComunicadorWeb.BancoComunicadorWeb;
-    using ServicoComunicadorWeb.BancoCW;
-    using Uteis.Comum;
 
     /// <summary>
     /// BackgroundWorker das telas: o BackGroundWorkerCW, que repete o trabalho a cada intervalo enquanto não é cancelado,
@@ -47,49 +43,6 @@ namespace ControlObjectsLibrary
         public void definirSegundos(int aiSegundos)
         {
             SegundosAguardar = aiSegundos;
-        }
-    }
-
-    /// <summary>
-    /// Thread que lê as mensagens que o processo de busca deixa no banco (GECONSULTA_WEB_SERVICE_MENSAGEM)
-    /// e as entrega à tela.
-    /// </summary>
-    public class ControleThreadMensagem : ThreadBase
-    {
-        public event EventHandler<MessageboxAsyncEventArgs> onCallMessageboxAsync;
-
-        private string isConexao;
-
-        public ControleThreadMensagem(bool abExecucaoUnica, string asConexao) : base("ControleThreadMensagem")
-        {
-            ibExecucaoUnica = abExecucaoUnica;
-            isConexao = asConexao;
-            iiSegundosAguardar = 5;
-            ibReiniciarThreadExcecao = true;
-        }
-
-        protected override void processoThread()
-        {
-            string lsConexao = String.IsNullOrEmpty(isConexao) ? global::Servico.DadosAplicacao.isConexao : isConexao;
-            ConexaoBanco loConexao;
-            if (global::Servico.DadosAplicacao.ibEscritorio)
-                loConexao = new MultiConexaoSybase(lsConexao, global::Servico.DadosAplicacao.USUARIO_BANCO, global::Servico.DadosAplicacao.SENHA_BANCO, "Mensagens do Busca NF-e");
-            else
-                loConexao = new ConexaoSQLite(lsConexao);
-
-            using (loConexao)
-            {
-                loConexao.conectar();
-                ControleBancoCW loControleBanco = new ControleBancoCW(loConexao);
-                DadosGEConsultaWebServiceMensagem loMensagem = loControleBanco.getDadosGEConsultaWebServiceMensagem();
-                if (loMensagem != null && !String.IsNullOrEmpty(loMensagem.mensagem))
-                {
-                    loControleBanco.excluirDadosGEConsultaWebServiceMensagem();
-                    if (onCallMessageboxAsync != null)
-                        onCallMessageboxAsync(this, new MessageboxAsyncEventArgs(loMensagem.mensagem));
-                }
-                loConexao.desconectar();
-            }
         }
     }
 }

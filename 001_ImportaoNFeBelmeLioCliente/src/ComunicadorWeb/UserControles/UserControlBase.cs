@@ -37,6 +37,52 @@ namespace ComunicadorWeb.UserControles
         /// <summary> volta os campos aos valores padrões </summary>
         public virtual void resetar()
         {
+            resetarValoresPadroes();
+        }
+
+        /// <summary> os valores padrões dos campos (nome usado pelos quadros do primeiro commit) </summary>
+        public virtual void resetarValoresPadroes()
+        {
+        }
+
+        /// <summary> estado padrão do quadro (ControleBotaoCW, QuadroPeriodoEnvioCW) </summary>
+        public virtual void setDefault()
+        {
+        }
+
+        /// <summary> repassa o evento de um botão do quadro a quem o tratou </summary>
+        protected void relacionarEventoComHandler(object sender, EventArgs e, EventHandler aHandler)
+        {
+            if (aHandler != null)
+                aHandler(sender, e);
+        }
+
+        /// <summary> inicialização dos controles criados pelo designer: liga os avisos de alteração </summary>
+        protected void customInitializeComponent(Control aControle)
+        {
+            relacionarEventoComHandlerAlterouValor(aControle);
+        }
+
+        /// <summary> habilita os controles do quadro para a edição dos valores carregados </summary>
+        protected void carregarControles(Control aControle)
+        {
+            foreach (Control loControle in aControle.Controls)
+            {
+                loControle.Enabled = true;
+                carregarControles(loControle);
+            }
+        }
+
+        /// <summary> volta ao estado padrão os quadros contidos neste </summary>
+        protected void setDefaultControles(Control aControle)
+        {
+            foreach (Control loControle in aControle.Controls)
+            {
+                if (loControle is UserControlBase)
+                    ((UserControlBase)loControle).setDefault();
+                else
+                    setDefaultControles(loControle);
+            }
         }
     }
 }

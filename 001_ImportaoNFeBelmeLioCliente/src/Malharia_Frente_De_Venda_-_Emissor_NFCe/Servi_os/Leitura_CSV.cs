@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using Constantes = ServicoComunicadorWeb.WebServiceFederal.ConstantesBelmeLio;
 
 namespace Escrita_CSV
 {

@@ -1,6 +1,5 @@
 using ComunicadorWeb.ComunicadorWeb;
 using ServicoComunicadorWeb;
-using ServicoComunicadorWeb.XSD;
 using System;
 using Uteis;
 using Uteis.Comum;
@@ -26,7 +25,7 @@ namespace ServicoComunicadorWeb.Threads
 
         protected override void processoThread()
         {
-            if (!Servico.DadosAplicacao.ibAtualizandoDB && !Servico.DadosAplicacao.ibMigrandoDB)
+            if (!global::Servico.DadosAplicacao.ibAtualizandoDB && !global::Servico.DadosAplicacao.ibMigrandoDB)
             {
                 BancoComunicadorWeb.DadosGEConsultaWebServiceMensagem loMensagem =
                     this.icControleBanco.getDadosGEConsultaWebServiceMensagem();
@@ -45,7 +44,7 @@ namespace ServicoComunicadorWeb.Threads
                 }
             }
 
-            if (Servico.DadosAplicacao.ibMigrandoDB)
+            if (global::Servico.DadosAplicacao.ibMigrandoDB)
             {
                 if (this.iConexao.ibConectada)
                 {

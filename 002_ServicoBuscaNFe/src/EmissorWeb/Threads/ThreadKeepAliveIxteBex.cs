@@ -17,7 +17,7 @@ namespace ServicoComunicadorWeb.Threads
         {
             if (!this.iControladorDW.isPararEscreverlog())
             {
-                if (Servico.DadosAplicacao.ibEscritorioTrabalhando)
+                if (global::Servico.DadosAplicacao.ibEscritorioTrabalhando)
                 {
                     MensagensUtils.exibeMensagemPeriodica("KEEPALIVE");
                 }

@@ -9,6 +9,9 @@ using ServicoComunicadorWeb.BancoComunicadorWeb;
 using System.Data.Odbc;
 using System.ComponentModel;
 using ServicoComunicadorWeb.ComunicadorWeb;
+using ComunicadorIconeCW = ComunicadorWeb.Properties.Resources;
+using FomularioConfiguracaoBancoDados = ComunicadorWeb.WebServiceFederal.Cliente.formSQL;
+using MensagensDesignerTexto = ImportacaoNFeBelmeLio.MensagensInterfaceTexto;
 
 namespace ImportacaoNFeBelmeLio
 {

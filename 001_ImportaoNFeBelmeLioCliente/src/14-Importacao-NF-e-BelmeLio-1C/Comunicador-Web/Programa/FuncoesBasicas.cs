@@ -86,6 +86,14 @@ namespace ImportacaoNFeBelmeLio
         {
             return File.Exists(UtilsCW.getCaminhoINI());
         }
+
+        /// <summary>
+        /// Restauração de MDF-e (importador de XML de outra versão): o Busca NF-e não trata MDF-e
+        /// </summary>
+        public static bool PermiteRestaurarMDFe()
+        {
+            return false;
+        }
     }
 
     /// <summary>

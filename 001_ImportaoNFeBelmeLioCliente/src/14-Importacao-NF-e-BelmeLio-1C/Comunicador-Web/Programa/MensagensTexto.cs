@@ -54,6 +54,34 @@ namespace ImportacaoNFeBelmeLio
     public static class MensagensInterfaceTexto
     {
         public static string eIniciarDepoisLogon() { return "Iniciar depois do logon"; }
+
+        // Janela principal de outra versão (FormularioAplicacaoPrincipal) e seus botões (ControleBotaoCW)
+        public static string telaPrincipalText() { return "Busca NF-e"; }
+        public static string telaPrincipalBalloonTipTitle() { return "Busca NF-e"; }
+        public static string telaPrincipalBalloonTipText() { return "O Busca NF-e continua em execução. Para exibir a janela, dê um duplo clique neste ícone."; }
+        public static string telaPrincipalPP() { return "painelPrincipal"; }
+        public static string telaPrincipalThis() { return "$this.Icon"; }
+        public static string telaPrincipalFormularioAplicacaoPrincipal() { return "FormularioAplicacaoPrincipal"; }
+        public static string getControleBotaoCW() { return "ControleBotaoCW"; }
+        public static string Iniciar() { return "&Iniciar"; }
+        public static string Sair() { return "&Sair"; }
+        public static string Configurar() { return "&Configurar"; }
+
+        // Quadro do período de envio das notas (QuadroPeriodoEnvioCW); os tipos de envio são os do quadro (F e D)
+        public static string eEnvioTodos() { return "F"; }
+        public static string eEnvioPeriodo() { return "D"; }
+        public static string QuadroPeriodoNome() { return "QuadroPeriodoEnvio"; }
+        public static string QuadroPeriodoName() { return "groupBoxPeriodoEnvio"; }
+        public static string QuadroPeriodoText() { return "Período de envio das notas"; }
+        public static string QuadroPeriodoLabelName() { return "labelSeparador"; }
+        public static string QuadroPeriodoLabelText() { return "às"; }
+        public static string QuadroPeriodoCustomFormat() { return "HH:mm"; }
+        public static string QuadroPeriodoInicioName() { return "dateTimePickerInicio"; }
+        public static string QuadroPeriodoFimName() { return "dateTimePickerFim"; }
+        public static string QuadroPeriodoRadioButtonTodosName() { return "radioButtonTodos"; }
+        public static string QuadroPeriodoRadioButtonTodosText() { return "Enviar as notas a qualquer horário"; }
+        public static string QuadroPeriodoRadioButtonPeriodoName() { return "radioButtonPeriodo"; }
+        public static string QuadroPeriodoRadioButtonPeriodoText() { return "Enviar no período:"; }
     }
 
     /// <summary>

@@ -6,6 +6,8 @@ using System.Windows.Forms;
 
 using ComunicadorWeb.Controles.Busca.Escritorio;
 using Uteis;
+using ControlesFormularioCW = ComunicadorWeb.UserControles.UserControlBase;
+using MensagensDesignerTexto = ImportacaoNFeBelmeLio.MensagensInterfaceTexto;
 
 namespace ImportacaoNFeBelmeLio
 {

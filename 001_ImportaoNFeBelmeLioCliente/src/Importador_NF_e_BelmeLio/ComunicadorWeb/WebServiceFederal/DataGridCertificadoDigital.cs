@@ -7,6 +7,7 @@ using System;
 using System.Data;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using validaNotaCabecalho = ServicoComunicadorWeb.WebServiceFederal.ServicoUteis.EnumTipoNota;
 
 namespace ComunicadorWeb.WebServiceFederal
 {

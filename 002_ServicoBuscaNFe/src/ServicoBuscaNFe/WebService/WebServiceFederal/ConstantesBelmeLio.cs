@@ -41,6 +41,14 @@ namespace ServicoComunicadorWeb.WebServiceFederal
         public const int TIPO_AMBIENTE_PRODUCAO = 1;
         public const int TIPO_AMBIENTE_HOMOLOGACAO = 2;
 
+        /* Exportação de grade para CSV (Leitura_CSV) */
+        public const string DELIMITADOR = ";";
+        public const string DELIMITADOR_DE_LINHA_WINDOWS = "\r\n";
+        public const string TEXTO_VAZIO = "";
+        public const string LINHAS_TOTAIS = "Total de linhas";
+        public const string CSV_ASPAS = "\"";
+        public const string CSV_FORCAR_STRING = "=\"";
+
         /* Status de consulta */
         public const int STATUS_CONSULTA_NENHUM_DOCUMENTO_LOCALIZADO_PARA_DESTINATARIO = 137;
         public const int STATUS_CONSULTA_DOCUMENTO_LOCALIZADO_PARA_DESTINATARIO = 138;

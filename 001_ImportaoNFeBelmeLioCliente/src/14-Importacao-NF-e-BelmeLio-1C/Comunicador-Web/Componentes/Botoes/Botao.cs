@@ -2,6 +2,9 @@ using System;
 using System.Drawing;
 
 using Uteis;
+using ComunicadorWeb.Controles.Busca.Cliente;
+using ControlesFormularioCW = ComunicadorWeb.UserControles.UserControlBase;
+using MensagensDesignerTexto = ImportacaoNFeBelmeLio.MensagensInterfaceTexto;
 
 namespace ImportacaoNFeBelmeLio
 {
@@ -106,9 +109,9 @@ namespace ImportacaoNFeBelmeLio
 
         public override void setDefault()
         {
-            this.iButtonIniciar.desabilitar();
-            this.iButtonVoltar.habilitar();
-            this.iButtonConfiguracao.habilitar();
+            this.iButtonIniciar.desabilitarBotao();
+            this.iButtonVoltar.habilitarBotao();
+            this.iButtonConfiguracao.habilitarBotao();
         }
 
         /// <summary>

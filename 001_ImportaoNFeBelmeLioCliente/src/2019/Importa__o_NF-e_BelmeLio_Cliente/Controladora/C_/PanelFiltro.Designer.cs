@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using ComunicadorWeb.Controles.Busca;
+using CustomDataGridView = ComunicadorWeb.ComunicadorWeb.DataGridViewBase;
 
 namespace Importação_NF_e_BelmeLio_Cliente
 {

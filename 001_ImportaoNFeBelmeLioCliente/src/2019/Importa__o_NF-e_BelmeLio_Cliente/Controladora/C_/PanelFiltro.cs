@@ -3,6 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using ComunicadorWeb.Controles.Busca;
 using ServicoComunicadorWeb.ComunicadorWeb;
+using Configuracao = Servico.DadosAplicacao;
 
 namespace Importação_NF_e_BelmeLio_Cliente
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using PanelBuscaBase = ComunicadorWeb.UserControles.UserControlBase;
 
 namespace Importação_NF_e_BelmeLio_Cliente
 {
@@ -15,12 +16,12 @@ namespace Importação_NF_e_BelmeLio_Cliente
 
         private void OnClicarBuscar(object sender, EventArgs e)
         {
-            this.DispararEvento(sender, e, EventoBuscar);
+            this.relacionarEventoComHandler(sender, e, EventoBuscar);
         }
 
         private void OnClicarFiltrar(object sender, EventArgs e)
         {
-            this.DispararEvento(sender, e, EventoFiltrar);
+            this.relacionarEventoComHandler(sender, e, EventoFiltrar);
         }
     }
 }

@@ -1,5 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
+using PanelImportacao = Importação_NF_e_BelmeLio_Cliente.PanelFiltro;
+using PanelImportados = Importação_NF_e_BelmeLio_Cliente.PanelFiltro;
 
 namespace Importação_NF_e_BelmeLio_Cliente
 {

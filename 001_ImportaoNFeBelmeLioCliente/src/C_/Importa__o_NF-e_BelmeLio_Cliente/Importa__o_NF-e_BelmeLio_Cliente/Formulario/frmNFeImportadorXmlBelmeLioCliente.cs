@@ -1,5 +1,8 @@
 using System;
 using System.Windows.Forms;
+using Permissao = ImportacaoNFeBelmeLio.FuncoesBasicas;
+using PanelImportacao = Importação_NF_e_BelmeLio_Cliente.PanelFiltro;
+using PanelImportados = Importação_NF_e_BelmeLio_Cliente.PanelFiltro;
 
 namespace Importação_NF_e_BelmeLio_Cliente
 {

@@ -4,9 +4,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Xml;
 using System.ServiceModel;
 using ServicoComunicadorWeb.BancoComunicadorWeb;
-using Utils.Logs;
 using ServicoComunicadorWeb.WSNFCeDownloadContab;
-using Utils.Arquivo;
 
 namespace ServicoComunicadorWeb.ComunicadorWeb
 {
@@ -35,20 +33,20 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
                 XmlNode lXMLConsultaLocal = icUtils.ConvertStringToXMLNode(montaXMLConsulta(asCNPJouCPF, adUltNuNSU));
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 
-                LogMensagem.EscreveLogTrace(asTipoNota + " - PRODUÇÃO");
+                ControleLog.inserirLogTXT(asTipoNota + " - PRODUÇÃO");
                 aXMLRetorno = consultaAmbienteProducao(lXMLConsultaLocal, aCertificadoContador);
                 return true;
 
             }
             catch (WebException e)
             {
-                LogMensagem.EscreveLog("NFCeDownloadContab.cs - Erro(1) durante execução do método consultarNotas(): " + e.Message);
+                ControleLog.inserirLogException("NFCeDownloadContab.cs - Erro(1) durante execução do método consultarNotas(): " + e.Message);
                 aweErro = e;
                 return false;
             }
             catch (Exception e)
             {
-                LogMensagem.EscreveLog("NFCeDownloadContab.cs - Erro(2) durante execução do método consultarNotas(): " + e.Message);
+                ControleLog.inserirLogException("NFCeDownloadContab.cs - Erro(2) durante execução do método consultarNotas(): " + e.Message);
                 throw e;
             }
         }

@@ -1,5 +1,3 @@
-using ComunicadorWeb.ComunicadorWeb.Classes;
-using ComunicadorWeb.ComunicadorWeb.Formularios;
 using System.Windows.Forms;
 
 namespace ComunicadorWeb.ComunicadorWeb.Componentes

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using ComunicadorWeb.Controles;
+using ComunicadorWeb.UserControles;
 
 namespace ComunicadorWeb.Visual.UserControls.Busca.Escritorio
 {

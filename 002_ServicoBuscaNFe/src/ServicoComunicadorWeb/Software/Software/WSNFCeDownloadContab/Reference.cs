@@ -102,6 +102,10 @@ namespace ServicoComunicadorWeb.WSNFCeDownloadContab
     
     /// <remarks/>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.36373")]
+    public delegate void NfceDownloadContabCompletedEventHandler(object sender, NfceDownloadContabCompletedEventArgs e);
+    
+    /// <remarks/>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.36373")]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class NfceDownloadContabCompletedEventArgs : global::System.ComponentModel.AsyncCompletedEventArgs {

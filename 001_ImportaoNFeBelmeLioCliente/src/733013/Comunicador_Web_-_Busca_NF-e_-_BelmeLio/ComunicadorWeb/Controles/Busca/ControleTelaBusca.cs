@@ -6,6 +6,7 @@ using System.ComponentModel;
 using ServicoComunicadorWeb.ComunicadorWeb;
 using ServicoComunicadorWeb;
 using ControlObjectsLibrary;
+using ServicoComunicadorWeb.Threads;
 
 using Uteis.Comum;
 using ControlUserControlsLibrary.PastaArquivos;
@@ -33,7 +34,7 @@ namespace ComunicadorWeb.Controles.Busca
         protected DataGridView iDGVA3;
         protected DataGridViewDisableButtonCell iBotaoA3;
 
-        protected ControleThreadMensagem iThreadMensagem;
+        protected ThreadVerificacaoMensagemCW iThreadMensagem;
         protected FormAguarde iFormAguarde;
         protected bool ibEncerrou;
 
@@ -214,8 +215,8 @@ namespace ComunicadorWeb.Controles.Busca
                 getControleAplicacao().toggleVerificacaoPendente(true);
                 if (iThreadMensagem == null)
                 {
-                    iThreadMensagem = new ControleThreadMensagem(false, "");
-                    iThreadMensagem.onCallMessageboxAsync += new EventHandler<MessageboxAsyncEventArgs>(onCallMessageboxAsync);
+                    iThreadMensagem = new ThreadVerificacaoMensagemCW(false, "");
+                    iThreadMensagem.emiteMessageBox += delegate(object sender, ThreadVerificacaoMensagemCW.CallMessageBoxFromAsyncEventArgs e) { onCallMessageboxAsync(sender, new MessageboxAsyncEventArgs(e.Mensagem)); };
                     iThreadMensagem.iniciarThread();
                 }
 

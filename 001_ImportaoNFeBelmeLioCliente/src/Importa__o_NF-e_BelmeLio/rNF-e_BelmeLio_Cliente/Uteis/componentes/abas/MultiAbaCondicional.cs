@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using TabControl = System.Windows.Forms.TabControl;
+using AbaCondicional = ComunicadorWeb.Controles.Busca.Cliente.TabPage;
 
 namespace Uteis.componentes.abas
 {

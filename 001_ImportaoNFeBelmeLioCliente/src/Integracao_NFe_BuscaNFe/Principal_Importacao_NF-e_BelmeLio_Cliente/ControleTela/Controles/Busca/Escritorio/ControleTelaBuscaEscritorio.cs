@@ -24,6 +24,7 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
     using global::ComunicadorWeb.WebServiceFederal.Escritorio;
     using global::ComunicadorWeb.WebServiceFederal.Escritorio.UserControls;
     using OnCallMessageboxArgs = global::ComunicadorWeb.Controles.MessageboxAsyncEventArgs;
+    using global::ComunicadorWeb.Visual.UserControls.Busca.Escritorio;
 
     public class ControleTelaBuscaEscritorio : ControleTelaBusca
     {
@@ -58,7 +59,7 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
         private UserControlDynBotIniciarParar iucBotoesIniciarParar;
 
         private ComunicadorWeb.Uteis.UserControlEscritorioConfiguracaoProxy iucConfiguracaoProxy;
-        private UserControlEscritorioConfiguracaoRecebimentoEscritorio iucConfiguracaoRecebimentoEscritorio;
+        private ConfiguracaoRecebimentoXMLEscritorio iucConfiguracaoRecebimentoEscritorio;
 
         private UserControlGridDownloadXMLEntradaA3 iucDataGridDownloadXMLA3;
         private UserControlGridHistorico iucDataGridHistorico;
@@ -290,7 +291,7 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
             this.iucInicializacaoTipo.onTrocouValor += new EventHandler(this.onAlterouValorHabilitaBotaoGravar);
             this.iucConfiguracaoProxy.onClickAlterarValorCheckProxy += new EventHandler(this.onAlterouValorHabilitaBotaoGravar);
 
-            this.iucConfiguracaoRecebimentoEscritorio.onClickAlterarValorOption += new EventHandler(this.onAlterouValorHabilitaBotaoGravar);
+            this.iucConfiguracaoRecebimentoEscritorio.onTrocouValor += new EventHandler(this.onAlterouValorHabilitaBotaoGravar);
 
             //->Guia Histórico
             this.iucDataGridHistorico.onClicouBotaoHistorico += new EventHandler(this.onGridHistoricoClicouBotaoHistorico);
@@ -304,7 +305,7 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
             this.iucDataGridDownloadXMLA3.onBotaoBaixarXMLsA3Click += new EventHandler(this.onBotaoBaixarXMLsA3Click);
 
             //Evento de teste de conexão com o servidor
-            this.iucConfiguracaoRecebimentoEscritorio.onclicouBotaoTestarConexao += new EventHandler(this.onclicouBotaoTestarConexao);
+            this.iucConfiguracaoRecebimentoEscritorio.clicouBotaoTestarConexao += new EventHandler(this.onclicouBotaoTestarConexao);
 
             //Evento para personalizar layout dos cabeçalhos dos GuiaControlada
             this.itcTabControlPrincipal.DrawItem += new DrawItemEventHandler(this.itcTabControlPrincipal_DrawItem);
@@ -555,7 +556,7 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
 
             InternetCW cwInternet = new InternetCW();
 
-            this.iucConfiguracaoRecebimentoEscritorio.setEnabled(false);
+            this.iucConfiguracaoRecebimentoEscritorio.setHabilitarBotaoTestarConexao(false);
 
             if (lbProxy)
             {
@@ -567,7 +568,7 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
                 if (lsEnderecoProxy == "" || liPortaProxy == 0)
                 {
                     UtilsMessageBox.messageBoxErro(lsMsgErro + ".");
-                    this.iucConfiguracaoRecebimentoEscritorio.setEnabled(true);
+                    this.iucConfiguracaoRecebimentoEscritorio.setHabilitarBotaoTestarConexao(true);
 
                     return;
                 }
@@ -645,7 +646,7 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
                     break;
             }
             
-            this.iucConfiguracaoRecebimentoEscritorio.setEnabled(true);
+            this.iucConfiguracaoRecebimentoEscritorio.setHabilitarBotaoTestarConexao(true);
         }
 
         private bool isConectouServidorPrincipal()
@@ -817,7 +818,7 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
             this.iucConfiguracaoProxy = new UserControlEscritorioConfiguracaoProxy();
             this.adicionarComponenteUserControl(this.iucConfiguracaoProxy, this.itbGuiaConexao);
 
-            this.iucConfiguracaoRecebimentoEscritorio = new UserControlEscritorioConfiguracaoRecebimentoEscritorio();
+            this.iucConfiguracaoRecebimentoEscritorio = new ConfiguracaoRecebimentoXMLEscritorio();
             this.adicionarComponenteUserControl(this.iucConfiguracaoRecebimentoEscritorio, this.itbGuiaConexao);
         }
 
@@ -1118,7 +1119,7 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
                     this.exibirMensagemAviso("É obrigatório o preenchimento dos campos 'Endereço' e 'Porta' quando selecionado a opção 'Configurar proxy'.");
                     lbErro = true;
                     int liNumero = 0;
-                    Int32.TryParse(this.iucConfiguracaoRecebimentoEscritorio.getTextPortaEntradaConexoes().Text, out liNumero);
+                    Int32.TryParse(this.iucConfiguracaoRecebimentoEscritorio.getmtxtPorta().Text, out liNumero);
                     if (liNumero < 1 | liNumero > 65535)
                     {
                         this.exibirMensagemAviso("O número da porta a ser utilizada nas conexões de entrada deve ser entre 1 e 65535.");
@@ -1192,12 +1193,12 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
                 this.iDadosGEConsultaWebServiceFederal.configurarProxy = "N";
             }
 
-            if (this.iucConfiguracaoRecebimentoEscritorio.iPortaEntradaConexoes() != "")
+            if (this.iucConfiguracaoRecebimentoEscritorio.getPorta() != "")
             {
-                this.iDadosGEConsultaWebServiceFederal.numeroPortaConexoesEntrada = Convert.ToInt32(this.iucConfiguracaoRecebimentoEscritorio.iPortaEntradaConexoes());
+                this.iDadosGEConsultaWebServiceFederal.numeroPortaConexoesEntrada = Convert.ToInt32(this.iucConfiguracaoRecebimentoEscritorio.getPorta());
             }
 
-            if (this.iucConfiguracaoRecebimentoEscritorio.getDesativaUPnP().Checked)
+            if (this.iucConfiguracaoRecebimentoEscritorio.getchkDesativarUpnp().Checked)
             {
                 this.iDadosGEConsultaWebServiceFederal.desativarUpnp = "S";
             }
@@ -1364,11 +1365,11 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
             if (this.iDadosGEConsultaWebServiceFederal != null)
             {
                 this.iucConfiguracaoProxy.setConfiguracao(UtilsCW.converteStringParaBoolean(this.iDadosGEConsultaWebServiceFederal.configurarProxy), this.iDadosGEConsultaWebServiceFederal.enderecoProxy, this.iDadosGEConsultaWebServiceFederal.portaProxy, this.iDadosGEConsultaWebServiceFederal.usuarioProxy, this.iDadosGEConsultaWebServiceFederal.senhaProxy);
-                this.iucConfiguracaoRecebimentoEscritorio.setConfiguracao(UtilsCW.converteStringParaBoolean(this.iDadosGEConsultaWebServiceFederal.desativarUpnp), this.iDadosGEConsultaWebServiceFederal.numeroPortaConexoesEntrada.ToString());
+                this.iucConfiguracaoRecebimentoEscritorio.definirValores(UtilsCW.converteStringParaBoolean(this.iDadosGEConsultaWebServiceFederal.desativarUpnp), this.iDadosGEConsultaWebServiceFederal.numeroPortaConexoesEntrada.ToString());
             }
             else
             {
-                this.iucConfiguracaoRecebimentoEscritorio.setConfiguracao(false, "30000");
+                this.iucConfiguracaoRecebimentoEscritorio.definirValores(false, "30000");
             }
 
             return true;

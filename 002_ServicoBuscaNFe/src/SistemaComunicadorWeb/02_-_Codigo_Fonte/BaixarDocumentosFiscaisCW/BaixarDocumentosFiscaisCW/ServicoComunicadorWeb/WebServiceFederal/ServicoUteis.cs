@@ -37,7 +37,9 @@ namespace ServicoComunicadorWeb.WebServiceFederal
 
         public enum EnumTipoNota
         {
-            NOTA_ENTRADA = ConstantesBelmeLio.TIPO_NOTA_ENTRADA
+            NOTA_ENTRADA = ConstantesBelmeLio.TIPO_NOTA_ENTRADA,
+            ENTRADAS = ConstantesBelmeLio.TIPO_NOTA_ENTRADA,
+            SAIDA = ConstantesBelmeLio.TIPO_NOTA_SAIDA
         }
     }
 }
