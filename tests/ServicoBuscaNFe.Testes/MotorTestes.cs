@@ -4,6 +4,9 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using ServicoComunicadorWeb;
+using ServicoComunicadorWeb.BancoComunicadorWeb;
+using ServicoComunicadorWeb.BancoCW;
+using ServicoComunicadorWeb.Threads;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -36,8 +39,8 @@ namespace ServicoBuscaNFe.Testes
 
         private int contarNoLog(string asTexto)
         {
-            string lsArquivo = Directory.GetFiles(isPasta, ControleLog.isNomeArquivoLog + "_*.log").Single();
-            return Regex.Matches(File.ReadAllText(lsArquivo), Regex.Escape(asTexto)).Count;
+            string lsArquivo = Directory.GetFiles(isPasta, ControleLog.isNomeArquivoLog + "_*.log").SingleOrDefault();
+            return lsArquivo == null ? 0 : Regex.Matches(File.ReadAllText(lsArquivo), Regex.Escape(asTexto)).Count;
         }
 
         [Fact]
@@ -54,6 +57,33 @@ namespace ServicoBuscaNFe.Testes
             Assert.True(ControleThreadsCW.interromperProcesso().ibSucesso);
             Assert.Equal(9, contarNoLog("Thread finalizada"));
             Assert.Equal(0, contarNoLog("Exceção na execução da thread"));
+        }
+
+        /// <summary>
+        /// A mensagem que uma thread do processo grava para a tela (GECONSULTA_WEB_SERVICE_MENSAGEM) é lida pela thread de
+        /// mensagens que a tela inicia com o processo (ControleTelaBusca.iniciarThreads), entregue uma vez e apagada
+        /// </summary>
+        [Fact]
+        public void mensagemGravadaPeloProcessoChegaATelaUmaVezESaiDoBanco()
+        {
+            const string lsMensagem = "Seu escritório atualizou a versão, você precisa instalar a versão: 7.12.TIMER";
+            ConexaoSQLite loConexao = new ConexaoSQLite(Servico.DadosAplicacao.isConexao);
+            loConexao.conectar();
+            ControleBancoCW loControleBanco = new ControleBancoCW(loConexao);
+            loControleBanco.salvarDadosGEConsultaWebServiceMensagem(new DadosGEConsultaWebServiceMensagem { mensagem = lsMensagem });
+
+            var llRecebidas = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            ThreadVerificacaoMensagemCW loThread = new ThreadVerificacaoMensagemCW(false, "");
+            loThread.emiteMessageBox += (sender, e) => llRecebidas.Enqueue(e.Mensagem);
+            loThread.iniciarThread();
+            DateTime ldtLimite = DateTime.Now.AddSeconds(20);
+            while (contarNoLog("Ciclo iniciado") < 2 && DateTime.Now < ldtLimite)
+                Thread.Sleep(200);
+            loThread.pararThreadAguardarFinalizacao();
+
+            Assert.Equal(new[] { lsMensagem }, llRecebidas.ToArray());
+            Assert.Null(loControleBanco.getDadosGEConsultaWebServiceMensagem());
+            loConexao.desconectar();
         }
     }
 }
