@@ -41,19 +41,6 @@ namespace ComunicadorWeb.Controles.Busca.Cliente {
         public Color getForeColor() {
             return ibEnabledCW ? SystemColors.ControlText : SystemColors.GrayText;
         }
-
-        // nomes usados pela MultiAbaCondicional (guias que não podem ser selecionadas)
-        public bool UsarEventoSelected() {
-            return EnabledCW;
-        }
-
-        public void atribuirEventoSelected(bool abAtribuir) {
-            EnabledCW = abAtribuir;
-        }
-
-        public Color ForcaCorLetra() {
-            return getForeColor();
-        }
     }
 
     /// <summary>

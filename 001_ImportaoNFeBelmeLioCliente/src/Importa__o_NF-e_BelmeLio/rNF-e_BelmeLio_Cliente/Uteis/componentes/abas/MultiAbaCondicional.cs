@@ -26,7 +26,7 @@ namespace Uteis.componentes.abas
         {
             foreach (AbaCondicional lcTabPage in TabPages)
             {
-                lcTabPage.atribuirEventoSelected(abAtribuir);
+                lcTabPage.EnabledCW = abAtribuir;
             }
         }
 
@@ -39,7 +39,7 @@ namespace Uteis.componentes.abas
 
         private void selecting_Event(object sender, TabControlCancelEventArgs e)
         {
-            if (!((AbaCondicional)e.TabPage).UsarEventoSelected())
+            if (!((AbaCondicional)e.TabPage).EnabledCW)
             {
                 e.Cancel = true;
             }
@@ -54,7 +54,7 @@ namespace Uteis.componentes.abas
         {
             TabControl tabControl = sender as TabControl;
             TabPage lTabPage = tabControl.TabPages[e.Index];
-            using (SolidBrush brush = new SolidBrush(((AbaCondicional)tabControl.TabPages[e.Index]).ForcaCorLetra()))
+            using (SolidBrush brush = new SolidBrush(((AbaCondicional)tabControl.TabPages[e.Index]).getForeColor()))
             {
                 SizeF sizeText = e.Graphics.MeasureString(lTabPage.Text, e.Font);
                 e.Graphics.DrawString(lTabPage.Text, lTabPage.Font, brush, e.Bounds.Left + (e.Bounds.Width - sizeText.Width) / 2, e.Bounds.Top + (e.Bounds.Height - sizeText.Height) / 2 + 1);
