@@ -85,18 +85,18 @@ namespace ComunicadorWeb.Controles.Busca.Cliente {
     }
 
     /// <summary>
-    /// Horário de download das NF-e (HORARIO_DOWNLOAD_XML: S somente no intervalo, N em qualquer horário).
+    /// Horário de download das NF-e (HORARIO_DOWNLOAD_XML: D somente no intervalo, I em qualquer horário, como o motor os lê).
     /// </summary>
     public class UCHorarioDownloadNotasCliente : UCHorarioCliente {
         public UCHorarioDownloadNotasCliente() : base("Horário para download das NF-e", "Em qualquer horário", "Somente entre") {
         }
 
         public void setDadosControles(string asHorarioDownloadXML, DateTime adtInicio, DateTime adtFim) {
-            definirHorario(asHorarioDownloadXML == "S", adtInicio, adtFim);
+            definirHorario(asHorarioDownloadXML == "D", adtInicio, adtFim);
         }
 
         public string getHorarioDownloadNotas() {
-            return irdbIntervalo.Checked ? "S" : "N";
+            return irdbIntervalo.Checked ? "D" : "I";
         }
 
         public RadioButton getRadioButtonSim() {
