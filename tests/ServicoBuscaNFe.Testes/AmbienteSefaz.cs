@@ -78,7 +78,7 @@ namespace ServicoBuscaNFe.Testes
             return "<empresa><cnpj>" + asCNPJ + "</cnpj><utilizaBoxE>false</utilizaBoxE><permiteBaixarNotas>true</permiteBaixarNotas><permiteManifestarNotas>true</permiteManifestarNotas></empresa>";
         }
 
-        private static string nfeProc(int aiNumero, string asEmitente, string asDestinatario, string asAutorizado)
+        internal static string nfeProc(int aiNumero, string asEmitente, string asDestinatario, string asAutorizado)
         {
             string lsChave = chaveNFe(aiNumero, asEmitente);
             return "<nfeProc versao=\"4.00\" xmlns=\"http://www.portalfiscal.inf.br/nfe\"><NFe><infNFe Id=\"NFe" + lsChave + "\" versao=\"4.00\"><ide><nNF>" + aiNumero +

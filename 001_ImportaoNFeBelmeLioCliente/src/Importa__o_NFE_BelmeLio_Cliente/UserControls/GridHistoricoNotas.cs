@@ -8,7 +8,7 @@ namespace ComunicadorWeb.WebServiceFederal.Escritorio.UserControls
 {
     /// <summary>
     /// Grid de uma guia da janela Histórico: as notas da empresa no período, de um modelo (NF-e ou CT-e),
-    /// de entrada (TIPO_NOTA 1) ou de saída (0), numa situação do catálogo (a condição de cada guia)
+    /// de entrada ou de saída (TIPO_NOTA gravado pelo motor, ConstantesBelmeLio), numa situação do catálogo (a condição de cada guia)
     /// </summary>
     public abstract class GridHistoricoNotas : GridHistoricoBase
     {
@@ -91,14 +91,14 @@ namespace ComunicadorWeb.WebServiceFederal.Escritorio.UserControls
     /// <summary> notas de entrada com o XML baixado </summary>
     public class NFeEntradaBaixadas : GridHistoricoNotas
     {
-        public NFeEntradaBaixadas() : base(1, "Data do download", "DATA_DOWNLOAD") { }
+        public NFeEntradaBaixadas() : base(ConstantesBelmeLio.TIPO_NOTA_ENTRADA, "Data do download", "DATA_DOWNLOAD") { }
         protected override string getCondicao() { return "GECONSULTA_WEB_SERVICE_BELMELIO_CATALOGO.DATA_DOWNLOAD IS NOT NULL"; }
     }
 
     /// <summary> notas de entrada cujo XML não será baixado (download recusado pela SEFAZ ou não realizado) </summary>
     public class NFeEntradaNaoSeraoBaixadas : GridHistoricoNotas
     {
-        public NFeEntradaNaoSeraoBaixadas() : base(1, "Motivo", "XMOTIVO_DOWNLOAD") { }
+        public NFeEntradaNaoSeraoBaixadas() : base(ConstantesBelmeLio.TIPO_NOTA_ENTRADA, "Motivo", "XMOTIVO_DOWNLOAD") { }
         protected override string getCondicao()
         {
             return "GECONSULTA_WEB_SERVICE_BELMELIO_CATALOGO.REALIZAR_DOWNLOAD = 'N' AND GECONSULTA_WEB_SERVICE_BELMELIO_CATALOGO.DATA_DOWNLOAD IS NULL AND " +
@@ -109,14 +109,14 @@ namespace ComunicadorWeb.WebServiceFederal.Escritorio.UserControls
     /// <summary> notas de entrada enviadas ao escritório (Box-e) </summary>
     public class NFeEntradaEnviadas : GridHistoricoNotas
     {
-        public NFeEntradaEnviadas() : base(1, "Data do envio", "DATA_ENVIO") { }
+        public NFeEntradaEnviadas() : base(ConstantesBelmeLio.TIPO_NOTA_ENTRADA, "Data do envio", "DATA_ENVIO") { }
         protected override string getCondicao() { return "GECONSULTA_WEB_SERVICE_BELMELIO_CATALOGO.ENVIOU_BOXE = 'S'"; }
     }
 
     /// <summary> notas de entrada baixadas e ainda não enviadas ao escritório (Box-e) </summary>
     public class NFeEntradaNaoEnviadas : GridHistoricoNotas
     {
-        public NFeEntradaNaoEnviadas() : base(1, "Data do download", "DATA_DOWNLOAD") { }
+        public NFeEntradaNaoEnviadas() : base(ConstantesBelmeLio.TIPO_NOTA_ENTRADA, "Data do download", "DATA_DOWNLOAD") { }
         protected override string getCondicao()
         {
             return "GECONSULTA_WEB_SERVICE_BELMELIO_CATALOGO.DATA_DOWNLOAD IS NOT NULL AND COALESCE(GECONSULTA_WEB_SERVICE_BELMELIO_CATALOGO.ENVIOU_BOXE, 'N') <> 'S'";
@@ -126,28 +126,28 @@ namespace ComunicadorWeb.WebServiceFederal.Escritorio.UserControls
     /// <summary> notas de saída com o XML baixado </summary>
     public class NFeSaidaBaixadas : GridHistoricoNotas
     {
-        public NFeSaidaBaixadas() : base(0, "Data do download", "DATA_DOWNLOAD") { }
+        public NFeSaidaBaixadas() : base(ConstantesBelmeLio.TIPO_NOTA_SAIDA, "Data do download", "DATA_DOWNLOAD") { }
         protected override string getCondicao() { return "GECONSULTA_WEB_SERVICE_BELMELIO_CATALOGO.DATA_DOWNLOAD IS NOT NULL"; }
     }
 
     /// <summary> notas de saída canceladas </summary>
     public class NFeSaidaCanceladas : GridHistoricoNotas
     {
-        public NFeSaidaCanceladas() : base(0, "Data do download", "DATA_DOWNLOAD") { }
+        public NFeSaidaCanceladas() : base(ConstantesBelmeLio.TIPO_NOTA_SAIDA, "Data do download", "DATA_DOWNLOAD") { }
         protected override string getCondicao() { return "GECONSULTA_WEB_SERVICE_BELMELIO_CATALOGO.SITUACAO_NOTA = " + ConstantesBelmeLio.SITUACAO_NOTA_CANCELADA; }
     }
 
     /// <summary> notas de saída enviadas ao escritório (Box-e) </summary>
     public class NFeSaidaEnviadas : GridHistoricoNotas
     {
-        public NFeSaidaEnviadas() : base(0, "Data do envio", "DATA_ENVIO") { }
+        public NFeSaidaEnviadas() : base(ConstantesBelmeLio.TIPO_NOTA_SAIDA, "Data do envio", "DATA_ENVIO") { }
         protected override string getCondicao() { return "GECONSULTA_WEB_SERVICE_BELMELIO_CATALOGO.ENVIOU_BOXE = 'S'"; }
     }
 
     /// <summary> notas de saída baixadas e ainda não enviadas ao escritório (Box-e) </summary>
     public class NFeSaidaNaoEnviadas : GridHistoricoNotas
     {
-        public NFeSaidaNaoEnviadas() : base(0, "Data do download", "DATA_DOWNLOAD") { }
+        public NFeSaidaNaoEnviadas() : base(ConstantesBelmeLio.TIPO_NOTA_SAIDA, "Data do download", "DATA_DOWNLOAD") { }
         protected override string getCondicao()
         {
             return "GECONSULTA_WEB_SERVICE_BELMELIO_CATALOGO.DATA_DOWNLOAD IS NOT NULL AND COALESCE(GECONSULTA_WEB_SERVICE_BELMELIO_CATALOGO.ENVIOU_BOXE, 'N') <> 'S'";

@@ -53,7 +53,7 @@ namespace Uteis.BancoBase
 
         /// <summary>
         /// Copia as propriedades de aoDados para as colunas da linha; a chave zerada fica como esta na linha
-        /// (numa linha nova, o banco a gera)
+        /// (numa linha nova, o banco a gera); a data nao informada (DateTime.MinValue) vai nula
         /// </summary>
         public void montaDataRow(object aoDados, List<ParColunaPropriedade> aListaColunas, DataRow aDataRow)
         {
@@ -63,7 +63,7 @@ namespace Uteis.BancoBase
                 if (lPar.ibChave && lValor != null && Convert.ToDecimal(lValor) == 0)
                     continue;
                 DataColumn lColuna = aDataRow.Table.Columns[lPar.isColunaBanco];
-                aDataRow[lPar.isColunaBanco] = lValor == null ? DBNull.Value : converteValor(lValor, lColuna.DataType);
+                aDataRow[lPar.isColunaBanco] = lValor == null || DateTime.MinValue.Equals(lValor) ? DBNull.Value : converteValor(lValor, lColuna.DataType);
             }
         }
 
