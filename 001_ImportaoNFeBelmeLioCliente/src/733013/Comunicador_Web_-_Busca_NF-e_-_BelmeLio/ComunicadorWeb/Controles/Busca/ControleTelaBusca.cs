@@ -262,7 +262,7 @@ namespace ComunicadorWeb.Controles.Busca
 
         protected void disposeFormAguarde()
         {
-            iFormAguarde.Dispose();
+            iFormAguarde.Close();
             iFormAguarde = null;
         }
 
