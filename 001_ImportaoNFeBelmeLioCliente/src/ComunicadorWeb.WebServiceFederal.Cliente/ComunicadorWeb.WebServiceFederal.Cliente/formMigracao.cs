@@ -228,10 +228,10 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente
             try
             {
                 // Se aquivo existe, o plugin realiza a sua migração de dados.
-                if (File.Exists(UtilsCW.getCaminhoExe() + @"\banco_comunicacao.DB"))
+                if (File.Exists(Path.Combine(UtilsCW.getCaminhoExe(), "banco_comunicacao.DB")))
                 {
                     // Inserindo dados de Comunicação.
-                    String[] lsvShell = File.ReadAllLines(UtilsCW.getCaminhoExe() + @"\banco_comunicacao.DB", Encoding.Default);
+                    String[] lsvShell = File.ReadAllLines(Path.Combine(UtilsCW.getCaminhoExe(), "banco_comunicacao.DB"), Encoding.Default);
 
                     if (lsvShell.Length > 0)
                     {
@@ -313,10 +313,10 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente
             try
             {
                 // Se aquivo existe, o plugin realiza a sua migração de dados.
-                if (File.Exists(UtilsCW.getCaminhoExe() + @"\banco_geral.DB"))
+                if (File.Exists(Path.Combine(UtilsCW.getCaminhoExe(), "banco_geral.DB")))
                 {
                     // Inserindo dados de Configuração geral.
-                    String[] lsvShell = File.ReadAllLines(UtilsCW.getCaminhoExe() + @"\banco_geral.DB", Encoding.Default);
+                    String[] lsvShell = File.ReadAllLines(Path.Combine(UtilsCW.getCaminhoExe(), "banco_geral.DB"), Encoding.Default);
 
                     if (lsvShell.Length > 0)
                     {
@@ -396,10 +396,10 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente
             {
                 #region Migração de dados do catálogo de notas
                 // Se aquivo existe, o plugin realiza a sua migração de dados.
-                if (File.Exists(UtilsCW.getCaminhoExe() + @"\banco_catalogo.DB"))
+                if (File.Exists(Path.Combine(UtilsCW.getCaminhoExe(), "banco_catalogo.DB")))
                 {
                     // Inserindo dados do catálogo de NF-e, CT-e e NFS-e.
-                    String lsShell = File.ReadAllText(UtilsCW.getCaminhoExe() + @"\banco_catalogo.DB", Encoding.Default);
+                    String lsShell = File.ReadAllText(Path.Combine(UtilsCW.getCaminhoExe(), "banco_catalogo.DB"), Encoding.Default);
 
                     MatchCollection matches = Regex.Matches(lsShell, "(?s)(<nfeProc[^>]*>)(.+?)(</nfeProc>)");
                     foreach (Match match in matches)
@@ -432,10 +432,10 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente
                         liIndexFor = Convert.ToInt32(iDadosSituacaoBanco.situacaoGEConsultaWebServiceBelmeLioCatalogo.Substring(0, liIndexSlash));
 
                         // Gravando o conteúdo do .db em um arquivo para ser manipulado.
-                        File.WriteAllText(UtilsCW.getCaminhoExe() + @"\banco_catalogo_temporario.DB", lsShell);
+                        File.WriteAllText(Path.Combine(UtilsCW.getCaminhoExe(), "banco_catalogo_temporario.DB"), lsShell);
 
                         // Alimentando banco de dados do Cliente.
-                        String[] lsvShell = File.ReadAllLines(UtilsCW.getCaminhoExe() + @"\banco_catalogo_temporario.DB", Encoding.Default);
+                        String[] lsvShell = File.ReadAllLines(Path.Combine(UtilsCW.getCaminhoExe(), "banco_catalogo_temporario.DB"), Encoding.Default);
                         
                         if (lsvShell.Length > 0)
                         {
@@ -510,8 +510,8 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente
             }
             finally
             {
-                if (File.Exists(UtilsCW.getCaminhoExe() + @"\banco_catalogo_temporario.DB"))
-                    File.Delete(UtilsCW.getCaminhoExe() + @"\banco_catalogo_temporario.DB");
+                if (File.Exists(Path.Combine(UtilsCW.getCaminhoExe(), "banco_catalogo_temporario.DB")))
+                    File.Delete(Path.Combine(UtilsCW.getCaminhoExe(), "banco_catalogo_temporario.DB"));
             }
         }
         #endregion
@@ -540,10 +540,10 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente
             try
             {
                 // Se aquivo existe, o plugin realiza a sua migração de dados.
-                if (File.Exists(UtilsCW.getCaminhoExe() + @"\banco_certificados.DB"))
+                if (File.Exists(Path.Combine(UtilsCW.getCaminhoExe(), "banco_certificados.DB")))
                 {
                     // Inserindo certificados antigos.
-                    String[] lsvShell = File.ReadAllLines(UtilsCW.getCaminhoExe() + @"\banco_certificados.DB", Encoding.Default);
+                    String[] lsvShell = File.ReadAllLines(Path.Combine(UtilsCW.getCaminhoExe(), "banco_certificados.DB"), Encoding.Default);
 
                     if (lsvShell.Length > 0)
                     {
@@ -638,10 +638,10 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente
             try
             {
                 // Se aquivo existe, o plugin realiza a sua migração de dados.
-                if (File.Exists(UtilsCW.getCaminhoExe() + @"\banco_erros_comunicacao.DB"))
+                if (File.Exists(Path.Combine(UtilsCW.getCaminhoExe(), "banco_erros_comunicacao.DB")))
                 {
                     // Inserindo dados de erros de comunicação.
-                    String[] lsvShell = File.ReadAllLines(UtilsCW.getCaminhoExe() + @"\banco_erros_comunicacao.DB", Encoding.Default);
+                    String[] lsvShell = File.ReadAllLines(Path.Combine(UtilsCW.getCaminhoExe(), "banco_erros_comunicacao.DB"), Encoding.Default);
 
                     if (lsvShell.Length > 0)
                     {
@@ -713,10 +713,10 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente
             try
             {
                 // Se aquivo existe, o plugin realiza a sua migração de dados.
-                if (File.Exists(UtilsCW.getCaminhoExe() + @"\banco_erros_notas.DB"))
+                if (File.Exists(Path.Combine(UtilsCW.getCaminhoExe(), "banco_erros_notas.DB")))
                 {
                     // Inserindo dados de erros de notas.
-                    String[] lsvShell = File.ReadAllLines(UtilsCW.getCaminhoExe() + @"\banco_erros_notas.DB", Encoding.Default);
+                    String[] lsvShell = File.ReadAllLines(Path.Combine(UtilsCW.getCaminhoExe(), "banco_erros_notas.DB"), Encoding.Default);
 
                     if (lsvShell.Length > 0)
                     {
