@@ -129,8 +129,8 @@ namespace ServicoBuscaNFe.Testes
         /// <summary>Quantas vezes o texto aparece no log da aplicacao da pasta</summary>
         public static int contarNoLog(string asPasta, string asTexto)
         {
-            string lsArquivo = Directory.GetFiles(asPasta, ControleLog.isNomeArquivoLog + "_*.log").Single();
-            return Regex.Matches(File.ReadAllText(lsArquivo), Regex.Escape(asTexto)).Count;
+            string lsArquivo = Directory.GetFiles(asPasta, ControleLog.isNomeArquivoLog + "_*.log").SingleOrDefault();
+            return lsArquivo == null ? 0 : Regex.Matches(File.ReadAllText(lsArquivo), Regex.Escape(asTexto)).Count;
         }
 
         private static string empresa(string asCNPJ)
@@ -138,7 +138,7 @@ namespace ServicoBuscaNFe.Testes
             return "<empresa><cnpj>" + asCNPJ + "</cnpj><utilizaBoxE>false</utilizaBoxE><permiteBaixarNotas>true</permiteBaixarNotas><permiteManifestarNotas>true</permiteManifestarNotas></empresa>";
         }
 
-        private static string nfeProc(int aiNumero, string asEmitente, string asDestinatario, string asAutorizado)
+        internal static string nfeProc(int aiNumero, string asEmitente, string asDestinatario, string asAutorizado)
         {
             string lsChave = chaveNFe(aiNumero, asEmitente);
             return "<nfeProc versao=\"4.00\" xmlns=\"http://www.portalfiscal.inf.br/nfe\"><NFe><infNFe Id=\"NFe" + lsChave + "\" versao=\"4.00\"><ide><nNF>" + aiNumero +
