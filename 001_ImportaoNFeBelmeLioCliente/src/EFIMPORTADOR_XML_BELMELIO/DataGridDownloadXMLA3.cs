@@ -38,7 +38,7 @@ namespace ComunicadorWeb.WebServiceFederal.Escritorio.UserControls
                                         "GEEMPRE.NOME_EMP AS NOME,\r\n" +
 		                            "GEEMPRE.CGCE_EMP AS CNPJ,\r\n" +
                                         "GEEMPRE.TINS_EMP AS TINS_EMP\r\n" +
-                                   "FROM BETHADBA.BETHADBA.EFIMPORTADOR_XML_BELMELIO EFIMPORTADOR_XML_BELMELIO INNER JOIN\r\n" +
+                                   "FROM BETHADBA.EFIMPORTADOR_XML_BELMELIO EFIMPORTADOR_XML_BELMELIO INNER JOIN\r\n" +
 	                             "BETHADBA.GEEMPRE AS GEEMPRE\r\n" +
 	                              "ON (GEEMPRE.CODI_EMP = EFIMPORTADOR_XML_BELMELIO.CODI_EMP) LEFT OUTER JOIN\r\n" +
 	                             "BETHADBA.GECONTADOR AS GECONTADOR\r\n" +

@@ -26,7 +26,7 @@ namespace ImportacaoNFeBelmeLio
         /// a conexão com o banco do sistema contábil (ver FormularioPrincipal.tratarArgumentos).
         /// Sem ela a aplicação é o Busca NF-e Cliente.
         /// </summary>
-        public static readonly bool cwBoxE = isLinhaComandoEscritorio(Environment.GetCommandLineArgs());
+        public static bool cwBoxE = isLinhaComandoEscritorio(Environment.GetCommandLineArgs());
 
         public static bool isLinhaComandoEscritorio(string[] asArgumentos)
         {

@@ -24,7 +24,7 @@ namespace ImportacaoNFeBelmeLio
     public class trataBase
     {
         /// <summary>
-        /// Cria as tabelas que faltam: sem a tabela de versão de atualização o banco ainda não tem a estrutura.
+        /// Cria as tabelas do Busca NF-e (com as linhas das versões): sem a tabela de versão de atualização o banco ainda não tem a estrutura.
         /// </summary>
         public void doEstrutura(ConexaoBanco aConexao)
         {
@@ -34,10 +34,13 @@ namespace ImportacaoNFeBelmeLio
             }
             catch (Exception)
             {
-                using (Stream loRecurso = typeof(ConexaoSQLite).Assembly.GetManifestResourceStream(ConexaoSQLite.RECURSO_ESTRUTURA))
+                using (Stream loRecurso = typeof(trataBase).Assembly.GetManifestResourceStream("ImportacaoNFeBelmeLio.EstruturaBancoEscritorio.sql"))
                 using (StreamReader loLeitor = new StreamReader(loRecurso))
                 {
-                    aConexao.executaSQL(loLeitor.ReadToEnd());
+                    foreach (string lsComando in string.Format(loLeitor.ReadToEnd(), FuncoesBasicas.Versao).Split(';'))
+                    {
+                        aConexao.executaSQL(lsComando);
+                    }
                 }
             }
         }

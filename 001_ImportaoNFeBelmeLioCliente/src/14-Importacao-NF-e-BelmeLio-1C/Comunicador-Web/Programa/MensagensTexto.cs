@@ -61,7 +61,7 @@ namespace ImportacaoNFeBelmeLio
     /// </summary>
     public static class MensagensBancodeDados
     {
-        public static string atualizarVersao_QueryCarregarVersaoInt() { return "SELECT VERSAO_ATUAL_APLICACAO FROM BETHADBA.GECONSULTA_WEB_SERVICE_BELMELIO_VERSAO"; }
+        public static string atualizarVersao_QueryCarregarVersaoInt() { return "SELECT VERSAO_ATUAL FROM BETHADBA.GECONSULTA_WEB_SERVICE_BELMELIO_VERSAO"; }
         public static string atualizarVersao_QueryCarregarVersaoVB() { return "GECONSULTA_WEB_SERVICE_BELMELIO_VERSAO"; }
         public static string verificarEINTEGRACAO_ING_BELMELIO_QueryVersaoInt() { return "SELECT VERSAO FROM BETHADBA.GECONSULTA_WEB_SERVICE_BELMELIO_VERSAO_ATUALIZACAO"; }
         public static string verificarEINTEGRACAO_ING_BELMELIO_QueryVersaoVB() { return "GECONSULTA_WEB_SERVICE_BELMELIO_VERSAO_ATUALIZACAO"; }

@@ -59,7 +59,7 @@ namespace ServicoComunicadorWeb.BancoComunicadorWeb
 
         public static List<ParColunaPropriedade> listaColunas = new List<ParColunaPropriedade>
 		{
-			new ParColunaPropriedade("I_CATALOGO","iCatalogo"),
+			new ParColunaPropriedade("I_CATALOGO","iCatalogo",true),
 			new ParColunaPropriedade("CODI_EMP","codiEmp"),
 			new ParColunaPropriedade("SEQUENCIAL","sequencial"),
 			new ParColunaPropriedade("TIPO","tipo"),

@@ -236,7 +236,7 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
             if (AplicacaoCW.IsConectadoBancoDados())
             {
                 String lsSQL = @"SELECT COUNT(1) AS QUANTIDADE
-                           FROM MELTADEX.EFATENDIMENTO_NFE_EMPRESA
+                           FROM BETHADBA.EFATENDIMENTO_NFE_EMPRESA
                         WHERE ATIVADO = 1";
 
                 using (DataTable ldtQuery = this.iControleAplicacao.iControleBancoCW.executeQuery(lsSQL, "EFATENDIMENTO_NFE_EMPRESA"))
@@ -651,7 +651,7 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
         private bool isConectouServidorPrincipal()
         {
             int liQuantidade = 0;
-            String lsSQL = @"SELECT CONECTOU_SERVIDOR_PRINCIPAL FROM MELTADEX.GECONSULTA_WEB_SERVICE_BELMELIO_VERSAO";
+            String lsSQL = @"SELECT CONECTOU_SERVIDOR_PRINCIPAL FROM BETHADBA.GECONSULTA_WEB_SERVICE_BELMELIO_VERSAO";
 
             try
             {
@@ -1544,8 +1544,8 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
             }
 
             String lsSQL = @"SELECT COUNT(1)
-                   FROM MELTADEX.MELTADEX.EFIMPORTADOR_XML_BELMELIO AS EFIMPORTADOR_XML_BELMELIO INNER JOIN
-  		                  MELTADEX.GEEMPRE AS GEEMPRE 
+                   FROM BETHADBA.EFIMPORTADOR_XML_BELMELIO AS EFIMPORTADOR_XML_BELMELIO INNER JOIN
+  		                  BETHADBA.GEEMPRE AS GEEMPRE 
 		                  ON (GEEMPRE.CODI_EMP = EFIMPORTADOR_XML_BELMELIO.CODI_EMP)
                   WHERE EFIMPORTADOR_XML_BELMELIO.IMPORTAR_NOTAS_VIA_WEB_SERVICE = 'S' AND
 		                  GEEMPRE.STAT_EMP <> 'I' AND
@@ -1581,8 +1581,8 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
             }
 
             String lsSQL = @"SELECT GEEMPRE.CODI_EMP, GEEMPRE.CODI_CON
-                   FROM MELTADEX.MELTADEX.EFIMPORTADOR_XML_BELMELIO AS EFIMPORTADOR_XML_BELMELIO INNER JOIN
-		                  MELTADEX.GEEMPRE AS GEEMPRE
+                   FROM BETHADBA.EFIMPORTADOR_XML_BELMELIO AS EFIMPORTADOR_XML_BELMELIO INNER JOIN
+		                  BETHADBA.GEEMPRE AS GEEMPRE
 		                  ON (GEEMPRE.CODI_EMP = EFIMPORTADOR_XML_BELMELIO.CODI_EMP)
                   WHERE EFIMPORTADOR_XML_BELMELIO.IMPORTAR_NFCE_VIA_WEB_SERVICE_SAIDA = 'S' AND
 		                  GEEMPRE.STAT_EMP <> 'I' AND
