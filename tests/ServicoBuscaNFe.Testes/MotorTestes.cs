@@ -32,6 +32,7 @@ namespace ServicoBuscaNFe.Testes
         public void Dispose()
         {
             ControleLog.isGeracaoLog = "";
+            Servico.DadosAplicacao.ibModoServico = false;
             Directory.Delete(isPasta, true);
         }
 
