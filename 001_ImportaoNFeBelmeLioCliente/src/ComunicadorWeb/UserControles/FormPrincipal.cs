@@ -62,6 +62,27 @@ namespace ComunicadorWeb.UserControles.Busca.Modelos
             this.ResumeLayout(false);
         }
 
+        /// <summary> o controle da tela recebe só o Esc (KeyDown) e o Enter (KeyPress; KeyUp ao soltar), como na FormularioAplicacaoPrincipal </summary>
+        public new event KeyEventHandler KeyDown;
+        public new event KeyEventHandler KeyPress;
+        public new event KeyEventHandler KeyUp;
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.KeyCode == Keys.Escape && this.KeyDown != null)
+                this.KeyDown(this, e);
+            if (e.KeyCode == Keys.Return && this.KeyPress != null)
+                this.KeyPress(this, e);
+        }
+
+        protected override void OnKeyUp(KeyEventArgs e)
+        {
+            base.OnKeyUp(e);
+            if (e.KeyCode == Keys.Return && this.KeyUp != null)
+                this.KeyUp(this, e);
+        }
+
         private void onDuploCliqueBandeja(object sender, MouseEventArgs e)
         {
             this.Refresh();

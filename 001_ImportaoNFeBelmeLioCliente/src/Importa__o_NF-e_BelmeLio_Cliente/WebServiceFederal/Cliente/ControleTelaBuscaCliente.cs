@@ -92,7 +92,7 @@ namespace ComunicadorWeb.Controles.Busca.Cliente {
 
         protected override void carregarEventHandlers() {
             iFormPrincipal.KeyDown += new KeyEventHandler(onTeclouEscTela);
-            iFormPrincipal.KeyUp += new KeyEventHandler(onTeclouEnterTela);
+            iFormPrincipal.KeyPress += new KeyEventHandler(onTeclouEnterTela);
             iFormPrincipal.FormClosing += new FormClosingEventHandler(onClicouFechar);
 
             iucBotoesIncluirExcluirLinhaConfiguracao.BotaoClicouIncluir += new EventHandler(onConfiguracaoClicouBotaoIncluir);
