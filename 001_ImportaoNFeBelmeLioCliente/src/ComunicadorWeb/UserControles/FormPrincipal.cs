@@ -95,6 +95,8 @@ namespace ComunicadorWeb.UserControles.Busca.Modelos
             if (disposing && (components != null))
             {
                 components.Dispose();
+                // o NotifyIcon(IContainer) do Mono não entra no container: sem isto o finalizador o tira da bandeja e o processo demora ~40 s a sair
+                this.notifyIconSystemTray.Dispose();
             }
             base.Dispose(disposing);
         }
