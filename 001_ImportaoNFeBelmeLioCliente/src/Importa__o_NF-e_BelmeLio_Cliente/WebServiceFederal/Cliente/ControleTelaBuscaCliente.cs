@@ -285,7 +285,7 @@ namespace ComunicadorWeb.Controles.Busca.Cliente {
                 InternetCW.setDadosProxy(lbConfigurarProxy, lsEndereco, liPorta, lsUsuarioProxy, lsSenhaProxy, "");
             }
 
-            numeroSerie = UtilsCW.removeNaoNumeros(iucConfiguracaoCliente.getMaskedTextBoxCodigoIdentificacaoEscritorio().ToString());
+            numeroSerie = UtilsCW.removeNaoNumeros(iucConfiguracaoCliente.getMaskedTextBoxCodigoIdentificacaoEscritorio().Text);
 
             if (numeroSerie != "") {
                 numeroSerie = Convert.ToString(Convert.ToInt64(numeroSerie));
