@@ -531,6 +531,7 @@ namespace ServicoComunicadorWeb.BancoComunicadorWeb
                     aDadosEFImportadorXMLBelmeLioCliente.criaDataRow(loDataTable);
                     int sequencial = this.getMax("SEQUENCIAL", "EFIMPORTADOR_XML_BELMELIO") + 1;
                     loDataTable.Rows[0]["SEQUENCIAL"] = sequencial;
+                    aDadosEFImportadorXMLBelmeLioCliente.sequencial = sequencial;
                 }
                 if (loDataTable.GetChanges() != null)
                 {
