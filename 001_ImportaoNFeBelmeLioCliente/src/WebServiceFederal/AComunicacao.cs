@@ -21,6 +21,7 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente.Configuracao
             DateTime getDataVencimento();
             bool aprIsA3();
             string aprGetEmitidoPara();
+            string aprGetNomeAmigavel();
         }
 
         private StoreLocation ioLoja = StoreLocation.CurrentUser;
@@ -85,6 +86,12 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente.Configuracao
                 string lsNome = this.ioCertificado.GetNameInfo(X509NameType.SimpleName, false) ?? "";
                 int liSeparador = lsNome.LastIndexOf(':');
                 return Regex.Replace(liSeparador >= 0 ? lsNome.Substring(liSeparador + 1) : lsNome, @"\D", "");
+            }
+
+            /// <summary> nome pelo qual o motor procura o certificado (ControleCertificadoWebServiceFederal): o amigável, ou o do titular </summary>
+            public string aprGetNomeAmigavel()
+            {
+                return string.IsNullOrEmpty(this.ioCertificado.FriendlyName) ? this.ioCertificado.GetNameInfo(X509NameType.SimpleName, false) : this.ioCertificado.FriendlyName;
             }
 
             public override string ToString()

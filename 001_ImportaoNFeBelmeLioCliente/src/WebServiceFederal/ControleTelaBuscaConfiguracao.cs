@@ -102,8 +102,8 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente.Configuracao
         {   
             List<AComunicacao.ICertificado> listaCertificados = getCertificados();
             this.iFormControlado.aprPreencherListaCertificados(listaCertificados);
-            this.iFormControlado.aprPreencherCertificadoDigital(listaCertificados.Find(certificado => certificado.getCertificado().Thumbprint.Equals(iDados.certificadoDigital)));
-            this.iFormControlado.aprPreencherCertificadoDigitalSaida(listaCertificados.Find(certificado => certificado.getCertificado().Thumbprint.Equals(iDados.certificadoDigitalSaida)));
+            this.iFormControlado.aprPreencherCertificadoDigital(listaCertificados.Find(certificado => certificado.aprGetNomeAmigavel().Equals(iDados.certificadoDigital)));
+            this.iFormControlado.aprPreencherCertificadoDigitalSaida(listaCertificados.Find(certificado => certificado.aprGetNomeAmigavel().Equals(iDados.certificadoDigitalSaida)));
             this.iFormControlado.aprPreencherCertificadoTipoA3(UtilsCW.gf_null(iDados.certificadoDigitalA3, "N").ToString());
             this.iFormControlado.aprPreencherCertificadoTipoA3Saida(UtilsCW.gf_null(iDados.certificadoDigitalA3Saida, "N").ToString());
             this.iFormControlado.aprPreencherCNPJSaida(UtilsCW.getInscricaoComMascara(UtilsCW.gf_null(iDados.inscricaoSaida).ToString(), 0));
@@ -501,7 +501,7 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente.Configuracao
             }            
             else
             {
-                this.iDados.certificadoDigital = UtilsCW.gf_null(this.iFormControlado.aprObterCertificadoDigital().getCertificado().Thumbprint.ToString());
+                this.iDados.certificadoDigital = UtilsCW.gf_null(this.iFormControlado.aprObterCertificadoDigital().aprGetNomeAmigavel());
                 this.iDados.emitidoPara = UtilsCW.gf_null(this.iFormControlado.aprObterCertificadoDigital().getCertificado().GetNameInfo(X509NameType.SimpleName, false).ToString());
             }            
             this.iDados.certificadoDigitalA3 = this.iFormControlado.aprObterCertificadoTipoA3();
@@ -513,7 +513,7 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente.Configuracao
             }
             else
             {
-                this.iDados.certificadoDigitalSaida = UtilsCW.gf_null(this.iFormControlado.aprObterCertificadoDigitalSaida().getCertificado().Thumbprint.ToString());
+                this.iDados.certificadoDigitalSaida = UtilsCW.gf_null(this.iFormControlado.aprObterCertificadoDigitalSaida().aprGetNomeAmigavel());
                 this.iDados.emitidoParaSaida = UtilsCW.gf_null(this.iFormControlado.aprObterCertificadoDigitalSaida().getCertificado().GetNameInfo(X509NameType.SimpleName, false).ToString());
             }
 
