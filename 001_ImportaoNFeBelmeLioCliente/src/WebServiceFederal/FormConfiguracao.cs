@@ -130,6 +130,8 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente.Configuracao
             this.igrpNFSeServico = new GrupoEnvio(ltpEnvio, "NFS-e de serviço", 188);
             this.igrpNFCeSaida = new GrupoEnvio(ltpEnvio, "NFC-e", 224);
             this.itxtEmailRetorno = adicionarTexto(ltpEnvio, "E-mail de retorno:", 268, 300);
+            foreach (CheckBox lchkOpcao in new CheckBox[] { this.ichkNFeEntrada, this.ichkCTeEntrada, this.ichkNFeSaida, this.ichkCTeSaida, this.ichkNFSeEntrada, this.ichkNFSeServico, this.ichkNFCeSaida })
+                lchkOpcao.CheckedChanged += delegate(object sender, EventArgs e) { aprPreencherRegraBOXE(); };
 
             Button lbtnGravar = new Button();
             lbtnGravar.Text = "Gravar";
