@@ -74,9 +74,12 @@ namespace ServidorBuscaNFe
                     return retorno(DadosRetorno.RETORNO_SUCESSO, "Escritório removido do gerenciador");
 
                 case DadosRequisicaoGerenciador.VERIFICAR_LIBERACAO_ESCRITORIO:
-                case DadosRequisicaoGerenciador.VERIFICAR_LIBERACAO_CLIENTE:
                     // Licença: recusada sempre, sem exceção nem configuração que mude isso.
                     return retorno(DadosRetorno.RETORNO_CLIENTE_RESTRITO, MENSAGEM_RESTRICAO_CONTRATO);
+
+                case DadosRequisicaoGerenciador.VERIFICAR_LIBERACAO_CLIENTE:
+                    // Também recusada sempre, com um código que a tela do cliente (Iniciar) e o motor mostram: a tela não conhece o -7.
+                    return retorno(DadosRetorno.RETORNO_ESCRITORIO_INEXISTENTE, MENSAGEM_RESTRICAO_CONTRATO);
 
                 case DadosRequisicaoGerenciador.VERIFICAR_BOXE_ESCRITORIO:
                 case DadosRequisicaoGerenciador.VERIFICAR_BOXE_CLIENTE:
