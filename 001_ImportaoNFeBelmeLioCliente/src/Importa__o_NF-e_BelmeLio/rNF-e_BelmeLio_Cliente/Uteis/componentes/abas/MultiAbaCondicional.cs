@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using TabControl = System.Windows.Forms.TabControl;
+using AbaCondicional = ComunicadorWeb.Controles.Busca.Cliente.TabPage;
 
 namespace Uteis.componentes.abas
 {
@@ -25,7 +26,7 @@ namespace Uteis.componentes.abas
         {
             foreach (AbaCondicional lcTabPage in TabPages)
             {
-                lcTabPage.atribuirEventoSelected(abAtribuir);
+                lcTabPage.EnabledCW = abAtribuir;
             }
         }
 
@@ -38,7 +39,7 @@ namespace Uteis.componentes.abas
 
         private void selecting_Event(object sender, TabControlCancelEventArgs e)
         {
-            if (!((AbaCondicional)e.TabPage).UsarEventoSelected())
+            if (!((AbaCondicional)e.TabPage).EnabledCW)
             {
                 e.Cancel = true;
             }
@@ -53,7 +54,7 @@ namespace Uteis.componentes.abas
         {
             TabControl tabControl = sender as TabControl;
             TabPage lTabPage = tabControl.TabPages[e.Index];
-            using (SolidBrush brush = new SolidBrush(((AbaCondicional)tabControl.TabPages[e.Index]).ForcaCorLetra()))
+            using (SolidBrush brush = new SolidBrush(((AbaCondicional)tabControl.TabPages[e.Index]).getForeColor()))
             {
                 SizeF sizeText = e.Graphics.MeasureString(lTabPage.Text, e.Font);
                 e.Graphics.DrawString(lTabPage.Text, lTabPage.Font, brush, e.Bounds.Left + (e.Bounds.Width - sizeText.Width) / 2, e.Bounds.Top + (e.Bounds.Height - sizeText.Height) / 2 + 1);
