@@ -92,7 +92,7 @@ namespace ComunicadorWeb.Controles.Busca.Cliente {
 
         protected override void carregarEventHandlers() {
             iFormPrincipal.KeyDown += new KeyEventHandler(onTeclouEscTela);
-            iFormPrincipal.KeyUp += new KeyEventHandler(onTeclouEnterTela);
+            iFormPrincipal.KeyPress += new KeyEventHandler(onTeclouEnterTela);
             iFormPrincipal.FormClosing += new FormClosingEventHandler(onClicouFechar);
 
             iucBotoesIncluirExcluirLinhaConfiguracao.BotaoClicouIncluir += new EventHandler(onConfiguracaoClicouBotaoIncluir);
@@ -285,7 +285,7 @@ namespace ComunicadorWeb.Controles.Busca.Cliente {
                 InternetCW.setDadosProxy(lbConfigurarProxy, lsEndereco, liPorta, lsUsuarioProxy, lsSenhaProxy, "");
             }
 
-            numeroSerie = UtilsCW.removeNaoNumeros(iucConfiguracaoCliente.getMaskedTextBoxCodigoIdentificacaoEscritorio().ToString());
+            numeroSerie = UtilsCW.removeNaoNumeros(iucConfiguracaoCliente.getMaskedTextBoxCodigoIdentificacaoEscritorio().Text);
 
             if (numeroSerie != "") {
                 numeroSerie = Convert.ToString(Convert.ToInt64(numeroSerie));
