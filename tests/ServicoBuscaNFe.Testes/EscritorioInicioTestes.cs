@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ComunicadorWeb.ComunicadorWeb.Uteis;
 using ImportacaoNFeBelmeLio;
 using ServicoComunicadorWeb.ComunicadorWeb;
 using Xunit;
@@ -13,7 +14,9 @@ namespace ServicoBuscaNFe.Testes
     /// <summary>
     /// Início do modo escritório (a linha de comando do escritório) contra o banco stand-in do escritório
     /// (stubs/BancoEscritorio, montado e desmontado aqui, sem as tabelas do Busca NF-e): FormAplicacao cria as tabelas
-    /// e ControleTelaBuscaEscritorio abre a janela com as empresas ativas nas grids. Precisa de display (Xvfb).
+    /// e ControleTelaBuscaEscritorio abre a janela com as empresas ativas nas grids; Gravar com o horário de download marcado
+    /// grava o valor que o motor lê (as mensagens respondidas por um timer da própria thread: depois de "Dados gravados" vem a
+    /// de erro do Gravar, pois no host dos testes não há assembly de entrada). Precisa de display (Xvfb).
     /// </summary>
     public class EscritorioInicioTestes
     {
@@ -36,6 +39,9 @@ namespace ServicoBuscaNFe.Testes
             FuncoesConfiguracao.preCarregarIndexMDB();
             FuncoesConfiguracao.preCarregarGlobais();
             FormAplicacao loAplicacao = new FormAplicacao(laArgumentos);
+            Timer loTimer = new Timer { Interval = 100 };
+            loTimer.Tick += (o, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList().ForEach(f => f.DialogResult = DialogResult.No);
+            loTimer.Start();
             try
             {
                 Assert.True(loAplicacao.inicializarAplicacaoGeral());
@@ -49,9 +55,15 @@ namespace ServicoBuscaNFe.Testes
                 Assert.All(new[] { "AUTO PECAS RODOVIA", "MERCADO BOM PRECO" }, e => Assert.Contains(e, lsA3));
                 Assert.DoesNotContain("PADARIA PAO QUENTE", lsA3);
                 Assert.DoesNotContain("CONFECCOES ANTIGA", lsHistorico + lsA3);
+
+                controle<UserControlEscritorioDateTime>(loJanela).getCheckBoxHorarioDownloadXML().Checked = true;
+                controle<Button>(loJanela, "Gerar código").PerformClick();
+                controle<Button>(loJanela, "Gravar").PerformClick();
+                Assert.Equal("D", loAplicacao.iControleBancoCW.getDadosGEConsultaWebServiceBelmeLio().horarioDownloadXML);
             }
             finally
             {
+                loTimer.Dispose();
                 loAplicacao.ControleTelaEscritorio.getFormPrincipal().Dispose();
                 loAplicacao.desconectarAplicacao();
                 FuncoesBasicas.cwBoxE = false;
@@ -71,6 +83,11 @@ namespace ServicoBuscaNFe.Testes
             while (!(loControle is DataGridView))
                 loControle = loControle.Controls.Cast<Control>().First(c => c is DataGridView || c.Controls.Count > 0);
             return string.Join("\n", ((DataGridView)loControle).Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))));
+        }
+
+        private static T controle<T>(Control aoPai, string asTexto = null) where T : Control
+        {
+            return aoPai.Controls.Cast<Control>().SelectMany(c => new[] { c is T && (asTexto == null || c.Text == asTexto) ? (T)c : controle<T>(c, asTexto) }).FirstOrDefault(c => c != null);
         }
 
         private static void executar(string asComando)

@@ -32,7 +32,7 @@ namespace ComunicadorWeb.ComunicadorWeb.Uteis
 
     /// <summary>
     /// Quadro do horário para download das NF-e do escritório (guia Geral): em qualquer horário ou somente entre
-    /// a hora inicial e a final.
+    /// a hora inicial e a final (HORARIO_DOWNLOAD_XML: I ou D, como o motor os lê).
     /// </summary>
     public class UserControlEscritorioDateTime : UserControlBase
     {
@@ -96,7 +96,7 @@ namespace ComunicadorWeb.ComunicadorWeb.Uteis
 
         public void carregarDadosHorariosDownloadNotas(string asHorarioDownloadXML, DateTime adtInicio, DateTime adtFim)
         {
-            this.ichkHorarioDownloadXML.Checked = UtilsCW.converteStringParaBoolean(asHorarioDownloadXML);
+            this.ichkHorarioDownloadXML.Checked = asHorarioDownloadXML == "D";
             this.idtpInicio.Value = adtInicio;
             this.idtpFim.Value = adtFim;
         }
@@ -118,7 +118,7 @@ namespace ComunicadorWeb.ComunicadorWeb.Uteis
 
         public override void resetar()
         {
-            this.carregarDadosHorariosDownloadNotas("N", DateTime.Today, DateTime.Today);
+            this.carregarDadosHorariosDownloadNotas("I", DateTime.Today, DateTime.Today);
         }
     }
 

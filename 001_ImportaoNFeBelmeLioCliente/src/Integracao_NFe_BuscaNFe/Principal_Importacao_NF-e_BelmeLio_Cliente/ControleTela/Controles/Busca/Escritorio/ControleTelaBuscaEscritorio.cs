@@ -1156,7 +1156,7 @@ namespace ComunicadorWeb.Controles.Busca.Escritorio
             this.iDadosGEConsultaWebServiceFederal = new DadosGEConsultaWebServiceBelmeLio();
 
             this.iDadosGEConsultaWebServiceFederal.nomeConexao = this.iucConexaoBanco.getDropDownList().Text;
-            this.iDadosGEConsultaWebServiceFederal.horarioDownloadXML = this.iucHorarioDownloadNotasUserControl.getCheckBoxHorarioDownloadXML().Checked ? "S" : "N";
+            this.iDadosGEConsultaWebServiceFederal.horarioDownloadXML = this.iucHorarioDownloadNotasUserControl.getCheckBoxHorarioDownloadXML().Checked ? "D" : "I";
 
             if (this.iucHorarioDownloadNotasUserControl.getCheckBoxHorarioDownloadXML().Checked)
             {
