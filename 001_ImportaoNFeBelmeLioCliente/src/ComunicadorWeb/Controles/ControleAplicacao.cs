@@ -40,10 +40,10 @@ namespace ComunicadorWeb.Controles
         private static bool ibIniciarPararDownload;
         private static ControleAplicacao iControleAplicacaoAtual;
 
-        /// <summary> o processo de busca está em execução </summary>
+        /// <summary> o processo de busca está em execução (iniciado pela tela: toggleVerificacaoPendente) </summary>
         public static bool isCorrendoEscritorio()
         {
-            return FuncoesBuscaNFe.getServicoEstaParado();
+            return iControleAplicacaoAtual.ibAplicacaoIniciada;
         }
 
         public static bool isConectadoBancoDados()
