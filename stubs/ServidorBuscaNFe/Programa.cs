@@ -11,6 +11,8 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Xml;
+using System.Xml.Serialization;
 using ServicoComunicadorWeb.ComunicacaoServidor.Dados;
 
 namespace ServidorBuscaNFe
@@ -161,7 +163,7 @@ namespace ServidorBuscaNFe
 
             try
             {
-                byte[] laResposta = new UTF8Encoding(false).GetBytes(loRetorno.toXML());
+                byte[] laResposta = new UTF8Encoding(false).GetBytes(paraXML(loRetorno));
                 aoContexto.Response.StatusCode = liStatus;
                 aoContexto.Response.ContentType = "application/xml; charset=utf-8";
                 aoContexto.Response.ContentLength64 = laResposta.Length;
@@ -172,6 +174,23 @@ namespace ServidorBuscaNFe
             {
                 Console.WriteLine(lsCaminho + " -> não respondeu: " + e.Message);
             }
+        }
+
+        /// <summary>
+        /// O dadosRetorno na forma que o programa lê: o código como primeiro atributo, sem declarações de namespace
+        /// (ControleTelaBusca.getCodigoDadosRetorno lê o código no primeiro atributo).
+        /// </summary>
+        private static string paraXML(DadosRetorno aoRetorno)
+        {
+            XmlSerializerNamespaces loNamespaces = new XmlSerializerNamespaces();
+            loNamespaces.Add("", "");
+            StringBuilder lsbXML = new StringBuilder();
+            using (XmlWriter loEscritor = XmlWriter.Create(lsbXML, new XmlWriterSettings { OmitXmlDeclaration = true }))
+            {
+                new XmlSerializer(typeof(DadosRetorno)).Serialize(loEscritor, aoRetorno, loNamespaces);
+            }
+
+            return lsbXML.ToString();
         }
     }
 }
