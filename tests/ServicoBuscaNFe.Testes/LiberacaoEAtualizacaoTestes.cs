@@ -51,6 +51,20 @@ namespace ServicoBuscaNFe.Testes
         }
 
         [Fact]
+        public void soAVersaoDadaPeloMenos9QueNaoSePodeBaixarPedeParaInstalar()
+        {
+            // nada publicado: o ciclo periodico (sem versao) nao grava mensagem; a versao do -9 nao se baixa e a mensagem a nomeia
+            foreach (string lsVersao in new[] { "", "7.12" })
+            {
+                var loThread = new ServicoComunicadorWeb.AutoUpdate.ThreadAUCliente { ibExecucaoUnica = true, VersaoDownload = lsVersao };
+                loThread.iniciarThread();
+                loThread.aguardarThreadFinalizada();
+                Assert.Equal(lsVersao == "" ? null : "Seu escritório atualizou a versão, você precisa instalar a versão: 7.12.TIMER",
+                    icControleBanco.getDadosGEConsultaWebServiceMensagem()?.mensagem);
+            }
+        }
+
+        [Fact]
         public void versaoNovaPublicadaEBaixadaUmaSoVezParaAPastaDoPrograma()
         {
             string lsAtualizacao = Path.Combine(ioAmbiente.isPasta, "servidor", "atualizacao");

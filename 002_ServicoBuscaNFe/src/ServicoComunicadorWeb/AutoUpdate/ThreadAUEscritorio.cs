@@ -19,6 +19,7 @@ namespace ServicoComunicadorWeb.AutoUpdate
         {
             string lcVersaoContabil, lcVersaoFolha, lcVersaoSistema, lcAtualizacaoContabil, lcAtualizacaoFolha;
             Retorno lRetorno;
+            VersaoDownload = "";
             try
             {
                 using (DataTable ldtbPropriedadesSistema = iConexao.getDadosSelect("SELECT VSIS_CONTABIL, VSIS_FOLHA, ASIS_CONTABIL, ASIS_FOLHA FROM BETHADBA.GEPROP", "GEPROP"))

@@ -239,8 +239,9 @@ namespace ServicoComunicadorWeb.AutoUpdate
                     lDadosGEConsultaWebServiceBelmeLioVersao.novaVersaoBaixada = 1;
                     lDadosGEConsultaWebServiceBelmeLioVersao.versaoNecessaria = VersaoDownload;
                 }
-                else
+                else if (!String.IsNullOrEmpty(VersaoDownload))
                 {
+                    // só uma versão achada (ou dada pelo -9) que não se pôde baixar: o ciclo sem versão nova não avisa
                     DadosGEConsultaWebServiceMensagem lDadosGEConsultaWebServiceMensagem = new DadosGEConsultaWebServiceMensagem();
                     lDadosGEConsultaWebServiceMensagem.mensagem = "Seu escritório atualizou a versão, você precisa instalar a versão: " + VersaoDownload + ".TIMER";
                     iControleBanco.salvarDadosGEConsultaWebServiceMensagem(lDadosGEConsultaWebServiceMensagem);
