@@ -213,6 +213,7 @@ namespace ComunicadorWeb.Controles.Busca
             if (!getControleAplicacao().ibAplicacaoIniciada)
             {
                 getControleAplicacao().toggleVerificacaoPendente(true);
+                getControleAplicacao().iControleBancoCW.excluirDadosGEConsultaWebServiceMensagem();
                 if (iThreadMensagem == null)
                 {
                     iThreadMensagem = new ThreadVerificacaoMensagemCW(false, "");
@@ -220,7 +221,6 @@ namespace ComunicadorWeb.Controles.Busca
                     iThreadMensagem.iniciarThread();
                 }
 
-                getControleAplicacao().iControleBancoCW.excluirDadosGEConsultaWebServiceMensagem();
                 ControleThreadsCW.iniciarProcesso(false);
                 setGreenSystemTrayIcon();
             }
