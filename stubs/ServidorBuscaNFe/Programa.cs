@@ -163,7 +163,7 @@ namespace ServidorBuscaNFe
 
             try
             {
-                byte[] laResposta = new UTF8Encoding(false).GetBytes(paraXML(loRetorno));
+                byte[] laResposta = new UTF8Encoding(false).GetBytes(paraXML(loRetorno, new XmlSerializer(typeof(DadosRetorno))));
                 aoContexto.Response.StatusCode = liStatus;
                 aoContexto.Response.ContentType = "application/xml; charset=utf-8";
                 aoContexto.Response.ContentLength64 = laResposta.Length;
@@ -177,17 +177,17 @@ namespace ServidorBuscaNFe
         }
 
         /// <summary>
-        /// O dadosRetorno na forma que o programa lê: o código como primeiro atributo, sem declarações de namespace
-        /// (ControleTelaBusca.getCodigoDadosRetorno lê o código no primeiro atributo).
+        /// O XML na forma que o programa lê: sem declarações de namespace nem declaração XML (o dadosRetorno com o
+        /// código como primeiro atributo: ControleTelaBusca.getCodigoDadosRetorno lê o código no primeiro atributo).
         /// </summary>
-        private static string paraXML(DadosRetorno aoRetorno)
+        internal static string paraXML(object aoObjeto, XmlSerializer aoSerializador)
         {
             XmlSerializerNamespaces loNamespaces = new XmlSerializerNamespaces();
             loNamespaces.Add("", "");
             StringBuilder lsbXML = new StringBuilder();
             using (XmlWriter loEscritor = XmlWriter.Create(lsbXML, new XmlWriterSettings { OmitXmlDeclaration = true }))
             {
-                new XmlSerializer(typeof(DadosRetorno)).Serialize(loEscritor, aoRetorno, loNamespaces);
+                aoSerializador.Serialize(loEscritor, aoObjeto, loNamespaces);
             }
 
             return lsbXML.ToString();

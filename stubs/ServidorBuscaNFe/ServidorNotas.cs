@@ -224,16 +224,7 @@ namespace ServidorBuscaNFe
                 return loRetorno;
             }
 
-            XmlSerializer loSerializador = new XmlSerializer(typeof(DadosEmpresa), new XmlRootAttribute("empresas"));
-            XmlSerializerNamespaces loNamespaces = new XmlSerializerNamespaces();
-            loNamespaces.Add("", "");
-            StringBuilder lsbXML = new StringBuilder();
-            using (XmlWriter loEscritor = XmlWriter.Create(lsbXML, new XmlWriterSettings { OmitXmlDeclaration = true }))
-            {
-                loSerializador.Serialize(loEscritor, loEmpresa, loNamespaces);
-            }
-
-            return Gerenciador.retorno(DadosRetorno.RETORNO_SUCESSO, lsbXML.ToString());
+            return Gerenciador.retorno(DadosRetorno.RETORNO_SUCESSO, Programa.paraXML(loEmpresa, new XmlSerializer(typeof(DadosEmpresa), new XmlRootAttribute("empresas"))));
         }
 
         /// <summary>
