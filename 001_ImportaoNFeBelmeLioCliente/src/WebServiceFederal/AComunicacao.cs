@@ -37,7 +37,7 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente.Configuracao
             setLojaCertificados(aiLoja);
             List<ICertificado> loCertificados = new List<ICertificado>();
             X509Store loRepositorio = new X509Store(StoreName.My, this.ioLoja);
-            loRepositorio.Open(OpenFlags.ReadOnly | OpenFlags.OpenExistingOnly);
+            loRepositorio.Open(OpenFlags.ReadOnly);
             try
             {
                 foreach (X509Certificate2 loCertificado in loRepositorio.Certificates)
