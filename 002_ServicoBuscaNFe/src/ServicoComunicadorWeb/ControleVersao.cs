@@ -23,7 +23,7 @@ namespace ServicoComunicadorWeb
 				if (lDadosVersao != null)
 				{
 					isVersaoNecessaria = lDadosVersao.versaoNecessaria;
-					if (!(Utils.compararString("5.00", isVersaoNecessaria) < 0))
+					if (!(Utils.compararString(ServicoNFe.VersaoBinarios.Versao_Servico, isVersaoNecessaria) < 0))
 					{
 						lRetorno.ibSucesso = true;
 					}
@@ -31,11 +31,11 @@ namespace ServicoComunicadorWeb
 					{
 						if (global::Servico.DadosAplicacao.ibModoServico)
 						{
-							lRetorno = ControleLog.novoRetornoErroComLog("A versão atual da aplicação é '5.00'. A versão necessária para este banco de dados é '" + isVersaoNecessaria + "'.");
+							lRetorno = ControleLog.novoRetornoErroComLog("A versão atual da aplicação é '" + ServicoNFe.VersaoBinarios.Versao_Servico + "'. A versão necessária para este banco de dados é '" + isVersaoNecessaria + "'.");
 						}
 						else
 						{
-							lRetorno = ControleLog.novoRetornoErroComLog("A versão atual do serviço é '5.00'. A versão necessária para este banco de dados é '" + isVersaoNecessaria + "'.");
+							lRetorno = ControleLog.novoRetornoErroComLog("A versão atual do serviço é '" + ServicoNFe.VersaoBinarios.Versao_Servico + "'. A versão necessária para este banco de dados é '" + isVersaoNecessaria + "'.");
 						}
 					}
 				}
