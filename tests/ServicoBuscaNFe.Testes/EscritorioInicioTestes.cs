@@ -90,7 +90,7 @@ namespace ServicoBuscaNFe.Testes
             return aoPai.Controls.Cast<Control>().SelectMany(c => new[] { c is T && (asTexto == null || c.Text == asTexto) ? (T)c : controle<T>(c, asTexto) }).FirstOrDefault(c => c != null);
         }
 
-        private static void executar(string asComando)
+        internal static void executar(string asComando)
         {
             using (Process loProcesso = Process.Start(new ProcessStartInfo("bash", asComando) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true }))
             {

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -35,7 +34,7 @@ namespace ServicoBuscaNFe.Testes
         {
             ioAmbiente = aoAmbiente;
             isScript = Path.Combine(ioAmbiente.isRaiz, "stubs", "BancoEscritorio", "banco-escritorio.sh");
-            executar(isScript + " " + isPasta + " 15433");
+            EscritorioInicioTestes.executar(isScript + " " + isPasta + " 15433");
             Environment.SetEnvironmentVariable("ODBCINI", Path.Combine(isPasta, "odbc.ini"));
             Servico.DadosAplicacao.isDiretorioAplicacao = isPasta;
             Servico.DadosAplicacao.isCaminhoLogAplicacao = isPasta;
@@ -63,7 +62,7 @@ namespace ServicoBuscaNFe.Testes
             ControleLog.isGeracaoLog = "";
             Servico.DadosAplicacao.ibEscritorio = false;
             Servico.DadosAplicacao.ibModoServico = false;
-            executar(isScript + " " + isPasta + " parar");
+            EscritorioInicioTestes.executar(isScript + " " + isPasta + " parar");
             Directory.Delete(isPasta, true);
         }
 
@@ -157,16 +156,6 @@ namespace ServicoBuscaNFe.Testes
             esperar(() => contarNoLog("Thread iniciada") == 23);
             Assert.Equal(23, contarNoLog("Thread iniciada"));
             Assert.Equal(12, contarNoLog("Thread finalizada"));
-        }
-
-        private static void executar(string asComando)
-        {
-            using (Process loProcesso = Process.Start(new ProcessStartInfo("bash", asComando) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true }))
-            {
-                string lsSaida = loProcesso.StandardOutput.ReadToEnd() + loProcesso.StandardError.ReadToEnd();
-                loProcesso.WaitForExit();
-                Assert.True(loProcesso.ExitCode == 0, asComando + ": " + lsSaida);
-            }
         }
     }
 }
