@@ -120,10 +120,16 @@ namespace ServicoBuscaNFe.Testes
         public static void rodarMotorAte(Func<bool> aCondicao)
         {
             Assert.True(ControleThreadsCW.iniciarProcesso().ibSucesso);
+            esperar(aCondicao);
+            ControleThreadsCW.interromperProcesso();
+        }
+
+        /// <summary>Espera a condicao, no maximo 60 segundos</summary>
+        public static void esperar(Func<bool> aCondicao)
+        {
             DateTime ldtLimite = DateTime.Now.AddSeconds(60);
             while (!aCondicao() && DateTime.Now < ldtLimite)
                 Thread.Sleep(250);
-            ControleThreadsCW.interromperProcesso();
         }
 
         /// <summary>Quantas vezes o texto aparece no log da aplicacao da pasta</summary>

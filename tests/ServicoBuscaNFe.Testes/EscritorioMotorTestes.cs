@@ -3,7 +3,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using ConexoesDBODBC;
 using ImportacaoNFeBelmeLio;
 using ServicoComunicadorWeb;
@@ -57,7 +56,7 @@ namespace ServicoBuscaNFe.Testes
         {
             // a thread de parada do processo termina depois da interrupção: o log dela ainda é o desta pasta
             ControleThreadsCW.interromperProcesso();
-            esperar(() => contarNoLog("Thread finalizada") == contarNoLog("Thread iniciada"));
+            AmbienteSefaz.esperar(() => contarNoLog("Thread finalizada") == contarNoLog("Thread iniciada"));
             ioConexao.desconectar();
             ControleLog.isGeracaoLog = "";
             Servico.DadosAplicacao.ibEscritorio = false;
@@ -93,13 +92,6 @@ namespace ServicoBuscaNFe.Testes
             return AmbienteSefaz.contarNoLog(isPasta, asTexto);
         }
 
-        private static void esperar(Func<bool> aCondicao)
-        {
-            DateTime ldtLimite = DateTime.Now.AddSeconds(60);
-            while (!aCondicao() && DateTime.Now < ldtLimite)
-                Thread.Sleep(250);
-        }
-
         [Fact]
         public void cicloGuardaNoAtendimentoOXMLDasNotasDaSefazEDasEnviadasPeloClienteEMarcaAsDoServidor()
         {
@@ -117,7 +109,7 @@ namespace ServicoBuscaNFe.Testes
             Func<int> marcadas = () => File.ReadAllText(Path.Combine(lsServidor, "estado.xml")).Split(new[] { "<baixada>true</baixada>" }, StringSplitOptions.None).Length - 1;
 
             iniciarProcessoLiberado();
-            esperar(() => marcadas() == 2 && contar(lsComXML + "1" + lsDaSefaz) == 3);
+            AmbienteSefaz.esperar(() => marcadas() == 2 && contar(lsComXML + "1" + lsDaSefaz) == 3);
             ControleThreadsCW.interromperProcesso();
 
             Assert.Equal(2, marcadas());
@@ -136,7 +128,7 @@ namespace ServicoBuscaNFe.Testes
         {
             // as 9 threads do escritório, a de auto-update e a de parada do processo
             iniciarProcessoLiberado();
-            esperar(() => contarNoLog("Thread iniciada") == 11);
+            AmbienteSefaz.esperar(() => contarNoLog("Thread iniciada") == 11);
 
             ioConexao.executaSQL("INSERT INTO BETHADBA.GECOMUNICADOR_WEB_PARADA_PROCESSO (CODIGO, ACAO_PROCESSO, MINUTOS_MIGRACAO) VALUES (1, 1, 0)");
             foreach (int liAcao in new[] { 1, 3 })
@@ -153,7 +145,7 @@ namespace ServicoBuscaNFe.Testes
 
             Assert.Equal(1, contarNoLog("Versão compatível, retomando o processo..."));
             // as 10 threads do processo de novo, depois das 11 do início e das 2 dos ciclos
-            esperar(() => contarNoLog("Thread iniciada") == 23);
+            AmbienteSefaz.esperar(() => contarNoLog("Thread iniciada") == 23);
             Assert.Equal(23, contarNoLog("Thread iniciada"));
             Assert.Equal(12, contarNoLog("Thread finalizada"));
         }
