@@ -82,7 +82,7 @@ namespace 랫
 		{
 			this.TempoExecucao = gWorker.TrintaSegundos;
 			this.Controle = controleAplicacao;
-			if (this.Conexao != null)
+			if (this.Conexao == null)
 			{
 				this.Conexao = this.CriarConexao();
 				this.Conexao.conectar();
