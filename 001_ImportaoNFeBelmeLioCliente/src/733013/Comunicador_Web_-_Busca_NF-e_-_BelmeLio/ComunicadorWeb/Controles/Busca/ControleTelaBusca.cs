@@ -582,8 +582,11 @@ namespace ComunicadorWeb.Controles.Busca
 
         protected void iBackGroundA3_DoWork(object sender, DoWorkEventArgs e)
         {
-            setEnabledButtonCell(false);
-            setColumnsSortMode(DataGridViewColumnSortMode.NotSortable);
+            iDGVA3.Invoke((MethodInvoker)delegate
+            {
+                setEnabledButtonCell(false);
+                setColumnsSortMode(DataGridViewColumnSortMode.NotSortable);
+            });
             getControleAplicacao().toggleEstaProcessandoA3(true);
             ControleThreadsCW.iniciarProcessoA3(WebServiceFederal.Escritorio.UserControls.ClasseArgumentosTelas.lsCNPJEmpresaA3);
         }
