@@ -68,7 +68,10 @@ namespace ComunicadorWeb.WebServiceFederal.Escritorio
 
         private void btn_excluirErros_Click(object sender, EventArgs e)
         {
-            this.clicouBotaoExcluirErros(sender, e);
+            if (this.clicouBotaoExcluirErros != null)
+            {
+                this.clicouBotaoExcluirErros(sender, e);
+            }
         }
     }
 }
