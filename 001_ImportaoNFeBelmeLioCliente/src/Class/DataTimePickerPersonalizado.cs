@@ -203,7 +203,12 @@ namespace 랫
 
         public DateTime ObterData()
         {
-            return DateTime.Parse(realMaskedTextBox.Text.Replace(b.af.렁랧(), b.af.럏랩()));
+            DateTime data;
+            if (DateTime.TryParse(realMaskedTextBox.Text.Replace(b.af.렁랧(), b.af.럏랩()), out data))
+            {
+                return data;
+            }
+            return DateTime.Today;
         }
 
         /// <summary>
