@@ -299,8 +299,12 @@ namespace ImportadorNFeBelmeLioCliente
                             {
                                 if(k != 3)
                                 {
-                                   tIndex = tIndex + 1;
-                                   tMaster =  tMaster + montaSqlMaster(dtb, i, k , tIndex);
+                                   string tFragmento = montaSqlMaster(dtb, i, k , tIndex + 1);
+                                   if (tFragmento != Textos.textoPadrao())
+                                   {
+                                       tIndex = tIndex + 1;
+                                       tMaster =  tMaster + tFragmento;
+                                   }
                                 }
                             }
                         }
