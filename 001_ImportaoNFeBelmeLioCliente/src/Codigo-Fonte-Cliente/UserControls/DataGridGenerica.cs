@@ -62,7 +62,10 @@ namespace ComunicadorWeb.ComunicadorWeb.UserControls
 
         public void insertRow(DataTable dt)
         {
-            iDataGridView.Rows.Add(dt.Rows);
+            foreach (DataRow drLinha in dt.Rows)
+            {
+                iDataGridView.Rows.Add(drLinha.ItemArray);
+            }
         }
 
         public void recarregar()
