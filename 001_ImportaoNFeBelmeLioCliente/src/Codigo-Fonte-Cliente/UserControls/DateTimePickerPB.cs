@@ -80,6 +80,10 @@ namespace ComunicadorWeb.ComunicadorWeb.UserControls
 
         private void alterarValorData(String asCampoAlterar, int aiOperacao)
         {
+            DateTime ldtDataValida;
+            if (!DateTime.TryParse(campoData.Text.Replace("/", "-"), out ldtDataValida))
+                return;
+
             switch (asCampoAlterar)
             {
                 case DIA:
