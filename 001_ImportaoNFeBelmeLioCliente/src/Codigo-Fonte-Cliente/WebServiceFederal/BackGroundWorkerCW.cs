@@ -59,7 +59,7 @@ namespace ComunicadorWeb.WebServiceFederal
             this.SegundosAguardar = MEIO_MINUTO;
             this.ControleAplicacao = aControleAplicacao;
 
-            if (this.ConexaoBanco != null)
+            if (this.ConexaoBanco == null)
             {
                 this.ConexaoBanco = this.criaClasseConexao();
                 this.ConexaoBanco.conectar();
