@@ -287,6 +287,7 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente
             catch (Exception er)
             {
                 ControleLog.inserirLogException("Erro durante execução do método executaMigracaoGEConsultaWebServiceBelmeLioComunicacao(): " + er.Message);
+                throw;
             }
         }
         #endregion
@@ -371,6 +372,7 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente
             catch (Exception er)
             {
                 ControleLog.inserirLogException("Erro durante execução do método executaMigracaoGEConsultaWebServiceBelmeLio(): " + er.Message);
+                throw;
             }
         }
         #endregion
@@ -432,7 +434,7 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente
                         liIndexFor = Convert.ToInt32(iDadosSituacaoBanco.situacaoGEConsultaWebServiceBelmeLioCatalogo.Substring(0, liIndexSlash));
 
                         // Gravando o conteúdo do .db em um arquivo para ser manipulado.
-                        File.WriteAllText(Path.Combine(UtilsCW.getCaminhoExe(), "banco_catalogo_temporario.DB"), lsShell);
+                        File.WriteAllText(Path.Combine(UtilsCW.getCaminhoExe(), "banco_catalogo_temporario.DB"), lsShell, Encoding.Default);
 
                         // Alimentando banco de dados do Cliente.
                         String[] lsvShell = File.ReadAllLines(Path.Combine(UtilsCW.getCaminhoExe(), "banco_catalogo_temporario.DB"), Encoding.Default);
@@ -441,6 +443,7 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente
                         {
                             String lsQtRegistros = Convert.ToString(lsvShell.Length);
                             setDadosProgressao(lsvShell.Length - liIndexFor, MIGRANDO_DADOS_CATALOGO);
+                            liContadorVetor = lsvShell.Take(liIndexFor).Count(l => l.Split('\t')[15].Contains("regex_nfeProc"));
                             for (Int32 li = liIndexFor; li < lsvShell.Length; li++)
                             {
                                 String[] lsvFor = lsvShell[li].Split('\t');
@@ -507,6 +510,7 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente
             catch (Exception er)
             {
                 ControleLog.inserirLogException("Erro durante execução do método executaMigracaoGEConsultaWebServiceBelmeLioCatalogo(): " + er.Message);
+                throw;
             }
             finally
             {
@@ -612,6 +616,7 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente
             catch (Exception er)
             {
                 ControleLog.inserirLogException("Erro durante execução do método executaMigracaoEFImportadorXMLBelmeLio(): " + er.Message);
+                throw;
             }
         }
         #endregion
@@ -687,6 +692,7 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente
             catch (Exception er)
             {
                 ControleLog.inserirLogException("Erro durante execução do método executaMigracaoGEConsultaWebServiceBelmeLioErrosComunicacao(): " + er.Message);
+                throw;
             }
         }
         #endregion
@@ -761,6 +767,7 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente
             catch (Exception er)
             {
                 ControleLog.inserirLogException("Erro durante execução do método executaMigracaoGEConsultaWebServiceBelmeLioErrosNotas(): " + er.Message);
+                throw;
             }
         }
         #endregion
