@@ -80,6 +80,8 @@ namespace ComunicadorWeb.Controles
                 else if (loInclusao.Success && (llTabelasNovas.Contains(loInclusao.Groups[1].Value.ToUpper()) || isTabelaVazia(loInclusao.Groups[1].Value)))
                 {
                     this.icControleBanco.iConexao.executaSQL(lsInstrucao);
+                    if (!llTabelasNovas.Contains(loInclusao.Groups[1].Value.ToUpper()))
+                        llTabelasNovas.Add(loInclusao.Groups[1].Value.ToUpper());
                 }
                 this.ibgwAtualizacao.ReportProgress(1);
             }
