@@ -69,6 +69,7 @@ namespace ASC
                         {
                             dadosAGerenciar = icControleComunicacaoEscritorio.cnsDestDoczip(retorno);
                             #region Log de acompanhamento
+                            if (dadosAGerenciar != null)
                             mensagemLogDetalhado += System.Environment.NewLine +
                                                  IdiomaUtils.AppResources.strMensagemPrimeiroDoczipRetornado +
                                                  dadosAGerenciar.chaveNota +
@@ -152,6 +153,11 @@ namespace ASC
                         codigoProcessamento = 4;
                         log(IdiomaUtils.AppResources.strMensagemContadorConsultasZero);
                     }
+                }
+                else
+                {
+                    codigoProcessamento = retorno.codigo;
+                    mensagemRetornoConsultar = retorno.mensagem;
                 }
 
                 gerenciarRetornoGerenciador();
@@ -322,6 +328,7 @@ namespace ASC
                             break;
                     }
                     bool ehSaidaPorEmpTerTambemEntrada = false;
+                    string CNPJCPFConfigurado = CNPJCPF;
                     if ((pRequisicao.modeloNota == 1) && (pRequisicao.situacaoNota != 3))
                     {
                         System.Xml.XmlDocument xDoc = icUtils.ConvertStringToXMLDocument(pRequisicao.conteudo, false);
@@ -355,7 +362,7 @@ namespace ASC
                     if (ehSaidaPorEmpTerTambemEntrada)
                         icCatalogo.setDadosImportacao(CNPJCPF, pRequisicao.cnpj, 1, dadosEmpresa.codiEmp, pRequisicao.modeloNota, dadosEmpresa.tinsEmp, ConstWS.StringVazio);
                     else
-                        icCatalogo.setDadosImportacao(CNPJCPF, pRequisicao.cnpj, pRequisicao.tipoNota, dadosEmpresa.codiEmp, pRequisicao.modeloNota, dadosEmpresa.tinsEmp, ConstWS.StringVazio);
+                        icCatalogo.setDadosImportacao(CNPJCPFConfigurado, pRequisicao.cnpj, pRequisicao.tipoNota, dadosEmpresa.codiEmp, pRequisicao.modeloNota, dadosEmpresa.tinsEmp, ConstWS.StringVazio);
                 }
                 return true;
             }
