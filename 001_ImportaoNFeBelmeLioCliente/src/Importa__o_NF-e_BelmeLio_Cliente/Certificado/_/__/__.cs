@@ -197,7 +197,7 @@ namespace 랫 {
 
             try 
             {
-                retorno = new RetornoCertificado(true);
+                retorno = new RetornoCertificado(false, b.af.렉럪(), -1);
                 X509Certificate2Enumerator enumerador = certificados.GetEnumerator();
 
                 while (enumerador.MoveNext()) {
@@ -208,6 +208,7 @@ namespace 랫 {
 
                         if (certificado.GetNameInfo(X509NameType.SimpleName, false) == nome) {
 
+                            retorno = new RetornoCertificado(true);
                             retorno.SetObjeto((object)new 랪(certificado));
 
                         }
@@ -215,6 +216,7 @@ namespace 랫 {
                     }
                     else if (certificado.FriendlyName == nome) {
 
+                        retorno = new RetornoCertificado(true);
                         retorno.SetObjeto((object)new 랪(certificado));
 
                     }
