@@ -50,6 +50,7 @@ namespace Importacao_NFe_BelmeLio_Cliente
                 {
                     cnpj = DMN_Constantes.CONST_STRING_VAZIA;
                     cpf = DMN_Constantes.CONST_STRING_VAZIA;
+                    datanova = DMN_Constantes.CONST_STRING_VAZIA;
 
                     if (certsel.HasPrivateKey)
                     {
