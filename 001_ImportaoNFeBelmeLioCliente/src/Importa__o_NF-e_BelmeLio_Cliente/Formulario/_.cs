@@ -80,7 +80,7 @@ namespace Importação_NF_e_BelmeLio_Cliente
         {
             this.Dispose();
 
-            if (e.Result == null)
+            if (e.Error == null)
             {
                 ServicoComunicadorWeb.ComunicadorWeb.ComunicacaoCW ComunicacaoCW = new ServicoComunicadorWeb.ComunicadorWeb.ComunicacaoCW(objControleBancoCW.iConexao);
                 if (bCriouCertificados)
@@ -496,13 +496,19 @@ namespace Importação_NF_e_BelmeLio_Cliente
                         intIndiceBarra = DadosSituacaoBancoCliente.situacaoGEConsultaWebServiceBelmeLioCatalogo.IndexOf(charBARRAPORCENTO);
                         ultimoSequencialRegistro = Convert.ToInt32(DadosSituacaoBancoCliente.situacaoGEConsultaWebServiceBelmeLioCatalogo.Substring(0, intIndiceBarra));
 
-                        System.IO.File.WriteAllText(ServicoComunicadorWeb.ComunicadorWeb.UtilsCW.getCaminhoExe() + arquivoCatalogoSemXml, conteudoArquivoCatalogo);
+                        System.IO.File.WriteAllText(ServicoComunicadorWeb.ComunicadorWeb.UtilsCW.getCaminhoExe() + arquivoCatalogoSemXml, conteudoArquivoCatalogo, System.Text.Encoding.Default);
                         string[] linhasArquivo = System.IO.File.ReadAllLines(ServicoComunicadorWeb.ComunicadorWeb.UtilsCW.getCaminhoExe() + arquivoCatalogoSemXml, System.Text.Encoding.Default);
 
                         if (linhasArquivo.Length > 0)
                         {
                             string txtTotalRegistros = Convert.ToString(linhasArquivo.Length);   
                                 ResetaProgressBar(linhasArquivo.Length - Convert.ToInt32(ultimoSequencialRegistro), descricaoMigracaoCatalogo);
+
+                            for (i = 0; i < ultimoSequencialRegistro && i < linhasArquivo.Length; i++)
+                            {
+                                if (linhasArquivo[i].Split(new char[] { '\t' })[15].Contains(XMLExtraido))
+                                    numerosXmlPSE += 1;
+                            }
 
                             for (i = ultimoSequencialRegistro; i < linhasArquivo.Length; i++)
                             {
