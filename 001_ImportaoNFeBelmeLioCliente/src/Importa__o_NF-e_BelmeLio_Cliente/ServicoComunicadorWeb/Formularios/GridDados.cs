@@ -57,10 +57,10 @@ namespace ServicoComunicadorWeb
             DataGridViewCell cellNumeroCertificado = row.Cells["COLUNA_NUMERO_SERIE_NFEWS"];
             DataGridViewCell cellDataVencimento = row.Cells["COLUNA_DATA_VALIDADE_CERTIFICADO"];
 
-            int logarSefaz = int.Parse(UtilsCW.gf_null(cellLogarSefaz.Value.ToString()));
+            int logarSefaz = UtilsCW.ParseToInt(Convert.ToString(cellLogarSefaz.Value));
             habilitarDesabilitarCelula(logarSefaz == 2, cellNumeroCertificado);
 
-            String tipo_login_sefaz = UtilsCW.gf_null(cellCertDigitalA3.Value.ToString(), NFeWS.ColunasGrid.DADOS_EF_IMPORTADOR_XML_PF_CODIGOS_CLIENTE.COLUNA_A3_CERT_DIGITAL_INATIVO);
+            String tipo_login_sefaz = UtilsCW.gf_null(Convert.ToString(cellCertDigitalA3.Value), NFeWS.ColunasGrid.DADOS_EF_IMPORTADOR_XML_PF_CODIGOS_CLIENTE.COLUNA_A3_CERT_DIGITAL_INATIVO);
             habilitarDesabilitarCelula(tipo_login_sefaz == NFeWS.ColunasGrid.DADOS_EF_IMPORTADOR_XML_PF_CODIGOS_CLIENTE.COLUNA_A3_CERT_DIGITAL_ATIVO, cellDataVencimento);
             habilitarDesabilitarCelula(tipo_login_sefaz == NFeWS.ColunasGrid.DADOS_EF_IMPORTADOR_XML_PF_CODIGOS_CLIENTE.COLUNA_A3_CERT_DIGITAL_ATIVO, cellAN);
         }
@@ -135,7 +135,7 @@ namespace ServicoComunicadorWeb
             bool apenasCertDigitalA1 = false;
             string numeroCertDigital = NFeWS.ValoresGrid.CELULA_INATIVA;
 
-            valorLogarSefaz = dgvCodigoCliente.Rows[rowIndex].Cells["COLUNA_CERTIFICADO"].Value.ToString();
+            valorLogarSefaz = Convert.ToString(dgvCodigoCliente.Rows[rowIndex].Cells["COLUNA_CERTIFICADO"].Value);
             if (existeInscricao(valorLogarSefaz, ref nroInscricao, ref filial, ref validadeCert, ref apenasCertDigitalA1, ref numeroCertDigital))
             {
                 dgvCodigoCliente.Rows[rowIndex].Cells["COLUNA_INSCRICAO_NFEWS"].Value = nroInscricao;
