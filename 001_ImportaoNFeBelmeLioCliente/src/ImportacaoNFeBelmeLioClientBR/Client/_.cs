@@ -1509,7 +1509,11 @@ namespace ImportacaoNFeBelmeLioClientBR
             string caracteresInvalidos = Textos.Vazio();
             bool valido = false;
 
-            if (email.IndexOf(Textos.MarcadorEmail()) < 0)
+            if (string.IsNullOrWhiteSpace(email))
+            {
+                valido = true;
+            }
+            else if (email.IndexOf(Textos.MarcadorEmail()) < 0)
             {
                 Mensageiro.ExibirErro(Textos.MensagemEmailInvalido());
             }
@@ -1846,6 +1850,7 @@ namespace ImportacaoNFeBelmeLioClientBR
 
         private void cboTipoInscricao_SelectionChangeCommitted(object sender, EventArgs e)
         {
+            confirmouTrocaTipoInscricao = true;
             if (!string.IsNullOrWhiteSpace(this.inscricaoTextBox))
             {
                 if (MessageBox.Show(Textos.PerguntaTrocaTipoInscricao(), Textos.TituloTrocaTipoInscricao(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
