@@ -180,7 +180,7 @@ namespace Importacao_NF_e_BelmeLio_Cliente
                 {
                     foreach (XmlElement loNo in aoNoEnvelope[TAGS_DFE_FEDERAL.loteNFe])
                     {
-                        ldUltNSU = Convert.ToDecimal(loNo.Attributes[TAGS_DFE_FEDERAL.CHNFE].InnerText);
+                        ldUltNSU = Convert.ToDecimal(loNo.Attributes["NSU"].InnerText);
 
                         //Grava o último NSU lido:
                         atualizaUltNSU(ldUltNSU);
@@ -334,7 +334,7 @@ namespace Importacao_NF_e_BelmeLio_Cliente
                     case TAGS_DFE_FEDERAL.resCTe:
                         {
                             //Irá verificar se é cancelamento...
-                            int tipoEvento = Convert.ToInt32(loDocumento.GetElementsByTagName(TAGS_NFE.IDES_tpNF)[0].InnerText);
+                            int tipoEvento = Convert.ToInt32(loDocumento.GetElementsByTagName(TAGS_DFE_FEDERAL.tpEvento)[0].InnerText);
                             if (tipoEvento == 110111)
                             {
                                 String inscricao = icUtils.getInscricaoEmitente(loDocumento, 2, 3);
@@ -623,7 +623,7 @@ namespace Importacao_NF_e_BelmeLio_Cliente
                         }
 
                         //Verifica se o Certificado Digital já não está na lista, para não inserir repetido:
-                        if (!ilCertificadosConsulta.Contains(x509))
+                        if (x509 != null && !ilCertificadosConsulta.Contains(x509))
                         {
                             ilCertificadosConsulta.Add(x509);
                             liIndice++;
