@@ -357,7 +357,7 @@ namespace ComunicadorWeb.WebServiceFederal
         /// <param name="e"></param>
         private void iDataGridView_DataError(object sender, DataGridViewDataErrorEventArgs e)
         {
-            if (e.Exception.Message == "DataGridViewComboBoxCell value is NotFiniteNumberException valid.")
+            if (e.Exception.Message == "DataGridViewComboBoxCell value is not valid.")
             {
                 object lsCelulaValor = iDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
                 if (!((DataGridViewComboBoxColumn)iDataGridView.Columns[e.ColumnIndex]).Items.Contains(lsCelulaValor))
