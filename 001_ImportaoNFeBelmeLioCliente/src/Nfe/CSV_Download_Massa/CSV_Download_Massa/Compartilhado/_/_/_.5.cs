@@ -86,7 +86,7 @@ namespace 랫 {
         }
 
         private void RemoverControle(Control controle) {
-            Controls.Remove(controle);
+            grupo.Controls.Remove(controle);
         }
 
         private void ReduzirAltura(Control controle, GroupBox grupoAlvo) {
