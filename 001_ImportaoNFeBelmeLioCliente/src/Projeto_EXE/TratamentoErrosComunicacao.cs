@@ -68,7 +68,10 @@ namespace 랫{
 				}
 			}
 			catch(Exception oErro) {
-				inCodigoErro = Convert.ToInt32(icUtils.getSomenteDigitos(oErro.Message));
+				int nDigitos;
+				if(int.TryParse(icUtils.getSomenteDigitos(oErro.Message), out nDigitos)) {
+					inCodigoErro = nDigitos;
+				}
 				isMensagemExcecao = oErro.Message;
 				if(랜.랫(ref nCodigo, ref sMensagemRetorno)) {
 					inCodigoErro = nCodigo;
