@@ -381,7 +381,7 @@ namespace ImportacaoNFeBelmeLioCliente
                 if (!resultado)
                 {
                     // Baixa nota em outro horario
-                    if (lInicio > lFim)
+                    if (lInicio > lFim && ServicoComunicadorWeb.ControleThreadsCW.iDadosConfiguracaoCliente.horarioDownloadXML == "Sim")
                     {
                         if (lData >= lInicio && lData.TimeOfDay <= timeSpanFinal)
                             lFim = lFim.AddDays(1);
@@ -431,7 +431,7 @@ namespace ImportacaoNFeBelmeLioCliente
                 if (!resultado)
                 {
                     // Baixa nota em outro horario
-                    if (lInicio > lFim)
+                    if (lInicio > lFim && ServicoComunicadorWeb.ControleThreadsCW.iDadosConfiguracao.horarioDownloadXML == "Sim")
                     {
                         if (lData >= lInicio && lData.TimeOfDay <= timeSpanFinal)
                             lFim = lFim.AddDays(1);
