@@ -324,7 +324,10 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
                         lDadosCatalogoInsert.xmlNota = labyXML;
                     }
                     adicionaComunicacao("%s Inserindo Evento de Cancelamento para a nota com chave " + icUtils.formatarChaveNFe(lsChaveNota) + " para a empresa " + icUtils.getInscricaoComMascara(lDadosCatalogoInsert.cnpjDestinatario, 0));
-                    iControleBanco.salvarDadosGEConsultaWebServiceBelmeLioCatalogo(lDadosCatalogoInsert);
+                    if (!iControleBanco.salvarDadosGEConsultaWebServiceBelmeLioCatalogo(lDadosCatalogoInsert))
+                    {
+                        return false;
+                    }
                     lbRetorno = true;
                     if (Program.grabaDadosMySQL)
                     {
@@ -449,7 +452,10 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
                         lDadosCatalogoInsert.xmlNota = labyXML;
                     }
                     adicionaComunicacao("%s Inserindo Evento de Cancelamento para a nota com chave " + icUtils.formatarChaveNFe(asChave) + " para a empresa " + icUtils.getInscricaoComMascara(lDadosCatalogoInsert.cnpjDestinatario, 0));
-                    iControleBanco.salvarDadosGEConsultaWebServiceBelmeLioCatalogo(lDadosCatalogoInsert);
+                    if (!iControleBanco.salvarDadosGEConsultaWebServiceBelmeLioCatalogo(lDadosCatalogoInsert))
+                    {
+                        return false;
+                    }
                     lbRetorno = true;
                     if (Program.grabaDadosMySQL)
                     {
@@ -535,9 +541,17 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
             if (iiModeloNota == 1 && icUtils.isSaidaEmissaoTerceiro(liTipoNotaXml, aDadosCatalogo.cnpjEmitente, lsOrigemInscricaoConsulta, lsDestinoInscrcaoNotaXml))
             {
                 excluiResNFeCatalogo(lsChave);
+                int liTipoNotaOriginal = iiTipoNota;
                 iiTipoNota = 2;
                 aDadosCatalogo.tipoNota = iiTipoNota;
-                return insereXMLCatalogoSaidas(aXMLNota, aDadosCatalogo, true);
+                try
+                {
+                    return insereXMLCatalogoSaidas(aXMLNota, aDadosCatalogo, true);
+                }
+                finally
+                {
+                    iiTipoNota = liTipoNotaOriginal;
+                }
             }
 
             if (liCStatDownload == 140 || liCStatDownload == 139)
