@@ -90,7 +90,10 @@ namespace 랫
                     CriptografiaAES.stringToBytes(
                         Convert.ToString(DateTime.Today) + b.af.럏럜() + ex.Message);
 
-                ControleBancoCW.salvarDadosEFAtendimentoNFECatalogoLog(dadosEFAtendimentoNFECatalogo);
+                if (ControleBancoCW != null)
+                {
+                    ControleBancoCW.salvarDadosEFAtendimentoNFECatalogoLog(dadosEFAtendimentoNFECatalogo);
+                }
 
                 return true;
             }
