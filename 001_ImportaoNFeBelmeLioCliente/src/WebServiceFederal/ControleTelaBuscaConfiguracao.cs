@@ -542,7 +542,8 @@ namespace ComunicadorWeb.WebServiceFederal.Cliente.Configuracao
 
             this.iDados.emailRetorno = this.iFormControlado.aprObterAccountEmailRetorno();
 
-            this.iDados.codigoContador = (!string.IsNullOrWhiteSpace(this.iFormControlado.aprObterCodigoContador()) ? Convert.ToInt64(this.iFormControlado.aprObterCodigoContador()) : (Int64?)null);
+            Int64 codigoContadorInformado;
+            this.iDados.codigoContador = (Int64.TryParse(this.iFormControlado.aprObterCodigoContador(), out codigoContadorInformado) ? codigoContadorInformado : (Int64?)null);
             
             if(this.isModoEdicao.Equals(MODO_EDICAO_INCLUIR))
             {
