@@ -88,7 +88,7 @@ namespace 랫
 						continue;
 					}
 
-					if (ibMsgProcessoConcluido)
+					if (ibMsgProcessoConcluido && iiQuantidadeArquivos > 0)
 					{
 						icComunicacao.adicionaComunicacao(b.af.럺럹() + System.Convert.ToString(iiQuantidadeArquivos) + b.af.럺랧() + icUtils.getInscricaoComMascara(getCNPJEmpresa(), getTipoInscricaoEmpresa()) + b.af.랹랔());
 
