@@ -347,6 +347,9 @@ namespace ServicoComunicadorWeb.WebServiceFederal
                         case 6:
                             ilListaCNPJCertificado.Add(lDadosEFImportadorXMLBelmeLioCliente.cnpjCertificado);
                             break;
+                        default:
+                            ilListaCNPJCertificado.Add(lDadosEFImportadorXMLBelmeLioCliente.cnpj);
+                            break;
                     }
                 }
             }
@@ -563,7 +566,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
                         if (lCertificado == null)
                             lCertificado = icControleCertificados.getCertificadoLista(2, lsNomeAmgCertificadoDaEmpresa).getX509Certificado();
 
-                        if (!ilCertificados.Contains(lCertificado))
+                        if (lCertificado != null && !ilCertificados.Contains(lCertificado))
                         {
                             ilCertificados.Add(lCertificado);
                             liQtdDistintos++;
