@@ -37,7 +37,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
             {
                 if (ltDataTable != null)
                 {
-                    if (ltDataTable.Rows.Count > 0)
+                    if (ltDataTable.Rows.Count > 0 && ltDataTable.Rows[0][0] != DBNull.Value)
                     {
                         ldUltNSU = Convert.ToDecimal(ltDataTable.Rows[0][0]);
                     }
