@@ -613,7 +613,7 @@ namespace 쎦 {
                         if (oCert == null) {
                             oCert = bp.쎦(2, sCodAlt).썝();
                         }
-                        if (!this.썼쎙.Contains(oCert)) {
+                        if (oCert != null && !this.썼쎙.Contains(oCert)) {
                             this.썼쎙.Add(oCert);
                             iQuantidade++;
                         }
