@@ -50,6 +50,8 @@ namespace ConexoesDBODBC
                 }
                 if (iDbConexao.State != ConnectionState.Open)
                 {
+                    if (iDbConexao.State == ConnectionState.Broken)
+                        iDbConexao.Close();
                     iDbConexao.Open();
                     depoisConectar();
                 }
