@@ -111,12 +111,12 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
                     else
                         asEndereco = asURL;
 
-                    int liPosParam = asURL.IndexOf("?");
+                    int liPosParam = asEndereco.IndexOf("?");
 
                     if (liPosParam >= 0)
                     {
-                        asParametros = asURL.Substring(liPosParam + 1);
-                        asEndereco = asURL.Left(liPosParam);
+                        asParametros = asEndereco.Substring(liPosParam + 1);
+                        asEndereco = asEndereco.Left(liPosParam);
                     }
 
                     break;
