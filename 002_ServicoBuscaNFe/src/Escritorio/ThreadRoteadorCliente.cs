@@ -259,6 +259,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
 				case DadosRetorno.RETORNO_VERSAO_NAO_SUPORTADA:
 					DadosGEConsultaWebServiceMensagem lDadosMensagemVersaoInvalida = new DadosGEConsultaWebServiceMensagem();
 					lDadosMensagemVersaoInvalida.mensagem = "Para utilizar este módulo é necessário atualizar para a versão " + Convert.ToString(isMensagemRetornoProcesso) + " ou superior.TIMER";
+					icControleBanco.salvarDadosGEConsultaWebServiceMensagem(lDadosMensagemVersaoInvalida);
 					break;
 			}
 		}
