@@ -446,7 +446,7 @@ namespace ServicoComunicadorWeb.BancoComunicadorWeb
         }
         public void excluirDadosGEConsultaWebServiceBelmeLioComunicacao()
         {
-            using (DataTable ldt_dados = iConexao.getDadosSelect(DadosEFImportadorXMLBelmeLioCliente.isSQL, "EFIMPORTADOR_XML_BELMELIO"))
+            using (DataTable ldt_dados = iConexao.getDadosSelect(DadosGEConsultaWebServiceBelmeLioComunicacao.isSQL, DadosGEConsultaWebServiceBelmeLioComunicacao.isTabela))
             {
                 if (ldt_dados.Rows.Count > 0)
                 {
@@ -457,7 +457,7 @@ namespace ServicoComunicadorWeb.BancoComunicadorWeb
 
                     if (ldt_dados.GetChanges() != null)
                     {
-                        iConexao.updateDataTable(ldt_dados.GetChanges(), DadosEFImportadorXMLBelmeLioCliente.isSQL);
+                        iConexao.updateDataTable(ldt_dados.GetChanges(), DadosGEConsultaWebServiceBelmeLioComunicacao.isSQL);
                     }
                 }
             }
