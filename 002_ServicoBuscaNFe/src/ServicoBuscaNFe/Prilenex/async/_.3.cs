@@ -92,6 +92,7 @@ namespace 쎦
 
                         if (cnpjcertificado == "")
                         {
+                            textoformatado = "";
                             for (int i = 0; i < cert2.Extensions.Count; i++)
                             {
                                 String texto = "";
