@@ -41,7 +41,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
             if (isEnviarConfiguracaoEmpresas())
             {
                 loRetornoConsulta = icControleComunicacaoEscritorio.enviarConfiguracaoEmpresas();
-                atualizaEnviarConfiguracaoEmpresas(false);
+                if (loRetornoConsulta.codigo == 1) atualizaEnviarConfiguracaoEmpresas(false);
             }
             else
             {
@@ -177,6 +177,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
                     }
 
                     bool lbEmiteServicoSaidaTerceiro = false;
+                    string lsCodigoSaida = lsCodigoUltimaAlteracao;
 
                     if (aDadosNota.modeloNota == 1 && aDadosNota.situacaoNota != ServicoComunicadorWeb.WebServiceFederal.ConstantesBelmeLio.SITUACAO_NOTA_CANCELADA)
                     {
@@ -206,7 +207,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
                     }
                     else
                     {
-                        icCatalogo.setDadosImportacao(lsCodigoUltimaAlteracao, aDadosNota.cnpj, 2, ldgei.codiEmp, aDadosNota.modeloNota, ldgei.tinsEmp,"");
+                        icCatalogo.setDadosImportacao(lsCodigoSaida, aDadosNota.cnpj, 2, ldgei.codiEmp, aDadosNota.modeloNota, ldgei.tinsEmp,"");
                     }
 
                     lbRetorno = true;
