@@ -84,10 +84,12 @@ namespace ServicoBuscaNFe
                 }
                 else
                 {
-                    retornoCampanha = new RetornoEnvio(CODIGO_ENCONTROU_CAMPANHA);
+                    retornoCampanha = new RetornoEnvio(CODIGO_SEM_CAMPANHA);
                 }
                 
                 historico = Constantes.Mensagem.RetornoProcessarEnvioCampanha + retornoCampanha.Codigo.ToString() + Constantes.Mensagem.MensagemRetornoEtapa + retornoCampanha.Mensagem;
+                this.codigoResultado = retornoCampanha.Codigo;
+                this.mensagemResultado = retornoCampanha.Mensagem;
                 
                 if (this.PararSolicitado())
                 {
