@@ -189,6 +189,10 @@ namespace ServicoComunicadorWeb.Certificados
                     }
 
                 }
+                if (retorno.objetoAdicional == null)
+                {
+                    retorno = new Retorno(false, "Certificado inexistente", CERTIFICADO_INEXISTENTE);
+                }
             }
             catch (CryptographicException ex)
             {
