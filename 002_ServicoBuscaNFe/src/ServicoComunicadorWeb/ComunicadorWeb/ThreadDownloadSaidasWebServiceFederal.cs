@@ -33,7 +33,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
             {
                 if(ldtbNSU != null)
                 {
-                    if (ldtbNSU.Rows.Count > 0)
+                    if (ldtbNSU.Rows.Count > 0 && ldtbNSU.Rows[0][0] != DBNull.Value)
                     {
                         ldRetorno = Convert.ToDecimal(ldtbNSU.Rows[0][0]);
                     }
