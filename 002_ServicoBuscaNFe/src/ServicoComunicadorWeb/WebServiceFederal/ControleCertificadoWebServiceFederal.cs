@@ -73,6 +73,7 @@ namespace ServicoComunicadorWeb.WebServiceFederal
 
                     cnpj = "";
                     cpf = "";
+                    identificador = "";
 
 
                     if (cert.HasPrivateKey)
