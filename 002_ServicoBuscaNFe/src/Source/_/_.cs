@@ -347,7 +347,8 @@ namespace 쎦
 
                     RegistrarLog(a.j.썛쎏() + ferramentas.쎙(ChaveNfe) + a.j.썛쌳() + ferramentas.쎦(nota.쎖(), 0));
 
-                    acessoDados.쎦(nota);
+                    if (!acessoDados.쎦(nota))
+                        return false;
                     Processado = true;
 
                     if (global::쎦.쎦.l)
@@ -484,7 +485,8 @@ namespace 쎦
 
                     RegistrarLog(a.j.썛쎏() + ferramentas.쎙(ChaveNfe) + a.j.썛쌳() + ferramentas.쎦(nota.쎖(), 0));
 
-                    acessoDados.쎦(nota);
+                    if (!acessoDados.쎦(nota))
+                        return false;
                     Processado = true;
 
                     if (global::쎦.쎦.l)
@@ -570,9 +572,17 @@ namespace 쎦
             if ((tpEvento == 1) && (ferramentas.쎦(iOrgao, nota.쎍(), documentoDestinatario, xJust)))
             {
                 ExcluirNota(chaveNota);
+                int tipoOriginal = tipoDocumentoFiscal;
                 tipoDocumentoFiscal = 2;
-                nota.쌭(tipoDocumentoFiscal);
-                return ProcessarEvento(Xml, nota, true, false);
+                try
+                {
+                    nota.쌭(tipoDocumentoFiscal);
+                    return ProcessarEvento(Xml, nota, true, false);
+                }
+                finally
+                {
+                    tipoDocumentoFiscal = tipoOriginal;
+                }
             }
 
             if ((cStat == 140) | (cStat == 139))
