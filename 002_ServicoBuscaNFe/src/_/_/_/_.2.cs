@@ -156,6 +156,11 @@ namespace 쎦
                 iSenhaProxy = senha;
                 iDominioProxy = dominio;
             }
+            else
+            {
+                iUtilizaProxy = false;
+                DadosProxy.ibUtilizaProxy = false;
+            }
         }
 
         private void AplicaProxy()
