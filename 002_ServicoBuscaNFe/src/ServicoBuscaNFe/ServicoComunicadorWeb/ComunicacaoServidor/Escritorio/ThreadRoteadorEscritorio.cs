@@ -81,6 +81,11 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
                     log("Não buscará notas porque está sem empresas configuradas.", 0);
                 }
             }
+            else
+            {
+                iiRetornoProcesso = loRetornoConsulta.codigo;
+                isMensagemRetornoProcesso = loRetornoConsulta.mensagem;
+            }
 
             depoisProcessoThread();
         }
