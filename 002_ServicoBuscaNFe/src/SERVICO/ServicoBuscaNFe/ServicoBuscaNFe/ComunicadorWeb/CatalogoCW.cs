@@ -225,7 +225,8 @@ namespace ServicoComunicadorWeb.ComunicadorWeb
 
                     this.adicionaComunicacao("%s Inserindo Evento de Cancelamento para a nota com chave " + this.icUtils.formatarChaveNFe(lsChave) + " para a empresa " + this.icUtils.getInscricaoComMascara(ldadosCatalogoInsertCanc.cnpjDestinatario));
 
-                    this.iControleBanco.salvarDadosGEConsultaWebServiceBelmeLioCatalogo(ldadosCatalogoInsertCanc);
+                    if (!this.iControleBanco.salvarDadosGEConsultaWebServiceBelmeLioCatalogo(ldadosCatalogoInsertCanc))
+                        return false;
 
                     lbRetorno = true;
 
