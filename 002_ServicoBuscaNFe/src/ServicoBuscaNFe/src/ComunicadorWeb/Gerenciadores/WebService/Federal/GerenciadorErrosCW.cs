@@ -72,7 +72,9 @@ namespace ServicoComunicadorWeb.WebServiceFederal
             }
             catch (Exception excpConverteErro)
             {
-                iiErroControladoUltConsulta = Convert.ToInt32(icUtils.getSomenteDigitos(excpConverteErro.Message));
+                int liDigitos;
+                if (int.TryParse(icUtils.getSomenteDigitos(excpConverteErro.Message), out liDigitos))
+                    iiErroControladoUltConsulta = liDigitos;
                 isErroComunicacaoUltConsulta = excpConverteErro.Message;
 
                 if (ControleINI.getRegistroErroForcado(ref liCodigoErro, ref lsDescricaoErro))
