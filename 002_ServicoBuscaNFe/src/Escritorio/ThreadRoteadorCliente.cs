@@ -166,7 +166,7 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
 					continue;
 				}
 
-				if (ibMsgProcessoConcluido)
+				if (ibMsgProcessoConcluido && li_qtdade_enviada > 0)
 				{
 					icComunicacao.adicionaComunicacao("Quantidade " + Convert.ToString(li_qtdade_enviada) + 
 					                                  " de notas enviadas do Busca NF-e Cliente para o Busca NF-e Escritório da empresa " + 
