@@ -577,7 +577,7 @@ namespace ServicoComunicadorWeb.BancoComunicadorWeb
 
         public void excluirDadosGEConsultaWebServiceBelmeLioComunicacao()
         {
-            using (DataTable loDataTable = iConexao.getDadosSelect(DadosEFImportadorXMLBelmeLioCliente.isSQL, "EFIMPORTADOR_XML_BELMELIO"))
+            using (DataTable loDataTable = iConexao.getDadosSelect(DadosGEConsultaWebServiceBelmeLioComunicacao.isSQL, DadosGEConsultaWebServiceBelmeLioComunicacao.isTabela))
             {
                 if (loDataTable.Rows.Count > 0)
                 {
@@ -587,7 +587,7 @@ namespace ServicoComunicadorWeb.BancoComunicadorWeb
                     }
                     if (loDataTable.GetChanges() != null)
                     {
-                        iConexao.updateDataTable(loDataTable.GetChanges(), DadosEFImportadorXMLBelmeLioCliente.isSQL);
+                        iConexao.updateDataTable(loDataTable.GetChanges(), DadosGEConsultaWebServiceBelmeLioComunicacao.isSQL);
                     }
                 }
             }
