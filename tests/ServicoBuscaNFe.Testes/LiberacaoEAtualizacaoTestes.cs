@@ -64,14 +64,48 @@ namespace ServicoBuscaNFe.Testes
             }
         }
 
-        [Fact]
-        public void versaoNovaPublicadaEBaixadaUmaSoVezParaAPastaDoPrograma()
+        private string publicarVersao712()
         {
             string lsAtualizacao = Path.Combine(ioAmbiente.isPasta, "servidor", "atualizacao");
             Directory.CreateDirectory(lsAtualizacao);
             File.WriteAllBytes(Path.Combine(lsAtualizacao, "BuscaNFeSetup_7.12.exe"), new byte[200000]);
             File.WriteAllText(Path.Combine(lsAtualizacao, "linkAtualizacao.txt"),
                 "3;0;7.12;7.12|https://127.0.0.1:" + AmbienteSefaz.PORTA_SERVIDOR + "/atualizacao/BuscaNFeSetup_7.12.exe\n");
+            return lsAtualizacao;
+        }
+
+        [Fact]
+        public void versaoNaoSuportadaNoEnvioDasNotasAoEscritorioPedeParaAtualizar()
+        {
+            // a empresa envia as notas baixadas direto ao escritorio; o gerenciador responde -9 a identificacao do roteador
+            icControleBanco.iConexao.executaSQL("UPDATE EFIMPORTADOR_XML_BELMELIO SET ENVIO_NOTAS_BAIXADAS = 'E' WHERE CNPJ = '" + AmbienteSefaz.CNPJ + "'");
+            Assert.True(icControleBanco.salvarDadosGEConsultaWebServiceBelmeLioCatalogo(new DadosGEConsultaWebServiceBelmeLioCatalogo
+            {
+                chaveNota = AmbienteSefaz.chaveNFe(1, AmbienteSefaz.CNPJ_FORNECEDOR), cnpjEmitente = AmbienteSefaz.CNPJ_FORNECEDOR,
+                cnpjDestinatario = AmbienteSefaz.CNPJ, dataEmissao = new DateTime(2026, 11, 21), situacaoNota = 1, tipoNota = 1, modeloNota = 1,
+                situacaoManifestacao = 1, cstatDownload = 140, enviouBoxe = "N", xmlNota = new byte[] { 1, 2, 3 }
+            }));
+            ControleThreadsCW.iDadosConfiguracaoCliente = icControleBanco.getDadosGEConsultaWebServiceBelmeLioCliente();
+            string lsAtualizacao = publicarVersao712();
+            try
+            {
+                var loThread = new ServicoComunicadorWeb.ComunicacaoServidor.Escritorio.ThreadRoteadorCliente("Thread Roteador do Cliente", 9) { ibExecucaoUnica = true };
+                loThread.iniciarThread();
+                loThread.aguardarThreadFinalizada();
+                Assert.Equal("Para utilizar este módulo é necessário atualizar para a versão 7.12 ou superior.TIMER",
+                    icControleBanco.getDadosGEConsultaWebServiceMensagem()?.mensagem);
+            }
+            finally
+            {
+                Directory.Delete(lsAtualizacao, true);
+                Servico.DadosAplicacao.ibBaixandoNovaVersao = false;
+            }
+        }
+
+        [Fact]
+        public void versaoNovaPublicadaEBaixadaUmaSoVezParaAPastaDoPrograma()
+        {
+            string lsAtualizacao = publicarVersao712();
             try
             {
                 AmbienteSefaz.rodarMotorAte(() => icControleBanco.getDadosVersao().novaVersaoBaixada == 1);
