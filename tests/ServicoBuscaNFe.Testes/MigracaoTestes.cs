@@ -32,18 +32,23 @@ namespace ServicoBuscaNFe.Testes
         public void Dispose()
         {
             icControleBanco.iConexao.desconectar();
-            foreach (string lsArquivo in new[] { "Contabil.db", "banco_geral.DB", "banco_certificados.DB" })
+            foreach (string lsArquivo in new[] { "Contabil.db", "banco_geral.DB", "banco_certificados.DB", "banco_catalogo.DB" })
                 File.Delete(Path.Combine(isPasta, lsArquivo));
         }
 
-        [Fact]
-        public void bancosAntigosDaPastaDoExecutavelVaoParaOBancoDoCliente()
+        private void migrar()
         {
             using (frm_migracaoDados loJanela = new frm_migracaoDados(icControleBanco))
             {
                 Assert.NotEqual(IntPtr.Zero, loJanela.Handle);
                 typeof(formMigracao).GetMethod("bgwMigracao_DoWork", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(loJanela, new object[] { null, null });
             }
+        }
+
+        [Fact]
+        public void bancosAntigosDaPastaDoExecutavelVaoParaOBancoDoCliente()
+        {
+            migrar();
 
             DadosSituacaoBancoCliente loSituacao = icControleBanco.getDadosSituacaoBancoCliente();
             Assert.Equal(new[] { "X", "X", "X", "X", "X", "X" }, new[] { loSituacao.situacaoGEConsultaWebServiceBelmeLio, loSituacao.situacaoEFImportadorXMLBelmeLio,
@@ -56,6 +61,29 @@ namespace ServicoBuscaNFe.Testes
             var loEmpresa = icControleBanco.getDadosEFImportadorXMLBelmeLioCliente("WHERE CNPJ = '" + AmbienteSefaz.CNPJ + "'");
             Assert.Equal(AmbienteSefaz.NOME_CERTIFICADO, loEmpresa.certificadoDigital);
             Assert.Equal(5, loEmpresa.ultimoNSUEnviado);
+        }
+
+        [Fact]
+        public void catalogoRetomadoDepoisDaPrimeiraNotaGuardaEmCadaNotaOSeuXML()
+        {
+            // a migracao anterior parou depois da primeira das 3 notas; as outras tabelas ja foram migradas
+            string lsCatalogo = "";
+            for (int i = 1; i <= 3; i++)
+                lsCatalogo += "\t" + AmbienteSefaz.chaveNFe(i, AmbienteSefaz.CNPJ_FORNECEDOR) + "\t" + AmbienteSefaz.CNPJ_FORNECEDOR + "\t" + AmbienteSefaz.CNPJ +
+                    "\t\t\t\t\t1\t\t\tS\t140\t\t\t<nfeProc versao=\"4.00\"><nNF>" + i + "</nNF></nfeProc>\tN\t\t\t1\n";
+            File.WriteAllText(Path.Combine(isPasta, "banco_catalogo.DB"), lsCatalogo);
+            icControleBanco.salvarDadosSituacaoBancoCliente(new DadosSituacaoBancoCliente
+            {
+                situacaoGEConsultaWebServiceBelmeLio = "X", situacaoEFImportadorXMLBelmeLio = "X", situacaoGEConsultaWebServiceBelmeLioCatalogo = "1/3",
+                situacaoGEConsultaWebServiceBelmeLioComunicacao = "X", situacaoGEConsultaWebServiceBelmeLioErrosComunicacao = "X", situacaoGEConsultaWebServiceBelmeLioErrosNotas = "X"
+            });
+
+            migrar();
+
+            Assert.Equal("X", icControleBanco.getDadosSituacaoBancoCliente().situacaoGEConsultaWebServiceBelmeLioCatalogo);
+            for (int i = 2; i <= 3; i++)
+                Assert.Equal("<nfeProc versao=\"4.00\"><nNF>" + i + "</nNF></nfeProc>", System.Text.Encoding.Default.GetString(icControleBanco.getListaDadosGEConsultaWebServiceBelmeLioCatalogo(
+                    "WHERE CHAVE_NOTA = '" + AmbienteSefaz.chaveNFe(i, AmbienteSefaz.CNPJ_FORNECEDOR) + "'")[0].xmlNota));
         }
     }
 }
