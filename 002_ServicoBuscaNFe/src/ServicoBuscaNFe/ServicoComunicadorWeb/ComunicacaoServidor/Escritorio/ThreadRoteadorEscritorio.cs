@@ -41,23 +41,23 @@ namespace ServicoComunicadorWeb.ComunicacaoServidor.Escritorio
             if (isEnviarConfiguracaoEmpresas())
             {
                 loRetornoConsulta = icControleComunicacaoEscritorio.enviarConfiguracaoEmpresas();
-                if (loRetornoConsulta.codigo == 1) atualizaEnviarConfiguracaoEmpresas(false);
+                if (loRetornoConsulta.codigo == DadosRetorno.RETORNO_SUCESSO) atualizaEnviarConfiguracaoEmpresas(false);
             }
             else
             {
-                loRetornoConsulta = new DadosRetorno(1);
+                loRetornoConsulta = new DadosRetorno(DadosRetorno.RETORNO_SUCESSO);
             }
             #endregion
 
             if (isPararProcessoThread()) return;
 
-            if (loRetornoConsulta.codigo == 1)
+            if (loRetornoConsulta.codigo == DadosRetorno.RETORNO_SUCESSO)
             {
                 if (iiQuantidadeEmpresasBuscaNotas > 0)
                 {
                     loRetornoConsulta = icControleComunicacaoEscritorio.baixarNota();
 
-                    if (loRetornoConsulta.codigo == 1)
+                    if (loRetornoConsulta.codigo == DadosRetorno.RETORNO_SUCESSO)
                     {
                         loDadosRequisicaoServidor = icControleComunicacaoEscritorio.getDadosNotaBaixada(loRetornoConsulta);
                         if (loDadosRequisicaoServidor != null)
