@@ -15,7 +15,7 @@ namespace ServicoComunicadorWeb.AutoUpdate
 {
     public abstract class ThreadAutoUpdate : ThreadBaseConexaoCW
     {
-        private const string URL_SGD = "http://www.updates.example";
+        private const string URL_SGD = "https://www.updates.example";
         private const string CHAVE = "<DB_PASSWORD>";
 
         private Internet.Download iInternetDownload;
