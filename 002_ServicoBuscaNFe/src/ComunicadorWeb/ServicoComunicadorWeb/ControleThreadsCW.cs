@@ -333,7 +333,8 @@ namespace ServicoComunicadorWeb
             {
                 iListaThreadsA3.Add(new ThreadManifestacaoWebServiceFederal(true, isCNPJA3));
             }
-            iListaThreadsA3.Add(new ThreadDownloadEntradasWebServiceFederal(true, isCNPJA3));
+            if (ControleINI.isBaixarNotas())
+                iListaThreadsA3.Add(new ThreadDownloadEntradasWebServiceFederal(true, isCNPJA3));
             //Serviço download CTe Entrada
             iListaThreadsA3.Add(new ThreadDownloadCTeEntradaWebServiceFederal(true, isCNPJA3));
             //Serviço download CTe Saida

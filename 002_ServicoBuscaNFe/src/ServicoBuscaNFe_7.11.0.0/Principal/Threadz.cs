@@ -282,7 +282,10 @@ namespace 쎦
 			{
 				threadsExecucaoUnica.Add(new 쎉(true, parametroExecucao));
 			}
-			threadsExecucaoUnica.Add(new 쌱(true, parametroExecucao));
+			if (Configuracao.ModuloPrincipalHabilitado())
+			{
+				threadsExecucaoUnica.Add(new 쌱(true, parametroExecucao));
+			}
 			threadsExecucaoUnica.Add(new 썏(true, parametroExecucao));
 			threadsExecucaoUnica.Add(new 썅(true, parametroExecucao));
 			if (!global::쎦.쎦.l)
