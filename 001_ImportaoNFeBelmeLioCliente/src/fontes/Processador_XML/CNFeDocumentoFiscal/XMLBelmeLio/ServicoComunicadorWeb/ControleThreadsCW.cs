@@ -332,9 +332,9 @@ namespace ServicoComunicadorWeb
                 iListaThreadsA3.Add(new ThreadXMLNFeEspc(true, isCNPJA3));
             }
 
-            iListaThreadsA3.Add(new ThreadXMLCte(true, isCNPJA3));
             iListaThreadsA3.Add(new ThreadXMLNFe(true, isCNPJA3));
             iListaThreadsA3.Add(new ThreadXMLEventosNfe(true, isCNPJA3));
+            iListaThreadsA3.Add(new ThreadXMLCCe(true, isCNPJA3));
 
             if (!Configuracoes.EscritorioDominio)
             {
