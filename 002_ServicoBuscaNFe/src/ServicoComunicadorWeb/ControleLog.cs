@@ -86,7 +86,7 @@ namespace ServicoComunicadorWeb
 					{
 						if (File.Exists(lsArquivos[i]))
 						{
-							System.DateTime ladtDataArquivo = Convert.ToDateTime(lsArquivos[i].Substring(lsArquivos[i].Length - 12, 8).Insert(4, "-").Insert(7, "-"));
+							System.DateTime ladtDataArquivo = Convert.ToDateTime(Path.GetFileName(lsArquivos[i]).Substring(isNomeArquivoLog.Length + 1, 8).Insert(4, "-").Insert(7, "-"));
 							if (ladtDataMinima > ladtDataArquivo)
 							{
 								inserirLogTXT("Deletando arquivo de log: " + lsArquivos[i]);
@@ -118,8 +118,8 @@ namespace ServicoComunicadorWeb
 					{
 						if (File.Exists(lsArquivos[i]))
 						{
-							//Substring do nome do arquivo: exemplo '_20190903.log'
-							System.DateTime ladtDataArquivo = Convert.ToDateTime(lsArquivos[i].Substring(lsArquivos[i].Length - 12, 8).Insert(4, "-").Insert(7, "-"));
+							//Data logo depois do nome do arquivo: exemplo '_20190903.log' ou '_20190903_<conexão>.log'
+							System.DateTime ladtDataArquivo = Convert.ToDateTime(Path.GetFileName(lsArquivos[i]).Substring(isNomeArquivoLogException.Length + 1, 8).Insert(4, "-").Insert(7, "-"));
 							if (ladtDataMinima > ladtDataArquivo)
 							{
 								inserirLogTXT("Deletando arquivo de log de erros: " + lsArquivos[i]);
@@ -151,8 +151,8 @@ namespace ServicoComunicadorWeb
 					{
 						if (File.Exists(lsArquivos[i]))
 						{
-							//Substring do nome do arquivo: exemplo '_20190903.log'
-							System.DateTime ladtDataArquivo = Convert.ToDateTime(lsArquivos[i].Substring(lsArquivos[i].Length - 12, 8).Insert(4, "-").Insert(7, "-"));
+							//Data logo depois do nome do arquivo: exemplo '_20190903.log' ou '_20190903_<conexão>.log'
+							System.DateTime ladtDataArquivo = Convert.ToDateTime(Path.GetFileName(lsArquivos[i]).Substring(isNomeArquivoLogServidor.Length + 1, 8).Insert(4, "-").Insert(7, "-"));
 							if (ladtDataMinima > ladtDataArquivo)
 							{
 								inserirLogTXT("Deletando arquivo de log do servidor: " + lsArquivos[i]);

@@ -92,7 +92,7 @@ namespace ApiCliente
 				{
 					if (File.Exists(files[i]))
 					{
-						DateTime dateTime2 = Convert.ToDateTime(files[i].Substring(files[i].Length - 12, 8).Insert(4, Textos.SeparadorData()).Insert(7, Textos.SeparadorData()));
+						DateTime dateTime2 = Convert.ToDateTime(Path.GetFileName(files[i]).Substring(prefixoLogGeral.Length + Textos.SeparadorNomeArquivo().Length, 8).Insert(4, Textos.SeparadorData()).Insert(7, Textos.SeparadorData()));
 						if (dateTime > dateTime2)
 						{
 							gravarArquivoLog(Textos.MsgLogGeralExcluido() + files[i]);
@@ -125,7 +125,7 @@ namespace ApiCliente
 				{
 					if (File.Exists(files[i]))
 					{
-						DateTime dateTime2 = Convert.ToDateTime(files[i].Substring(files[i].Length - 12, 8).Insert(4, Textos.SeparadorData()).Insert(7, Textos.SeparadorData()));
+						DateTime dateTime2 = Convert.ToDateTime(Path.GetFileName(files[i]).Substring(prefixoLogBuscaProNSU.Length + Textos.SeparadorNomeArquivo().Length, 8).Insert(4, Textos.SeparadorData()).Insert(7, Textos.SeparadorData()));
 						if (dateTime > dateTime2)
 						{
 							gravarArquivoLog(Textos.MsgLogBuscaProNSUExcluido() + files[i]);
@@ -158,7 +158,7 @@ namespace ApiCliente
 				{
 					if (File.Exists(files[i]))
 					{
-						DateTime dateTime2 = Convert.ToDateTime(files[i].Substring(files[i].Length - 12, 8).Insert(4, Textos.SeparadorData()).Insert(7, Textos.SeparadorData()));
+						DateTime dateTime2 = Convert.ToDateTime(Path.GetFileName(files[i]).Substring(prefixoLogAtualizacaoBanco.Length + Textos.SeparadorNomeArquivo().Length, 8).Insert(4, Textos.SeparadorData()).Insert(7, Textos.SeparadorData()));
 						if (dateTime > dateTime2)
 						{
 							gravarArquivoLog(Textos.MsgLogAtualizacaoBancoExcluido() + files[i]);
@@ -191,7 +191,7 @@ namespace ApiCliente
 				{
 					if (File.Exists(files[i]))
 					{
-						DateTime dateTime2 = Convert.ToDateTime(files[i].Substring(files[i].Length - 12, 8).Insert(4, Textos.SeparadorData()).Insert(7, Textos.SeparadorData()));
+						DateTime dateTime2 = Convert.ToDateTime(Path.GetFileName(files[i]).Substring(prefixoLogListaNFePorCNPJ.Length + Textos.SeparadorNomeArquivo().Length, 8).Insert(4, Textos.SeparadorData()).Insert(7, Textos.SeparadorData()));
 						if (dateTime > dateTime2)
 						{
 							gravarArquivoLog(Textos.MsgLogListaNFeExcluido() + files[i]);

@@ -90,7 +90,7 @@ namespace ComunicadorWeb
                 {
                     if (File.Exists(arquivos[indice]))
                     {
-                        DateTime dataArquivo = Convert.ToDateTime(arquivos[indice].Substring(arquivos[indice].Length - 12, 8).Insert(4, Textos.SeparadorData()).Insert(7, Textos.SeparadorData()));
+                        DateTime dataArquivo = Convert.ToDateTime(Path.GetFileName(arquivos[indice]).Substring(PrefixoLogGeral.Length + Textos.SeparadorNome().Length, 8).Insert(4, Textos.SeparadorData()).Insert(7, Textos.SeparadorData()));
                         if (dataLimite > dataArquivo)
                         {
                             Gravar(Textos.MsgExcluindoLogGeral() + arquivos[indice]);
@@ -126,7 +126,7 @@ namespace ComunicadorWeb
                 {
                     if (File.Exists(arquivos[indice]))
                     {
-                        DateTime dataArquivo = Convert.ToDateTime(arquivos[indice].Substring(arquivos[indice].Length - 12, 8).Insert(4, Textos.SeparadorData()).Insert(7, Textos.SeparadorData()));
+                        DateTime dataArquivo = Convert.ToDateTime(Path.GetFileName(arquivos[indice]).Substring(PrefixoLogSistema.Length + Textos.SeparadorNome().Length, 8).Insert(4, Textos.SeparadorData()).Insert(7, Textos.SeparadorData()));
                         if (dataLimite > dataArquivo)
                         {
                             Gravar(Textos.MsgExcluindoLogSistema() + arquivos[indice]);
@@ -162,7 +162,7 @@ namespace ComunicadorWeb
                 {
                     if (File.Exists(arquivos[indice]))
                     {
-                        DateTime dataArquivo = Convert.ToDateTime(arquivos[indice].Substring(arquivos[indice].Length - 12, 8).Insert(4, Textos.SeparadorData()).Insert(7, Textos.SeparadorData()));
+                        DateTime dataArquivo = Convert.ToDateTime(Path.GetFileName(arquivos[indice]).Substring(PrefixoLogComunicacao.Length + Textos.SeparadorNome().Length, 8).Insert(4, Textos.SeparadorData()).Insert(7, Textos.SeparadorData()));
                         if (dataLimite > dataArquivo)
                         {
                             Gravar(Textos.MsgExcluindoLogComunicacao() + arquivos[indice]);
@@ -198,7 +198,7 @@ namespace ComunicadorWeb
                 {
                     if (File.Exists(arquivos[indice]))
                     {
-                        DateTime dataArquivo = Convert.ToDateTime(arquivos[indice].Substring(arquivos[indice].Length - 12, 8).Insert(4, Textos.SeparadorData()).Insert(7, Textos.SeparadorData()));
+                        DateTime dataArquivo = Convert.ToDateTime(Path.GetFileName(arquivos[indice]).Substring(PrefixoLogDepuracao.Length + Textos.SeparadorNome().Length, 8).Insert(4, Textos.SeparadorData()).Insert(7, Textos.SeparadorData()));
                         if (dataLimite > dataArquivo)
                         {
                             Gravar(Textos.MsgExcluindoLogDepuracao() + arquivos[indice]);
