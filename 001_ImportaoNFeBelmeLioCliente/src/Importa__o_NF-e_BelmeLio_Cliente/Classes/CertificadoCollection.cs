@@ -298,8 +298,9 @@ namespace Importacao_NFe_BelmeLio_Cliente
         {
             try
             {
-                var rsa = (RSACryptoServiceProvider)pCertificado.PrivateKey;
-                if (rsa.CspKeyContainerInfo.Protected)
+                var rsa = pCertificado.GetRSAPrivateKey();
+                if (rsa is RSACryptoServiceProvider ? ((RSACryptoServiceProvider)rsa).CspKeyContainerInfo.Protected
+                    : rsa is RSACng && ((RSACng)rsa).Key.UIPolicy.ProtectionLevel != CngUIProtectionLevels.None)
                 {
                     return true;
                 }

@@ -348,7 +348,9 @@ namespace ServicoComunicadorWeb.WebServiceFederal
 
             try
             {
-                lbProtegida = ((RSACryptoServiceProvider)aCertificado.PrivateKey).CspKeyContainerInfo.Protected;
+                RSA loChave = aCertificado.GetRSAPrivateKey();
+                lbProtegida = loChave is RSACryptoServiceProvider ? ((RSACryptoServiceProvider)loChave).CspKeyContainerInfo.Protected
+                    : loChave is RSACng && ((RSACng)loChave).Key.UIPolicy.ProtectionLevel != CngUIProtectionLevels.None;
             }
             catch (Exception e1)
             {

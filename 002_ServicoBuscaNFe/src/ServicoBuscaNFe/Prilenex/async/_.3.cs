@@ -286,8 +286,9 @@ namespace 쎦
         {
             try
             {
-                RSACryptoServiceProvider Key = (RSACryptoServiceProvider)cert.PrivateKey;
-                return Key.CspKeyContainerInfo.Protected;
+                RSA Key = cert.GetRSAPrivateKey();
+                return Key is RSACryptoServiceProvider ? ((RSACryptoServiceProvider)Key).CspKeyContainerInfo.Protected
+                    : Key is RSACng && ((RSACng)Key).Key.UIPolicy.ProtectionLevel != CngUIProtectionLevels.None;
             }
             catch (Exception Ex)
             {
