@@ -4,6 +4,7 @@ using System.Linq;
 using ServicoComunicadorWeb;
 using ServicoComunicadorWeb.BancoComunicadorWeb;
 using ServicoComunicadorWeb.BancoCW;
+using ServicoComunicadorWeb.ComunicadorWeb;
 using Xunit;
 
 namespace ServicoBuscaNFe.Testes
@@ -68,6 +69,35 @@ namespace ServicoBuscaNFe.Testes
             Assert.Equal("S", notas(loResumo.chaveNota).Single().realizarDownload);
             Assert.Equal(liNotas, icControleBanco.getCount(DadosGEConsultaWebServiceBelmeLioCatalogo.isTabela));
             Assert.True(File.Exists(Path.Combine(ioAmbiente.isPasta, "sefaz", "eventos", loResumo.chaveNota + "_210210.xml")));
+        }
+
+        /// <summary>
+        /// Baixar XMLs da guia A3 (ControleThreadsCW.iniciarProcessoA3) com o download de notas desligado no INI:
+        /// os CT-e da empresa baixam, e as NF-e de entrada nao, nem na segunda passada
+        /// </summary>
+        [Fact]
+        public void execucaoA3ComDownloadDeNotasDesligadoNaoBaixaAsNFeDeEntrada()
+        {
+            DadosEFImportadorXMLBelmeLioCliente loEmpresa = empresa();
+            loEmpresa.certificadoDigitalA3 = "S";
+            icControleBanco.salvarDadosEFImportadorXMLBelmeLioClienteCNPJ(loEmpresa);
+            string lsINI = File.ReadAllText(UtilsCW.getCaminhoINI());
+            File.AppendAllText(UtilsCW.getCaminhoINI(), "ThreadDownload=0\nThreadManifestacao=0\n");
+            Servico.DadosAplicacao.ibIniciado = true;
+            try
+            {
+                ControleThreadsCW.iniciarProcessoA3(AmbienteSefaz.CNPJ);
+            }
+            finally
+            {
+                Servico.DadosAplicacao.ibIniciado = false;
+                File.WriteAllText(UtilsCW.getCaminhoINI(), lsINI);
+            }
+
+            Assert.Equal(8, empresa().ultimoNSUEnviadoCTeEntrada);
+            Assert.Single(notas(AmbienteSefaz.chaveCTe(7)));
+            Assert.Empty(notas(AmbienteSefaz.chaveNFe(1, AmbienteSefaz.CNPJ_FORNECEDOR)));
+            Assert.Equal(0, empresa().ultimoNSUEnviado);
         }
     }
 }
