@@ -282,7 +282,7 @@ namespace Importação_NF_e_BelmeLio_Cliente
         {
             if (ibRodouNaMatriz)
             {
-                DadosGEEmpre empresaConsulta = icControleBanco.getDadosGEEmpre("SELECT CGCE_EMP FROM GE_EMPRE WHERE CODI_EMP = " + getCodiEmp().ToString());
+                DadosGEEmpre empresaConsulta = icControleBanco.getDadosGEEmpre("WHERE CODI_EMP = " + getCodiEmp().ToString());
                 isCNPJConsulta = empresaConsulta.cgceEmp;
                 isCNPJEmpresa = empresaConsulta.cgceEmp;
             }
